@@ -5,9 +5,11 @@ public partial class GameManager : MonoBehaviour {
 	public delegate void Callback();
 
 	public enum GameMode {
+		Level,
 		Loading,
 		Playing,
-		Paused
+		Paused,
+		EndOfLevel
 	};
 
 	#region Triggered Methods

@@ -2,6 +2,71 @@ using UnityEngine;
 
 public partial class ObjectControl : MonoBehaviour {
 
+	//Cloud
+	public float cloudStartPosY;
+	public float cloudVelocity;
+	private float cloudPosY;
+	private int cloudRandomPosY;
+
+	//Sound and score
+	public AudioClip objectSound;
+	public int scoreAshtamangala;
+
+	//z the scene gave the object, where it shows
+	private float startPosZ;
+
+	//Awake is called when the script instance is being loaded
+	void Awake(){
+		startPosZ = transform.position.z;
+
+		//Moon and night layer are hidden by day, cave light beams until the boss shows them
+		if (((gameObject.name == "Moon" || gameObject.name == "NightLayer") && !GameManager.Instance.night) || gameObject.name.StartsWith("CaveLightBeam"))
+			transform.position = new Vector3(transform.position.x, transform.position.y, 2f);
+	}
+
+	//Start is called before the first frame update
+	void Start(){
+		//Ashtamangala already collected
+		if (gameObject.tag == "Ashtamangala"){
+			if(GameManager.Instance.currentLevel == "JovialinaS"){
+				if((transform.position.x == 8.4f && transform.position.y == 22.4f && GameManager.Instance.city1SAshtamangala1)
+					|| (transform.position.x == 17.2f && transform.position.y == 20f && GameManager.Instance.city1SAshtamangala2)
+					|| (transform.position.x == 29.2f && transform.position.y == 20f && GameManager.Instance.city1SAshtamangala3)
+					|| (transform.position.x == 42f && transform.position.y == 21.6f && GameManager.Instance.city1SAshtamangala4)
+					|| (transform.position.x == 48f && transform.position.y == 20f && GameManager.Instance.city1SAshtamangala5))
+					Destroy(gameObject);
+			}else if(GameManager.Instance.currentLevel == "StreamantinS"){
+				if((transform.position.x == 8.8f && transform.position.y == 20f && GameManager.Instance.city2SAshtamangala1)
+					|| (transform.position.x == 9.6f && transform.position.y == 22.4f && GameManager.Instance.city2SAshtamangala2)
+					|| (transform.position.x == 26.4f && transform.position.y == 21.2f && GameManager.Instance.city2SAshtamangala3)
+					|| (transform.position.x == 34.4f && transform.position.y == 20f && GameManager.Instance.city2SAshtamangala4)
+					|| (transform.position.x == 48f && transform.position.y == 20f && GameManager.Instance.city2SAshtamangala5))
+					Destroy(gameObject);
+			}else if(GameManager.Instance.currentLevel == "PitchonumS"){
+				if((transform.position.x == 11.2f && transform.position.y == 20f && GameManager.Instance.city3SAshtamangala1)
+					|| (transform.position.x == 17.6f && transform.position.y == 25.6f && GameManager.Instance.city3SAshtamangala2)
+					|| (transform.position.x == 29.2f && transform.position.y == 20f && GameManager.Instance.city3SAshtamangala3)
+					|| (transform.position.x == 34.4f && transform.position.y == 26.8f && GameManager.Instance.city3SAshtamangala4)
+					|| (transform.position.x == 46f && transform.position.y == 20f && GameManager.Instance.city3SAshtamangala5))
+					Destroy(gameObject);
+			}else if(GameManager.Instance.currentLevel == "CongenitarS"){
+				if((transform.position.x == 9.6f && transform.position.y == 20f && GameManager.Instance.city4SAshtamangala1)
+					|| (transform.position.x == 21.2f && transform.position.y == 20f && GameManager.Instance.city4SAshtamangala2)
+					|| (transform.position.x == 23.2f && transform.position.y == 21.6f && GameManager.Instance.city4SAshtamangala3)
+					|| (transform.position.x == 42.4f && transform.position.y == 20f && GameManager.Instance.city4SAshtamangala4)
+					|| (transform.position.x == 44.4f && transform.position.y == 22.4f && GameManager.Instance.city4SAshtamangala5))
+					Destroy(gameObject);
+			}else if(GameManager.Instance.currentLevel == "LoonatosS"){
+				if((transform.position.x == 15.6f && transform.position.y == 20f && GameManager.Instance.city5SAshtamangala1)
+					|| (transform.position.x == 23.2f && transform.position.y == 22f && GameManager.Instance.city5SAshtamangala2)
+					|| (transform.position.x == 31.2f && transform.position.y == 20f && GameManager.Instance.city5SAshtamangala3)
+					|| (transform.position.x == 36f && transform.position.y == 20f && GameManager.Instance.city5SAshtamangala4)
+					|| (transform.position.x == 42.4f && transform.position.y == 22f && GameManager.Instance.city5SAshtamangala5))
+					Destroy(gameObject);
+			}
+		}
+	}
+
 	//Update
 	void Update(){
 		//Reference to GameManager to know if game is paused
@@ -208,5 +273,33 @@ public partial class ObjectControl : MonoBehaviour {
 			GameManager.Instance.atObject = false;
 			GameManager.Instance.SwitchButtonsShowDown();
 		}
+	}
+
+	//Shows the moon and the night layer at night, hides them by day
+	public void MoonNightLayerVisible(){
+		if (GameManager.Instance.night)
+			transform.position = new Vector3(transform.position.x, transform.position.y, startPosZ);
+		else
+			transform.position = new Vector3(transform.position.x, transform.position.y, 2f);
+	}
+
+	//Puts the special item where the enemy that held it died
+	public void SetSpecialItemPosition(){
+		transform.position = new Vector3(GameManager.Instance.specialItemPositionX, GameManager.Instance.specialItemPositionY, transform.position.z);
+	}
+
+	//Moves the speed wings down into the player's reach
+	public void MoveSpeedWingsDownNow(){
+		iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(transform.position.x, GameManager.Instance.playerCurrentPosition.y, transform.position.z), "speed", 0.5f, "easetype", "linear"));
+	}
+
+	//Destroys the lab's defense dome
+	public void DestroyDomeLabNow(){
+		Destroy(gameObject);
+	}
+
+	//Shows the cave light beam
+	public void CaveLightBeamVisible(){
+		transform.position = new Vector3(transform.position.x, transform.position.y, startPosZ);
 	}
 }
