@@ -16,7 +16,7 @@ namespace UnityEngine
 		public Vector3 ViewportToWorldPoint(Vector3 v)
 		{
 			Vector3 p = transform.position;
-			return new Vector3(p.x + (v.x - 0.5f) * 2f * orthographicSize * aspect, p.y + (v.y - 0.5f) * 2f * orthographicSize, v.z);
+			return new Vector3(p.x + (v.x - 0.5f) * 2f * orthographicSize * aspect, p.y + (v.y - 0.5f) * 2f * orthographicSize, p.z + v.z);
 		}
 
 		public Vector3 WorldToViewportPoint(Vector3 w)
@@ -27,7 +27,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 screen)
 		{
-			Vector3 origin = ViewportToWorldPoint(new Vector3(screen.x / Screen.width, screen.y / Screen.height, transform.position.z));
+			Vector3 origin = ViewportToWorldPoint(new Vector3(screen.x / Screen.width, screen.y / Screen.height, 0f));
 			return new Ray(origin, new Vector3(0f, 0f, 1f));
 		}
 	}
