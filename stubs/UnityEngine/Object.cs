@@ -163,7 +163,15 @@ namespace UnityEngine
 			}
 		}
 
-		public void Translate(Vector3 translation) { position += translation; }
+		// Relative to the object's own rotation (Space.Self), as Unity's Translate(Vector3): Euler angles applied z, x, then y.
+		public void Translate(Vector3 translation)
+		{
+			Vector3 v = translation, r = eulerAngles * Mathf.Deg2Rad;
+			v = new Vector3(v.x * Mathf.Cos(r.z) - v.y * Mathf.Sin(r.z), v.x * Mathf.Sin(r.z) + v.y * Mathf.Cos(r.z), v.z);
+			v = new Vector3(v.x, v.y * Mathf.Cos(r.x) - v.z * Mathf.Sin(r.x), v.y * Mathf.Sin(r.x) + v.z * Mathf.Cos(r.x));
+			v = new Vector3(v.x * Mathf.Cos(r.y) + v.z * Mathf.Sin(r.y), v.y, v.z * Mathf.Cos(r.y) - v.x * Mathf.Sin(r.y));
+			position += v;
+		}
 
 		internal Transform Root() { return parentTransform == null ? this : parentTransform.Root(); }
 		internal IEnumerable<Transform> Tree()

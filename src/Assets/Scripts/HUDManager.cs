@@ -68,7 +68,6 @@ public class HUDManager : MonoBehaviour
 						|| (GameManager.Instance.currentLevel == "SkyShip" && GameManager.Instance.eGenerator == false && GameManager.Instance.playerCurrentPosition.x > 49.4f && GameManager.Instance.playerCurrentPosition.x < 49.8f)) {
 				gameTxt.color = Color.yellow;
 			} else if (GameManager.Instance.totalPlatinPlate == 250) {
-				GameManager.Instance.totalPlatinPlate++;
 				gameTxt.color = Color.yellow;
 			} else {
 				gameTxt.color = Color.black;

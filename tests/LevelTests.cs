@@ -1,0 +1,245 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Playing a level (J10 HUD, J11 controls, J12 damage and death, J13 pause, J14 info screen, J24 touch buttons).
+public class LevelTests : GameTest
+{
+	static readonly string[] Icons = { "IconBoots", "IconGills", "IconGenerator", "IconEDefense", "IconFire", "IconInf", "IconChip", "IconGlove",
+		"IconHack", "IconIce", "IconMap", "IconFist", "IconKeyS", "IconSpeed", "IconBody", "IconKeyW", "IconEarth", "IconBDefense" };
+
+	GameManager game;
+	Vector3 start = new Vector3(5f, 12.35f, 0f);
+	PauseMenu pauseMenu;
+	UIButton pauseButton;
+
+	// Boots the game with the pause menu and the in-game toolkit on its persistent object (as its inspector wires
+	// HUDManager), runs it into the menu, and enters `level` through the level's own method, as a Map button does.
+	GameManager Play(string level, params (string key, int value)[] prefs)
+	{
+		game = Boot(prefs);
+		HUDManager hud = game.hudManager;
+		hud.inGameToolkit = hud.UI.AddComponent<UIToolkit>();
+		pauseButton = new UIButton();
+		hud.inGameToolkit.touchableSprites.Add(pauseButton);
+		var menu = new GameObject("PauseMenu") { active = false };
+		menu.transform.parent = game.transform;
+		Add<FlipControl>("PauseTxt1", menu.transform);
+		Add<FlipControl>("PauseTxt2", menu.transform);
+		pauseMenu = menu.AddComponent<PauseMenu>();
+		pauseMenu.pauseSound = new AudioClip { name = "pauseSound" };
+		hud.pauseMenu = pauseMenu;
+		menu.active = true;
+
+		Host.SceneLoaded = name => { if (name == level) LevelScene(); };
+		Host.Run(3f);
+		game.SendMessage(level);
+		Host.Run(3.5f);
+		Assert.Equal(level, Application.loadedLevelName);
+		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
+		return game;
+	}
+
+	// The objects of a level scene the code looks up: camera, player, HUD, touch buttons and the info pad.
+	void LevelScene()
+	{
+		Add<Camera>("Main Camera").tag = "MainCamera";
+		Add<LevelControl>("Level");
+
+		var player = new GameObject("CyberGargoyle") { active = false, tag = "Player", layer = 10 };
+		player.transform.position = start;
+		player.AddComponent<tk2dSpriteAnimator>();
+		player.AddComponent<Collider>();
+		var control = player.AddComponent<PlayerControl>();
+		control.flame = Host.Prefab("FireFlame").transform;
+		control.waterSplash = Host.Prefab("WaterSplash").transform;
+		control.hitSound = new AudioClip { name = "hitSound" };
+		player.active = true;
+
+		Text("ScoreTxt", "HUD_Score", (h, t) => h.scoreTxt = t);
+		Text("PreScoreTxt", "Untagged", (h, t) => h.preScoreTxt = t);
+		Text("eCardSTTxt", "HUD_ECardST", (h, t) => h.eCardSTTxt = t);
+		Text("ChestECardTxt", "HUD_ChestECard", (h, t) => h.chestECardTxt = t);
+		Text("ChestKeyTxt", "HUD_ChestKey", (h, t) => h.chestKeyTxt = t);
+		Text("DarumaTxt", "HUD_Daruma", (h, t) => h.darumaTxt = t);
+		Text("AshtamangalaTxt", "HUD_Ashtamangala", (h, t) => h.ashtamangalaTxt = t);
+		Text("ObjectiveTxt", "Untagged", (h, t) => h.objTxt = t);
+		Text("CurrentObjTxt", "Untagged", (h, t) => h.currentObjTxt = t);
+		Text("SideObjectiveTxt", "Untagged", (h, t) => h.sideObjTxt = t);
+		Text("CurrentSideObjTxt", "Untagged", (h, t) => h.currentSideObjTxt = t);
+		Text("ItemsTxt", "Untagged", (h, t) => h.itemTxt = t);
+		Text("FireFlamesTxt", "Untagged", (h, t) => h.fireFlameTxt = t);
+		foreach (string tag in Enumerable.Range(1, 5).Select(i => "HUDHealth" + i)
+			.Concat(Enumerable.Range(2, 4).Select(i => "HUDHealthMax" + i))
+			.Concat(Enumerable.Range(1, 7).Select(i => "HUDLives" + i))
+			.Concat(new[] { "FireFlame", "IceFlame", "EarthFlame" }))
+			Hud(tag, tag, h => { });
+		Hud("TxtBGCenter", "TxtBGCenter", h => h.txtBGCenter = h.gameObject.AddComponent<tk2dSprite>());
+		Hud("FlyMeter", "HUD_Fly", h => h.flyProgress = Add<LinearProgressMeter>("FlyProgress", h.transform));
+
+		var pad = new GameObject("PadBG") { active = false };
+		pad.AddComponent<InfoMenu>().tabletBG = pad.AddComponent<tk2dSprite>();
+		pad.active = true;
+		var close = new GameObject("ButtonX") { active = false };
+		close.AddComponent<InfoMenu>().closeButton = close.AddComponent<tk2dSprite>();
+		close.active = true;
+		foreach (string icon in Icons) Add<InfoMenu>(icon);
+
+		var buttons = Add<ButtonInGameControl>("UI-Buttons");
+		foreach (string name in new[] { "Button_Up", "Button_Down" }) Add<ButtonSwitch>(name, buttons.transform);
+	}
+
+	static void Hud(string name, string tag, Action<HUDControl> wire)
+	{
+		var go = new GameObject(name) { active = false, tag = tag };
+		wire(go.AddComponent<HUDControl>());
+		go.active = true;
+	}
+
+	static void Text(string name, string tag, Action<HUDControl, TextMesh> wire)
+	{
+		Hud(name, tag, h => wire(h, h.gameObject.AddComponent<TextMesh>()));
+	}
+
+	// A touch button held for `frames` frames sends its message each frame.
+	void Hold(string message, int frames)
+	{
+		for (int i = 0; i < frames; i++) { game.SendMessage(message); Host.Frame(); }
+	}
+
+	// Runs frames until `done` holds (at most `seconds` of game time).
+	static void Until(Func<bool> done, float seconds = 10f)
+	{
+		for (int i = 0; i < seconds / 0.02f && !done(); i++) Host.Frame();
+		Assert.True(done());
+	}
+
+	static Collider Collider(string name, Vector3 position, int layer = 0, Transform parent = null)
+	{
+		var c = Add<Collider>(name, parent);
+		c.transform.position = position;
+		c.gameObject.layer = layer;
+		return c;
+	}
+
+	static GameObject Find(string name) { return GameObject.Find(name); }
+	static float X(string name) { return Find(name).transform.position.x; }
+	static float Z(string name) { return Find(name).transform.position.z; }
+	static string Txt(string name) { return Find(name).GetComponent<TextMesh>().text; }
+	static PlayerControl Player { get { return Find("CyberGargoyle").GetComponent<PlayerControl>(); } }
+	static string Clip { get { return Find("CyberGargoyle").GetComponent<tk2dSpriteAnimator>().CurrentClip.name; } }
+
+	[Fact]
+	public void J10_HudShowsScoreHealthLivesFlyMeterAndPaysThePlateBonusOnce()
+	{
+		Play("Sewer", ("KeySewer", 1), ("CurrentScore", 1000), ("CurrentHealthMax", 5), ("CurrentHealth", 5), ("CurrentLives", 3), ("NumberWings", 3));
+		var meter = Find("FlyProgress").transform;
+		Assert.Equal(1f, meter.localScale.x, 3);
+		Assert.Equal("1000", Txt("ScoreTxt"));
+
+		game.UpdateScore(500);
+		Host.Frame();
+		Assert.Equal("500", Txt("PreScoreTxt"));
+		Assert.Equal("1000", Txt("ScoreTxt"));
+		Host.Run(1f);
+		Assert.Equal("", Txt("PreScoreTxt"));
+		Assert.Equal("1500", Txt("ScoreTxt"));
+
+		float shown = X("HUD_Health3");
+		game.UpdateHealth(-3);
+		Assert.Equal(shown, X("HUD_Health2"));
+		Assert.Equal(shown - 5f, X("HUD_Health3"));
+		float life = X("HUD_Lives1");
+		game.UpdateLives(1);
+		Assert.Equal(life, X("HUD_Lives4"));
+		Assert.Equal(life - 5f, X("HUD_Lives5"));
+
+		Find("FlyMeter").GetComponent<HUDControl>().SetFlyTime(15);
+		Host.Run(1f);
+		Assert.Equal(0.5f, meter.localScale.x, 3);
+
+		for (int plate = 0; plate < 250; plate++) game.UpdatePlatinPlate(1);
+		Assert.Equal("All platin plates collected\nBonus: +50000", game.hudManager.gameTxt.text);
+		Host.Run(5f);
+		game.UpdatePlatinPlate(1);
+		Host.Run(5f);
+		Assert.Equal("51500", Txt("ScoreTxt"));
+		Assert.Equal("", game.hudManager.gameTxt.text);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J11_TouchButtonsWalkJumpFlyDiveShieldShootAndSwitchFlames()
+	{
+		Play("Sewer", ("KeySewer", 1), ("Boots", 1), ("IceFlame", 1), ("EarthFlame", 1));
+		Transform p = Find("CyberGargoyle").transform;
+		float x = p.position.x;
+		Hold("LeftActivated", 25);
+		Assert.Equal("walkAnim", Clip);
+		Assert.Equal(180f, p.eulerAngles.y);
+		Assert.True(p.position.x < x - 0.3f);
+		Hold("RightActivated", 25);
+		Assert.Equal(0f, p.eulerAngles.y);
+		Assert.True(p.position.x > x - 0.05f);
+		Host.Frame();
+		Assert.Equal("idleAnim", Clip);
+
+		game.SendMessage("DownActivated");
+		Host.Run(0.6f);
+		Assert.True(game.defending);
+		Assert.Equal("defenseHoldAnim", Clip);
+		game.SendMessage("UpActivated");
+		Host.Run(0.6f);
+		Assert.False(game.defending);
+		Assert.Equal("idleAnim", Clip);
+
+		game.SendMessage("AttackActivated");
+		Host.Frame();
+		Assert.Equal("rangeAnim", Clip);
+		Assert.Null(Find("FireFlame(Clone)"));
+		Host.Run(0.6f);
+		Assert.NotNull(Find("FireFlame(Clone)"));
+		Host.Run(0.5f);
+
+		float fire = X("HUDFireFlame"), ice = X("HUDIceFlame"), earth = X("HUDEarthFlame");
+		game.SendMessage("FlameActivated");
+		Host.Frame();
+		Assert.True(game.iceFlameActive);
+		Assert.Equal((fire - 5f, ice + 5f), (X("HUDFireFlame"), X("HUDIceFlame")));
+		Host.Run(0.4f);
+		game.SendMessage("FlameActivated");
+		Host.Frame();
+		Assert.True(game.earthFlameActive);
+		Assert.Equal((ice, earth + 5f), (X("HUDIceFlame"), X("HUDEarthFlame")));
+		Host.Run(0.4f);
+		game.SendMessage("FlameActivated");
+		Host.Frame();
+		Assert.True(game.fireFlameActive);
+		Assert.Equal((fire, earth), (X("HUDFireFlame"), X("HUDEarthFlame")));
+		Host.Run(0.4f);
+
+		game.SendMessage("JumpActivated");
+		Until(() => p.position.y > start.y + 0.3f);
+		game.SendMessage("JumpActivated");
+		Host.Run(1f);
+		Assert.Equal("flyAnim", Clip);
+		Assert.True(p.position.y > start.y + 0.8f);
+		Transform meter = Find("FlyProgress").transform;
+		Assert.True(meter.localScale.x < 1f);
+		float flying = p.position.y;
+		game.SendMessage("DownActivated");
+		Host.Run(0.5f);
+		Assert.Equal(flying - 0.4f, p.position.y, 1);
+		Until(() => game.cannotFly);
+		Host.Run(0.1f);
+		Assert.Equal("fallAnim", Clip);
+		Until(() => p.position.y <= start.y);
+		Host.Trigger("Enter", Collider("Ground", new Vector3(start.x, start.y - 0.45f, 0f), 13), p.GetComponent<Collider>());
+		Host.Run(1.5f);
+		Assert.True(game.grounded);
+		Assert.Equal("idleAnim", Clip);
+		Assert.Equal(1f, meter.localScale.x, 3);
+		Assert.Empty(Host.Errors);
+	}
+}
