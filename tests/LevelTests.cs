@@ -115,6 +115,19 @@ public class LevelTests : GameTest
 		Assert.True(done());
 	}
 
+	// An electric trap as the level holds it (ObjectControl2 with its closed and open parts).
+	static Collider ElecTrap(Vector3 position)
+	{
+		var trap = new GameObject("ElecTrap") { active = false, tag = "ElecTrap" };
+		trap.transform.position = position;
+		var control = trap.AddComponent<ObjectControl2>();
+		control.closed = new GameObject("closed");
+		control.open = new GameObject("open");
+		control.closed.transform.parent = control.open.transform.parent = trap.transform;
+		trap.active = true;
+		return trap.AddComponent<Collider>();
+	}
+
 	static Collider Collider(string name, Vector3 position, int layer = 0, Transform parent = null)
 	{
 		var c = Add<Collider>(name, parent);
@@ -240,6 +253,59 @@ public class LevelTests : GameTest
 		Assert.True(game.grounded);
 		Assert.Equal("idleAnim", Clip);
 		Assert.Equal(1f, meter.localScale.x, 3);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J12_HitsCostHealthThenTheFistChanceThenALifeAndAnEdgeFallPutsThePlayerBack()
+	{
+		Play("Sewer", ("KeySewer", 1), ("Fist", 1), ("CurrentHealthMax", 5), ("CurrentHealth", 2), ("CurrentLives", 2));
+		Transform p = Find("CyberGargoyle").transform;
+		var body = p.GetComponent<Collider>();
+		Collider trap = ElecTrap(p.position);
+		float pip = X("HUD_Health1");
+		Host.Trigger("Enter", trap, body);
+		Host.Run(1f);
+		Assert.Equal((1, 2), (game.totalHealth, game.totalLives));
+		Assert.Equal(pip - 5f, X("HUD_Health2"));
+		Host.Trigger("Enter", trap, body);
+		Host.Run(1f);
+		Assert.Equal((1, 2, true), (game.totalHealth, game.totalLives, game.sameLife));
+		Host.Trigger("Enter", trap, body);
+		Host.Run(1f);
+		Assert.Equal((5, 1), (game.totalHealth, game.totalLives));
+		Assert.Equal(pip, X("HUD_Health5"));
+
+		Transform ground = new GameObject("Ground").transform;
+		ground.position = new Vector3(p.position.x - 0.7f, start.y - 0.4f, 0f);
+		Collider edge = Collider("EdgeFall", ground.position, 0, ground);
+		edge.gameObject.AddComponent<EdgeFallControl>();
+		for (int i = 0; i < 100 && p.position.x > ground.position.x; i++) Hold("LeftActivated", 1);
+		Host.Trigger("Enter", edge, body);
+		Host.Run(0.3f);
+		Assert.Equal("fallAnim", Clip);
+		Until(() => p.position.y < 11.6f);
+		Host.Trigger("Enter", Collider("Water", new Vector3(p.position.x, 11.5f, 0f), 14), body);
+		Host.Run(1f);
+		Assert.Equal((5, 0), (game.totalHealth, game.totalLives));
+		Assert.Equal(ground.position.x, p.position.x);
+		Assert.NotNull(Find("WaterSplash(Clone)"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Theory]
+	[InlineData(0, "HighScore")]
+	[InlineData(1, "Map")]
+	public void J12_DeathGoesToTheHighScoreBeforeTheSewerKeyAndToGameOverAfterIt(int keySewer, string next)
+	{
+		Play("Sewer", ("KeySewer", keySewer), ("CurrentHealthMax", 1), ("CurrentHealth", 1), ("CurrentLives", 0));
+		Host.Run(3f);
+		Host.Trigger("Enter", ElecTrap(start), Find("CyberGargoyle").GetComponent<Collider>());
+		Host.Run(0.3f);
+		Assert.Equal("deathAnim", Clip);
+		Host.Run(3f);
+		Assert.Equal(next, Application.loadedLevelName);
+		Assert.Equal(keySewer, PlayerPrefs.GetInt("GameOver"));
 		Assert.Empty(Host.Errors);
 	}
 }
