@@ -308,4 +308,58 @@ public class LevelTests : GameTest
 		Assert.Equal(keySewer, PlayerPrefs.GetInt("GameOver"));
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void J13_PauseStopsThePlayNoResumesYesQuitsToTheMap()
+	{
+		Play("Sewer", ("KeySewer", 1));
+		Host.Run(3f);
+		AudioSource music = MusicManager.Instance.channelOne;
+		Assert.True(music.isPlaying && !music.paused);
+		float x = Find("CyberGargoyle").transform.position.x;
+
+		game.SendMessage("PauseActivated");
+		Host.Frame();
+		Assert.Equal(GameManager.GameMode.Paused, game.gameMode);
+		Assert.True(pauseMenu.gameObject.activeInHierarchy);
+		Assert.True(pauseButton.hidden);
+		Assert.True(music.paused);
+		Assert.Equal("pauseSound", MusicManager.Instance.channelTwo.lastOneShot.name);
+		Assert.Equal((-1.05f, 0f), (Z("PauseTxt1"), Z("PauseTxt2")));
+		Assert.Equal(-20.31f, Z("UI-Buttons"), 3);
+		Hold("RightActivated", 10);
+		Assert.Equal(x, Find("CyberGargoyle").transform.position.x);
+
+		pauseMenu.SendMessage("No");
+		Host.Frame();
+		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
+		Assert.False(pauseMenu.gameObject.activeInHierarchy);
+		Assert.False(pauseButton.hidden);
+		Assert.True(music.isPlaying && !music.paused);
+		Assert.Equal(-0.31f, Z("UI-Buttons"), 3);
+
+		game.SendMessage("PauseActivated");
+		Host.Frame();
+		pauseMenu.SendMessage("Yes");
+		Host.Run(3f);
+		Assert.Equal("Map", Application.loadedLevelName);
+		Assert.Equal("defaultBgMusicMainMenu", music.clip.name);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Theory]
+	[InlineData("CaveBoss", "BossGargoyle2Defeated", 1)]
+	[InlineData("Warehouse3", "CurrentECardST", 5)]
+	public void J13_PauseIsRefusedInTheBossLevels(string level, string pref, int value)
+	{
+		start = new Vector3(23f, 19.95f, 0f);
+		Play(level, (pref, value));
+		game.SendMessage("PauseActivated");
+		Host.Frame();
+		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
+		Assert.Equal("buttonFailedSound", MusicManager.Instance.channelTwo.lastOneShot.name);
+		Assert.False(pauseButton.hidden);
+		Assert.Equal(-0.31f, Z("UI-Buttons"), 3);
+		Assert.Empty(Host.Errors);
+	}
 }
