@@ -362,4 +362,31 @@ public class LevelTests : GameTest
 		Assert.Equal(-0.31f, Z("UI-Buttons"), 3);
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void J14_InfoShowsObjectivesAndOwnedItemsHoldingTheControlsAndHideInfoTextClearsIt()
+	{
+		Play("Sewer", ("KeySewer", 1), ("Boots", 1), ("HandMap", 1), ("FireFlameUp", 1));
+		Transform p = Find("CyberGargoyle").transform;
+		float x = p.position.x;
+
+		game.SendMessage("InfoActivated");
+		Host.Frame();
+		Assert.Equal(("Objective:", "Leave the sewerage."), (Txt("ObjectiveTxt"), Txt("CurrentObjTxt")));
+		Assert.Equal(("Side-Objective:", "Find the special weapon in the secret lab."), (Txt("SideObjectiveTxt"), Txt("CurrentSideObjTxt")));
+		Assert.Equal(("Items:", "x2"), (Txt("ItemsTxt"), Txt("FireFlamesTxt")));
+		Assert.Equal((0f, 0f), (Z("PadBG"), Z("ButtonX")));
+		Assert.Equal(new[] { "IconBoots", "IconFire", "IconMap", "IconKeyS" }, Icons.Where(icon => Z(icon) == 0f));
+		Assert.Equal(-20.31f, Z("UI-Buttons"), 3);
+		Hold("RightActivated", 10);
+		Assert.Equal(x, p.position.x);
+
+		game.SendMessage("HideInfoText");
+		Assert.All(new[] { "ObjectiveTxt", "CurrentObjTxt", "SideObjectiveTxt", "CurrentSideObjTxt", "ItemsTxt", "FireFlamesTxt" }, t => Assert.Equal("", Txt(t)));
+		Assert.All(Icons.Concat(new[] { "PadBG", "ButtonX" }), icon => Assert.Equal(-20f, Z(icon)));
+		Assert.Equal(-0.31f, Z("UI-Buttons"), 3);
+		Hold("RightActivated", 10);
+		Assert.True(p.position.x > x);
+		Assert.Empty(Host.Errors);
+	}
 }
