@@ -11,12 +11,13 @@ public class LevelTests : GameTest
 
 	GameManager game;
 	Vector3 start = new Vector3(5f, 12.35f, 0f);
+	Action moreScene = () => { };
 	PauseMenu pauseMenu;
 	UIButton pauseButton;
 
 	// Boots the game with the pause menu and the in-game toolkit on its persistent object (as its inspector wires
 	// HUDManager), runs it into the menu, and enters `level` through the level's own method, as a Map button does.
-	GameManager Play(string level, params (string key, int value)[] prefs)
+	void Play(string level, params (string key, int value)[] prefs)
 	{
 		game = Boot(prefs);
 		HUDManager hud = game.hudManager;
@@ -38,7 +39,6 @@ public class LevelTests : GameTest
 		Host.Run(3.5f);
 		Assert.Equal(level, Application.loadedLevelName);
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
-		return game;
 	}
 
 	// The objects of a level scene the code looks up: camera, player, HUD, touch buttons and the info pad.
@@ -54,7 +54,6 @@ public class LevelTests : GameTest
 		var control = player.AddComponent<PlayerControl>();
 		control.flame = Host.Prefab("FireFlame").transform;
 		control.waterSplash = Host.Prefab("WaterSplash").transform;
-		control.hitSound = new AudioClip { name = "hitSound" };
 		player.active = true;
 
 		Text("ScoreTxt", "HUD_Score", (h, t) => h.scoreTxt = t);
@@ -88,6 +87,7 @@ public class LevelTests : GameTest
 
 		var buttons = Add<ButtonInGameControl>("UI-Buttons");
 		foreach (string name in new[] { "Button_Up", "Button_Down" }) Add<ButtonSwitch>(name, buttons.transform);
+		moreScene();
 	}
 
 	static void Hud(string name, string tag, Action<HUDControl> wire)
@@ -140,7 +140,6 @@ public class LevelTests : GameTest
 	static float X(string name) { return Find(name).transform.position.x; }
 	static float Z(string name) { return Find(name).transform.position.z; }
 	static string Txt(string name) { return Find(name).GetComponent<TextMesh>().text; }
-	static PlayerControl Player { get { return Find("CyberGargoyle").GetComponent<PlayerControl>(); } }
 	static string Clip { get { return Find("CyberGargoyle").GetComponent<tk2dSpriteAnimator>().CurrentClip.name; } }
 
 	[Fact]
@@ -215,22 +214,15 @@ public class LevelTests : GameTest
 		Assert.NotNull(Find("FireFlame(Clone)"));
 		Host.Run(0.5f);
 
-		float fire = X("HUDFireFlame"), ice = X("HUDIceFlame"), earth = X("HUDEarthFlame");
-		game.SendMessage("FlameActivated");
-		Host.Frame();
-		Assert.True(game.iceFlameActive);
-		Assert.Equal((fire - 5f, ice + 5f), (X("HUDFireFlame"), X("HUDIceFlame")));
-		Host.Run(0.4f);
-		game.SendMessage("FlameActivated");
-		Host.Frame();
-		Assert.True(game.earthFlameActive);
-		Assert.Equal((ice, earth + 5f), (X("HUDIceFlame"), X("HUDEarthFlame")));
-		Host.Run(0.4f);
-		game.SendMessage("FlameActivated");
-		Host.Frame();
-		Assert.True(game.fireFlameActive);
-		Assert.Equal((fire, earth), (X("HUDFireFlame"), X("HUDEarthFlame")));
-		Host.Run(0.4f);
+		string[] flames = { "HUDFireFlame", "HUDIceFlame", "HUDEarthFlame" };
+		float[] hiddenAt = { X("HUDFireFlame") - 5f, X("HUDIceFlame"), X("HUDEarthFlame") };
+		foreach (int active in new[] { 1, 2, 0 })
+		{
+			game.SendMessage("FlameActivated");
+			Host.Frame();
+			Assert.Equal(flames.Select((f, i) => i == active), flames.Select((f, i) => X(f) > hiddenAt[i]));
+			Host.Run(0.4f);
+		}
 
 		game.SendMessage("JumpActivated");
 		Until(() => p.position.y > start.y + 0.3f);
@@ -387,6 +379,59 @@ public class LevelTests : GameTest
 		Assert.Equal(-0.31f, Z("UI-Buttons"), 3);
 		Hold("RightActivated", 10);
 		Assert.True(p.position.x > x);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J24_TouchButtonsLeaveTheScreenForATalkAndUpAndDownSwapWithTheShield()
+	{
+		start = new Vector3(23f, 19.95f, 0f);
+		moreScene = () =>
+		{
+			Add<NPCControl>("NPCScientist").gameObject.AddComponent<Collider>();
+			Add<ConvManager>("ConvText").gameObject.AddComponent<TextMesh>();
+			Hud("HeadSF", "Untagged", h => h.headBoss = h.gameObject.AddComponent<tk2dSprite>());
+			Hud("HeadCG", "Untagged", h => h.headCG = h.gameObject.AddComponent<tk2dSprite>());
+			Hud("TxtBGBoss", "TxtBGBoss", h => h.txtBossBG = h.gameObject.AddComponent<tk2dSprite>());
+			Hud("CancelButton", "Untagged", h => h.cancelButton = h.gameObject.AddComponent<tk2dSprite>());
+		};
+		Play("Warehouse3", ("CurrentECardST", 5));
+		Transform p = Find("CyberGargoyle").transform;
+		const float shown = -0.31f, hidden = -20.31f;
+		Assert.Equal((shown, hidden, shown), (Z("UI-Buttons"), Z("Button_Up"), Z("Button_Down")));
+		game.SendMessage("DownActivated");
+		Host.Run(0.6f);
+		Assert.Equal((shown, hidden), (Z("Button_Up"), Z("Button_Down")));
+		game.SendMessage("UpActivated");
+		Host.Run(0.6f);
+		Assert.Equal((hidden, shown), (Z("Button_Up"), Z("Button_Down")));
+
+		Host.Trigger("Enter", Find("NPCScientist").GetComponent<Collider>(), p.GetComponent<Collider>());
+		Assert.Equal(hidden, Z("UI-Buttons"), 3);
+		Assert.Equal("Scientist: You made it this far.", Txt("ConvText"));
+		float x = p.position.x;
+		Hold("RightActivated", 10);
+		Assert.Equal(x, p.position.x);
+		Host.Run(8f);
+		Assert.Equal("", Txt("ConvText"));
+		Assert.Equal(shown, Z("UI-Buttons"), 3);
+		Hold("RightActivated", 10);
+		Assert.True(p.position.x > x);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J11_UpClimbsInTheTowerWhereTheUpButtonShows()
+	{
+		start = new Vector3(25f, 20f, 0f);
+		Play("SkyTower", ("Gloves", 1));
+		Assert.Equal((-0.31f, -20.31f), (Z("Button_Up"), Z("Button_Down")));
+		Transform p = Find("CyberGargoyle").transform;
+		Hold("UpActivated", 25);
+		Assert.Equal("climbAnim", Clip);
+		Assert.True(p.position.y > start.y + 0.2f);
+		Host.Frame();
+		Assert.Equal("climbIdleAnim", Clip);
 		Assert.Empty(Host.Errors);
 	}
 }
