@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// J18-J23: objects, items and scenery, exits, NPC and quests, projectiles, in-level e-mail. Each level is
+// entered as the game does (from the Map, the level's button message to GameManager); the loaded scene holds
+// the HUD, the touch buttons, the player "CyberGargoyle" and what the test puts in it.
+public class ObjectTests : GameTest
+{
+	GameManager game;
+	Collider player;
+	readonly Dictionary<string, Action> content = new Dictionary<string, Action>();
+
+	// Boots on the given saved game and goes to the Map; every level loaded after gets its scene.
+	void Play(params (string key, int value)[] prefs)
+	{
+		game = Boot(prefs);
+		Host.Run(3f);
+		Host.SceneLoaded = level =>
+		{
+			if (level == "Map" || level == "Menu") return;
+			Hud();
+			player = Player();
+			if (content.TryGetValue(level, out Action build)) build();
+		};
+		game.SendMessage("Map");
+		Host.Run(3f);
+	}
+
+	// The Map's level button, then the time the level takes to start and hand over the controls.
+	void Enter(string level)
+	{
+		game.SendMessage(level);
+		Host.Run(6.5f);
+	}
+
+	static GameObject Make(string name, string tag, Vector3 position, int layer = 0, Transform parent = null)
+	{
+		var go = new GameObject(name) { active = false };
+		go.tag = tag;
+		go.layer = layer;
+		if (parent != null) go.transform.parent = parent;
+		go.transform.position = position;
+		return go;
+	}
+
+	static T On<T>(T component) where T : Component
+	{
+		component.gameObject.active = true;
+		return component;
+	}
+
+	static Collider Player()
+	{
+		GameObject go = Make("CyberGargoyle", "Player", new Vector3(5f, 20f, 0f), 10);
+		go.AddComponent<tk2dSpriteAnimator>();
+		Collider body = go.AddComponent<Collider>();
+		go.AddComponent<PlayerControl>();
+		go.active = true;
+		return body;
+	}
+
+	// The in-game HUD and touch buttons the game looks up by name or tag.
+	static void Hud()
+	{
+		var texts = new (string name, string tag, Action<HUDControl, TextMesh> wire)[]
+		{
+			("ScoreTxt", "HUD_Score", (h, t) => h.scoreTxt = t),
+			("PreScoreTxt", "Untagged", (h, t) => h.preScoreTxt = t),
+			("eCardSTTxt", "HUD_ECardST", (h, t) => h.eCardSTTxt = t),
+			("ChestECardTxt", "HUD_ChestECard", (h, t) => h.chestECardTxt = t),
+			("ChestKeyTxt", "HUD_ChestKey", (h, t) => h.chestKeyTxt = t),
+			("DarumaTxt", "HUD_Daruma", (h, t) => h.darumaTxt = t),
+			("AshtamangalaTxt", "HUD_Ashtamangala", (h, t) => h.ashtamangalaTxt = t),
+		};
+		foreach ((string name, string tag, Action<HUDControl, TextMesh> wire) in texts)
+		{
+			GameObject go = Make(name, tag, Vector3.zero);
+			TextMesh text = go.AddComponent<TextMesh>();
+			wire(go.AddComponent<HUDControl>(), text);
+			go.active = true;
+		}
+		GameObject center = Make("TxtBGCenter", "TxtBGCenter", Vector3.zero);
+		center.AddComponent<HUDControl>().txtBGCenter = center.AddComponent<tk2dSprite>();
+		center.active = true;
+		var icons = new List<string>();
+		for (int i = 1; i <= 5; i++) icons.Add("HUDHealth" + i);
+		for (int i = 2; i <= 5; i++) icons.Add("HUDHealthMax" + i);
+		for (int i = 1; i <= 7; i++) icons.Add("HUDLives" + i);
+		foreach (string tag in icons) On(Make(tag, tag, Vector3.zero).AddComponent<HUDControl>());
+		GameObject buttons = Make("UI-Buttons", "Untagged", Vector3.zero);
+		buttons.AddComponent<ButtonInGameControl>();
+		foreach (string name in new[] { "Button_Up", "Button_Down" }) On(Make(name, "Untagged", Vector3.zero, 0, buttons.transform).AddComponent<ButtonSwitch>());
+		buttons.active = true;
+		foreach (string name in new[] { "ChestTxt", "ChestTxt2" })
+		{
+			GameObject board = Make(name, "Untagged", Vector3.zero);
+			board.AddComponent<TextMesh>();
+			board.AddComponent<ConvManager>();
+			board.active = true;
+		}
+	}
+
+	static Collider Touching(Component c) { return c.GetComponent<Collider>(); }
+
+	// An object with ObjectControl2 as the scenes hold them: a trigger collider, its closed and open looks, its sounds.
+	static ObjectControl2 Object2(string name, string tag, Vector3 position)
+	{
+		GameObject go = Make(name, tag, position);
+		go.AddComponent<Collider>();
+		ObjectControl2 o = go.AddComponent<ObjectControl2>();
+		o.closed = Make("Closed", "Untagged", position, 0, go.transform);
+		o.open = Make("Open", "Untagged", position, 0, go.transform);
+		o.objectSound = new AudioClip { name = "objectSound" };
+		o.lockedSound = new AudioClip { name = "lockedSound" };
+		o.laserDoorSound = new AudioClip { name = "laserDoorSound" };
+		o.domeDefSound = new AudioClip { name = "domeDefSound" };
+		return o;
+	}
+
+	// The Up button pressed while the player stands in the object's trigger.
+	void PressUpAt(Component o)
+	{
+		Host.Trigger("Stay", Touching(o), player);
+		game.SendMessage("UpActivated");
+		Host.Trigger("Stay", Touching(o), player);
+		Host.Frame();
+	}
+
+	static bool Shown(ObjectControl2 o) { return o.open.activeInHierarchy && !o.closed.activeInHierarchy; }
+
+	static string LastSound() { return MusicManager.Instance.channelTwo.lastOneShot?.name; }
+
+	[Fact]
+	public void J19_CloudsWrapAshtamangalaIsCollectedForGoodAndTheMoonComesWithTheNight()
+	{
+		ObjectControl cloud = null, ashtamangala = null, moon = null;
+		content["JovialinaS"] = () =>
+		{
+			GameObject c = Make("Cloud1", "Cloud", new Vector3(51.9f, 24f, 0.5f));
+			cloud = c.AddComponent<ObjectControl>();
+			cloud.cloudStartPosY = 24f;
+			cloud.cloudVelocity = 0.05f;
+			On(cloud);
+			GameObject a = Make("Ashtamangala", "Ashtamangala", new Vector3(8.4f, 22.4f, 0f));
+			a.AddComponent<Collider>();
+			ashtamangala = a.AddComponent<ObjectControl>();
+			ashtamangala.objectSound = new AudioClip { name = "ashtamangalaSound" };
+			ashtamangala.scoreAshtamangala = 2000;
+			On(ashtamangala);
+			moon = On(Make("Moon", "Untagged", new Vector3(10f, 25f, 0.8f)).AddComponent<ObjectControl>());
+			On(Make("NightLayer", "Untagged", new Vector3(25f, 22f, 0.9f)).AddComponent<ObjectControl>());
+		};
+		Play(("CurrentScore", 1000));
+		Enter("JovialinaS");
+
+		// the cloud drifts right and comes back at the left at a new height
+		Assert.InRange(cloud.transform.position.x, -1f, 20f);
+		Assert.InRange(cloud.transform.position.y, 24f, 24.31f);
+
+		// the Ashtamangala: the Up button while standing at it
+		PressUpAt(ashtamangala);
+		Host.Run(1.5f);
+		Assert.False(ashtamangala);
+		Assert.Equal(1, game.totalAshtamangala);
+		Assert.Equal("x1", GameObject.Find("AshtamangalaTxt").GetComponent<TextMesh>().text);
+		Assert.Equal("ashtamangalaSound", LastSound());
+		Assert.Equal(3000, game.TotalScore);
+		Assert.Equal(1, PlayerPrefs.GetInt("City1SAshtamangala1"));
+
+		// day: the moon is out of view; DayNight brings it with the night, and takes it away again
+		Assert.Equal(2f, moon.transform.position.z);
+		game.SendMessage("DayNight");
+		Host.Run(0.1f);
+		Assert.Equal(0.8f, moon.transform.position.z);
+		Assert.Equal(0.9f, GameObject.Find("NightLayer").transform.position.z);
+		game.SendMessage("DayNight");
+		Assert.Equal(2f, moon.transform.position.z);
+		Assert.Equal(2f, GameObject.Find("NightLayer").transform.position.z);
+
+		// the next time the level loads, the collected one is gone
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("JovialinaS");
+		Assert.False(ashtamangala);
+		Assert.Null(GameObject.Find("Ashtamangala"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J18_ChestOpensWithTheUpButtonAndAnECard()
+	{
+		ObjectControl2 chest = null, other = null;
+		content["JovialinaS"] = () =>
+		{
+			chest = On(Object2("Chest", "ChestCity", new Vector3(9.2f, 21.6f, 0f)));
+			other = On(Object2("Chest", "ChestCity", new Vector3(16.4f, 22.4f, 0f)));
+		};
+		Play(("CurrentChestECard", 1), ("CurrentScore", 1000));
+		Enter("JovialinaS");
+		Assert.False(Shown(chest));
+
+		PressUpAt(chest);
+		Assert.True(Shown(chest));
+		Assert.Equal("objectSound", LastSound());
+		Assert.Equal(0, game.totalChestECard);
+		Assert.Equal("x0", GameObject.Find("ChestECardTxt").GetComponent<TextMesh>().text);
+		Assert.Equal(1, PlayerPrefs.GetInt("City1SChest1"));
+		string board = GameObject.Find("ChestTxt").GetComponent<TextMesh>().text;
+		var loot = System.Text.RegularExpressions.Regex.Match(board, @"^\+(\d+) platin pieces?(\nand (\d+) platin plates?)?$|^\+(\d+) platin plates?$");
+		Assert.True(loot.Success, board);
+		Host.Run(1.6f);
+		Assert.Equal("", GameObject.Find("ChestTxt").GetComponent<TextMesh>().text);
+		int pieces = loot.Groups[1].Success ? int.Parse(loot.Groups[1].Value) : 0;
+		int plates = loot.Groups[3].Success ? int.Parse(loot.Groups[3].Value) : loot.Groups[4].Success ? int.Parse(loot.Groups[4].Value) : 0;
+		Assert.Equal(1000 + 50 * pieces + 500 * plates, game.TotalScore);
+
+		// no e-card left: the next chest stays shut with the locked sound
+		Host.Trigger("Exit", Touching(chest), player);
+		PressUpAt(other);
+		Assert.False(Shown(other));
+		Assert.Equal("lockedSound", LastSound());
+		Assert.Empty(Host.Errors);
+	}
+}
