@@ -51,14 +51,66 @@ public class ObjectTests : GameTest
 		return component;
 	}
 
+	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
+
+	static Transform Point(GameObject owner, string name)
+	{
+		var point = new GameObject(name);
+		point.transform.parent = owner.transform;
+		point.AddComponent<Patrolpoint>();
+		return point.transform;
+	}
+
+	// A shot's prefab: a root holding the shot (its sprite, its trigger, its script) and the shot's two patrol points.
+	static Transform ShotPrefab<T>(string name, string tag, int layer) where T : Component
+	{
+		GameObject root = Host.Prefab(name + "Prefab");
+		var shot = new GameObject(name);
+		shot.transform.parent = root.transform;
+		shot.tag = tag;
+		shot.layer = layer;
+		shot.AddComponent<Collider>();
+		if (typeof(T) == typeof(FireballControl))
+		{
+			shot.AddComponent<tk2dSpriteAnimator>();
+			FireballControl flame = shot.AddComponent<FireballControl>();
+			flame.patrolPointStart = Point(root, "PatrolPointStart");
+			flame.patrolPointEnd = Point(root, "PatrolPointEnd");
+			flame.splashSound = Clip("splashSound");
+			flame.iceSound = Clip("iceSound");
+		}
+		else
+		{
+			shot.AddComponent<tk2dSprite>();
+			StoreyControl storey = shot.AddComponent<StoreyControl>();
+			storey.patrolPointStart = Point(root, "PatrolPointStart");
+			storey.patrolPointEnd = Point(root, "PatrolPointEnd");
+		}
+		return root.transform;
+	}
+
 	static Collider Player()
 	{
 		GameObject go = Make("CyberGargoyle", "Player", new Vector3(5f, 20f, 0f), 10);
 		go.AddComponent<tk2dSpriteAnimator>();
 		Collider body = go.AddComponent<Collider>();
-		go.AddComponent<PlayerControl>();
+		PlayerControl control = go.AddComponent<PlayerControl>();
+		control.flame = ShotPrefab<FireballControl>("Flame", "Untagged", 10);
+		control.hitSound = Clip("hitSound");
+		control.attackSound = Clip("attackSound");
+		control.defenseSound = Clip("defenseSound");
+		control.defenseLaserSound = Clip("defenseLaserSound");
+		control.jumpOnIceWallSound = Clip("jumpOnIceWallSound");
 		go.active = true;
 		return body;
+	}
+
+	// The player's shot with the flame now active (the attack button, then the attack animations).
+	Collider Shoot()
+	{
+		game.SendMessage("AttackActivated");
+		Host.Run(1.1f);
+		return GameObject.Find("Flame").GetComponent<Collider>();
 	}
 
 	// The in-game HUD and touch buttons the game looks up by name or tag.
@@ -88,7 +140,11 @@ public class ObjectTests : GameTest
 		for (int i = 1; i <= 5; i++) icons.Add("HUDHealth" + i);
 		for (int i = 2; i <= 5; i++) icons.Add("HUDHealthMax" + i);
 		for (int i = 1; i <= 7; i++) icons.Add("HUDLives" + i);
+		icons.AddRange(new[] { "FireFlame", "EarthFlame", "IceFlame" });
 		foreach (string tag in icons) On(Make(tag, tag, Vector3.zero).AddComponent<HUDControl>());
+		GameObject fly = Make("FlyMeter", "HUD_Fly", Vector3.zero);
+		fly.AddComponent<HUDControl>().flyProgress = fly.AddComponent<LinearProgressMeter>();
+		fly.active = true;
 		GameObject buttons = Make("UI-Buttons", "Untagged", Vector3.zero);
 		buttons.AddComponent<ButtonInGameControl>();
 		foreach (string name in new[] { "Button_Up", "Button_Down" }) On(Make(name, "Untagged", Vector3.zero, 0, buttons.transform).AddComponent<ButtonSwitch>());
@@ -221,6 +277,56 @@ public class ObjectTests : GameTest
 		PressUpAt(other);
 		Assert.False(Shown(other));
 		Assert.Equal("lockedSound", LastSound());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J18_SpikesHurtIcedSpikesHoldAndTheTurretShoots()
+	{
+		ObjectControl2 spikes = null, iced = null, turret = null;
+		content["Warehouse1"] = () =>
+		{
+			spikes = On(Object2("Spikes", "Spikes", new Vector3(4f, 20f, 0.01f)));
+			iced = On(Object2("Spikes", "Spikes", new Vector3(8f, 20.4f, 0.011f)));
+			turret = Object2("Turret", "Turret", new Vector3(12f, 20.077f, 0.02f));
+			turret.laserBeam = ShotPrefab<StoreyControl>("LaserBeam", "LaserBeam", 11);
+			On(turret);
+		};
+		Play(("CurrentHealth", 3), ("CurrentHealthMax", 3), ("IceFlame", 1));
+		Enter("Warehouse1");
+
+		// the turret facing the near player shoots a laser beam at him, every 3.5 seconds
+		GameObject laser = GameObject.Find("LaserBeam");
+		Assert.NotNull(laser);
+		Assert.InRange(laser.transform.position.x, 5.5f, 11.83f);
+		float x = laser.transform.position.x;
+		Host.Run(0.5f);
+		Assert.True(laser.transform.position.x < x);
+
+		// iced by the player's ice flame, spikes hold the player who jumps at them
+		game.SendMessage("FlameActivated");
+		Host.Frame();
+		Assert.True(game.iceFlameActive);
+		Collider flame = Shoot();
+		Assert.Equal("IceFlame", flame.tag);
+		Host.Trigger("Enter", flame, Touching(iced));
+		Assert.True(Shown(iced));
+		game.SendMessage("RightActivated");
+		Host.Frame();
+		game.SendMessage("JumpActivated");
+		Host.Frame();
+		Host.Trigger("Enter", Touching(iced), player);
+		Host.Frame();
+		Assert.Equal(new Vector3(8.065f, 20.38f, 0f), player.transform.position);
+		Assert.Equal(3, game.totalHealth);
+		Host.Run(5f);
+		Assert.False(Shown(iced));
+
+		// plain spikes hurt
+		Host.Trigger("Enter", Touching(spikes), player);
+		Host.Run(1f);
+		Assert.Equal(2, game.totalHealth);
+
 		Assert.Empty(Host.Errors);
 	}
 }
