@@ -329,4 +329,83 @@ public class ObjectTests : GameTest
 
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void J18_EarthFlameBreaksTheWallForGood()
+	{
+		GameObject wall = null;
+		content["Sewer"] = () =>
+		{
+			wall = Make("DestroyWall", "DestroyWall", new Vector3(2.8f, 14f, 0f), 13);
+			wall.AddComponent<tk2dSpriteAnimator>();
+			wall.AddComponent<Collider>();
+			wall.AddComponent<ObjectControlAnim>().destroySound = Clip("destroySound");
+			wall.active = true;
+		};
+		Play(("KeySewer", 1), ("EarthFlame", 1));
+		Enter("Sewer");
+
+		game.SendMessage("FlameActivated");
+		Host.Frame();
+		Collider flame = Shoot();
+		Assert.Equal("EarthFlame", flame.tag);
+		Host.Trigger("Enter", flame, wall.GetComponent<Collider>());
+		Assert.Equal("destroySound", LastSound());
+		Assert.Equal("destroySewerAnim", wall.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Host.Run(0.6f);
+		Assert.False(wall);
+		Assert.False(flame);
+		Assert.Equal(1, PlayerPrefs.GetInt("SewerWall1"));
+
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("Sewer");
+		Assert.False(wall);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J18_SwitchMovesItsPlatformAndTheHackDeviceOpensTheLaserDoor()
+	{
+		ObjectControl2 sw = null, workstation = null, door = null;
+		GameObject platform = null;
+		content["Castle"] = () =>
+		{
+			sw = On(Object2("Switch", "Switch", new Vector3(40.8f, 17.6f, 0.01f)));
+			platform = Make("Platform", "Platform", new Vector3(43.2f, 18f, 0f), 13);
+			platform.AddComponent<tk2dSprite>();
+			PlatformControl control = platform.AddComponent<PlatformControl>();
+			control.patrolPointStart = Point(platform, "PatrolPointStart");
+			control.patrolPointEnd = Point(platform, "PatrolPointEnd");
+			platform.active = true;
+		};
+		content["SkyShip"] = () =>
+		{
+			workstation = On(Object2("Workstation", "Workstation", new Vector3(35.6f, 28.8f, 0f)));
+			door = On(Object2("LaserDoor", "LaserDoor", new Vector3(44f, 20f, 0f)));
+		};
+		Play(("EGenerator", 1), ("SkyShipActivated", 1), ("HackDevice", 1), ("CurrentScore", 1000));
+		Enter("Castle");
+
+		Assert.Equal("Switch1", sw.name);
+		Assert.Equal("PlatformSwitch1", platform.name);
+		PressUpAt(sw);
+		Assert.True(Shown(sw));
+		Assert.Equal("objectSound", LastSound());
+		Host.Run(2.1f);
+		Assert.Equal(17.61f, platform.transform.position.y, 3);
+
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("SkyShip");
+		Assert.Equal("LaserDoor1", door.name);
+		Assert.False(Shown(door));
+		PressUpAt(workstation);
+		Assert.True(Shown(workstation));
+		Assert.True(Shown(door));
+		Host.Run(1f);
+		Assert.Equal(1250, game.TotalScore);
+		Assert.Equal(1, PlayerPrefs.GetInt("SkyShipWorkstation1"));
+		Assert.Empty(Host.Errors);
+	}
 }
