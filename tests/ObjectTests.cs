@@ -184,6 +184,24 @@ public class ObjectTests : GameTest
 		Host.Frame();
 	}
 
+	static ExitControl Exit(float x, float y)
+	{
+		GameObject go = Make("Exit", "Untagged", new Vector3(x, y, 0f));
+		go.AddComponent<Collider>();
+		return On(go.AddComponent<ExitControl>());
+	}
+
+	// The Down button pressed while the player stands in the trigger.
+	void PressDownAt(Component o)
+	{
+		Host.Trigger("Stay", Touching(o), player);
+		game.SendMessage("DownActivated");
+		Host.Trigger("Stay", Touching(o), player);
+		Host.Frame();
+	}
+
+	static string GameText() { return GameObject.Find("GameTxt").GetComponent<TextMesh>().text; }
+
 	static bool Shown(ObjectControl2 o) { return o.open.activeInHierarchy && !o.closed.activeInHierarchy; }
 
 	static string LastSound() { return MusicManager.Instance.channelTwo.lastOneShot?.name; }
@@ -406,6 +424,62 @@ public class ObjectTests : GameTest
 		Host.Run(1f);
 		Assert.Equal(1250, game.TotalScore);
 		Assert.Equal(1, PlayerPrefs.GetInt("SkyShipWorkstation1"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J20_ManholesLeadOnAndTheMapExitSavesAndCompletesTheLevel()
+	{
+		ExitControl sewerManhole = null, manhole = null, back = null, mapExit = null;
+		content["Sewer"] = () => sewerManhole = Exit(45f, 12f);
+		content["JovialinaS"] = () => { manhole = Exit(20f, 20f); mapExit = Exit(0.4f, 20f); };
+		content["JovialinaU"] = () => back = Exit(30f, 9.2f);
+		Play(("KeySewer", 1), ("CurrentScore", 1000));
+
+		// the Sewer manhole, with the Sewer key: Up completes the level (+25000) and leads out to the Map
+		Enter("Sewer");
+		PressUpAt(sewerManhole);
+		Assert.True(game.playerExit);
+		Assert.Equal(-20.31f, GameObject.Find("UI-Buttons").transform.position.z, 3);
+		game.SendMessage("FinishCompletedLevel");
+		Assert.Equal("Level completed!\n+25000", GameText());
+		Host.Run(3f);
+		Assert.Equal(26000, game.TotalScore);
+		Assert.Equal("Map", Application.loadedLevelName);
+
+		// a city manhole: Down leads to the city's sewerage, its manhole Up back to the city where the player went down
+		Enter("JovialinaS");
+		PressDownAt(manhole);
+		Host.Run(6.5f);
+		Assert.Equal("JovialinaU", Application.loadedLevelName);
+		Assert.Equal(20f, player.transform.position.x);
+		PressUpAt(back);
+		Host.Run(6.5f);
+		Assert.Equal("JovialinaS", Application.loadedLevelName);
+		Assert.Equal(30f, player.transform.position.x);
+
+		// walking into the Map exit saves the progress and goes to the Map
+		Host.Trigger("Enter", Touching(mapExit), player);
+		Assert.True(game.playerExit);
+		Assert.Equal(26000, PlayerPrefs.GetInt("CurrentScore"));
+		Host.Run(3f);
+		Assert.Equal("Map", Application.loadedLevelName);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J20_WithoutTheSewerKeyTheManholeShowsTheKeyHint()
+	{
+		ExitControl manhole = null;
+		content["Sewer"] = () => manhole = Exit(45f, 12f);
+		Play();
+		Enter("Sewer");
+		PressUpAt(manhole);
+		Assert.False(game.playerExit);
+		Assert.Equal("You need the Sewer Key to unlock the manhole\ncover. The security guard should have it.", GameText());
+		Host.Run(3f);
+		Assert.Equal("Sewer", Application.loadedLevelName);
+		Assert.Equal("", GameText());
 		Assert.Empty(Host.Errors);
 	}
 }
