@@ -202,6 +202,24 @@ public class ObjectTests : GameTest
 
 	static string GameText() { return GameObject.Find("GameTxt").GetComponent<TextMesh>().text; }
 
+	// What a talk needs on screen: the talk text, the speakers' heads, the board behind them, the skip button.
+	static void TalkBoard()
+	{
+		GameObject text = Make("ConvText", "Untagged", Vector3.zero);
+		text.AddComponent<TextMesh>();
+		text.AddComponent<ConvManager>();
+		text.active = true;
+		foreach (string name in new[] { "HeadSF", "HeadQ", "HeadCG", "CancelButton", "TxtBGBoss" })
+		{
+			GameObject head = Make(name, name == "TxtBGBoss" ? "TxtBGBoss" : "Untagged", new Vector3(0f, 0f, -1f));
+			HUDControl hud = head.AddComponent<HUDControl>();
+			hud.headBoss = hud.headQ = hud.headCG = hud.cancelButton = hud.txtBossBG = head.AddComponent<tk2dSprite>();
+			head.active = true;
+		}
+	}
+
+	static string TalkText() { return GameObject.Find("ConvText").GetComponent<TextMesh>().text; }
+
 	static bool Shown(ObjectControl2 o) { return o.open.activeInHierarchy && !o.closed.activeInHierarchy; }
 
 	static string LastSound() { return MusicManager.Instance.channelTwo.lastOneShot?.name; }
@@ -480,6 +498,83 @@ public class ObjectTests : GameTest
 		Host.Run(3f);
 		Assert.Equal("Sewer", Application.loadedLevelName);
 		Assert.Equal("", GameText());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J21_NPCTalksOnceQuestTalksSolveTheQuests()
+	{
+		GameObject npc = null, questTrigger = null, wings = null;
+		var walls = new List<GameObject>();
+		Func<float, GameObject> trigger = x =>
+		{
+			GameObject go = Make("QuestTextTrigger", "Untagged", new Vector3(x, 20f, 0f));
+			go.AddComponent<Collider>();
+			go.AddComponent<QuestControl>();
+			go.active = true;
+			return go;
+		};
+		content["Warehouse3"] = () =>
+		{
+			TalkBoard();
+			npc = Make("NPCScientist", "Untagged", new Vector3(8f, 20f, 0f));
+			npc.AddComponent<Collider>();
+			npc.AddComponent<NPCControl>();
+			npc.active = true;
+		};
+		content["Cave"] = () =>
+		{
+			TalkBoard();
+			questTrigger = trigger(3f);
+			wings = On(Make("SpeedWings", "Untagged", new Vector3(2f, 23f, 0f)).AddComponent<ObjectControl>()).gameObject;
+		};
+		content["Castle"] = () =>
+		{
+			TalkBoard();
+			questTrigger = trigger(30f);
+			for (int i = 1; i <= 9; i++) walls.Add(On(Make("QuestWall" + i, "Untagged", new Vector3(36.4f, 36.35f, 0f)).AddComponent<FlipControl>()).gameObject);
+			walls.Add(On(Make("QuestCollider", "Untagged", new Vector3(36.4f, 36.35f, 0f)).AddComponent<FlipControl>()).gameObject);
+		};
+		Play(("CurrentECardST", 5), ("EGenerator", 1));
+
+		// the NPC talks when the player comes, the controls wait for the talk's end; only once
+		Enter("Warehouse3");
+		Host.Trigger("Enter", npc.GetComponent<Collider>(), player);
+		Assert.Equal("Scientist: You made it this far.", TalkText());
+		Assert.True(game.UiDeactivated);
+		Host.Run(8.1f);
+		Assert.Equal("", TalkText());
+		Assert.False(game.UiDeactivated);
+		Assert.Equal(1, PlayerPrefs.GetInt("AlreadyShowedScF3"));
+		Host.Trigger("Enter", npc.GetComponent<Collider>(), player);
+		Assert.Equal("", TalkText());
+
+		// the Cave quest: its talk, then the quest solved and the speed wings come down to the player
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("Cave");
+		Host.Trigger("Enter", questTrigger.GetComponent<Collider>(), player);
+		Assert.Equal("Stranger: Help me, and these wings are yours.", TalkText());
+		Host.Run(8.1f);
+		Assert.Equal("questSound", LastSound());
+		Assert.True(game.questCaveSolved);
+		Assert.Equal(1, PlayerPrefs.GetInt("QuestCaveSolved"));
+		Assert.False(questTrigger);
+		Host.Run(6.5f);
+		Assert.Equal(player.transform.position.y, wings.transform.position.y);
+
+		// the Castle quest: its talk, then the quest walls go
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("Castle");
+		Host.Trigger("Enter", questTrigger.GetComponent<Collider>(), player);
+		Assert.Equal("Stranger: Help me, and the walls will open.", TalkText());
+		Host.Run(8.1f);
+		Assert.True(game.questCastleSolved);
+		Assert.False(questTrigger);
+		Host.Run(1.5f);
+		Assert.Equal("questSound2", LastSound());
+		Assert.All(walls, w => Assert.False(w));
 		Assert.Empty(Host.Errors);
 	}
 }
