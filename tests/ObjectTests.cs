@@ -200,6 +200,24 @@ public class ObjectTests : GameTest
 		Host.Frame();
 	}
 
+	// A ground enemy as the scenes hold them: a unit holding the enemy (its sprite, its script) and its body trigger.
+	static GameObject Enemy(string tag, Vector3 position)
+	{
+		GameObject unit = Make(tag + "Unit", "Untagged", position);
+		GameObject enemy = Make(tag, tag, position, 11, unit.transform);
+		enemy.AddComponent<tk2dSpriteAnimator>();
+		EnemyControl control = enemy.AddComponent<EnemyControl>();
+		control.hitSound = Clip("enemyHitSound");
+		control.deathSound = Clip("deathSound");
+		GameObject body = Make("bodyTrigger", tag, position, 11, enemy.transform);
+		body.AddComponent<Collider>();
+		body.AddComponent<EnemyTrigger>().handler = "Body";
+		body.active = enemy.active = unit.active = true;
+		return enemy;
+	}
+
+	static Collider Body(GameObject enemy) { return enemy.GetComponentInChildren<EnemyTrigger>().GetComponent<Collider>(); }
+
 	static string GameText() { return GameObject.Find("GameTxt").GetComponent<TextMesh>().text; }
 
 	// What a talk needs on screen: the talk text, the speakers' heads, the board behind them, the skip button.
@@ -575,6 +593,108 @@ public class ObjectTests : GameTest
 		Host.Run(1.5f);
 		Assert.Equal("questSound2", LastSound());
 		Assert.All(walls, w => Assert.False(w));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J19_TheSewerKeyAppearsWhereTheGuardFell()
+	{
+		GameObject guard = null, key = null;
+		content["Sewer"] = () =>
+		{
+			guard = Enemy("Security", new Vector3(20f, 11.2f, 0f));
+			key = On(Make("SewerKey", "Untagged", new Vector3(1f, 1f, 0.01f)).AddComponent<ObjectControl>()).gameObject;
+		};
+		Play();
+		Enter("Sewer");
+
+		// three fire flames: the third fells him
+		Vector3 fell = Vector3.zero;
+		for (int hit = 0; hit < 3; hit++)
+		{
+			Host.Trigger("Enter", Shoot(), Body(guard));
+			fell = guard.transform.position;
+			Host.Run(1f);
+		}
+		Assert.False(guard);
+		Assert.Equal(new Vector3(fell.x, fell.y, 0.01f), key.transform.position);
+		Assert.NotEqual(20f, fell.x);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J22_FlamesFlyAndSplashShotsHurtOrHitTheShieldAndTheElecFieldComesAndGoes()
+	{
+		ObjectControl2 turret = null;
+		GameObject wall = null, guard = null, field = null;
+		content["Warehouse1"] = () =>
+		{
+			turret = Object2("Turret", "Turret", new Vector3(12f, 20.077f, 0.02f));
+			turret.laserBeam = ShotPrefab<StoreyControl>("LaserBeam", "LaserBeam", 11);
+			On(turret);
+			GameObject walls = Make("Walls", "Untagged", Vector3.zero);
+			wall = Make("Wall", "Untagged", new Vector3(9f, 20f, 0f), 13, walls.transform);
+			wall.AddComponent<Collider>();
+			wall.active = walls.active = true;
+			guard = Enemy("Security", new Vector3(30f, 20f, 0f));
+			field = Make("ElecDefense", "Untagged", new Vector3(-5f, 0f, -0.001f), 10);
+			field.AddComponent<tk2dSpriteAnimator>();
+			field.AddComponent<Collider>();
+			field.AddComponent<ElecDefenseControl>();
+			field.active = true;
+		};
+		Play(("CurrentHealth", 3), ("CurrentHealthMax", 3), ("ElecDefense", 1));
+		Enter("Warehouse1");
+
+		// an enemy shot hurts the player
+		Host.Trigger("Enter", GameObject.Find("LaserBeam").GetComponent<Collider>(), player);
+		Host.Run(1f);
+		Assert.Equal(2, game.totalHealth);
+		Assert.Equal("hitSound", LastSound());
+		Assert.Null(GameObject.Find("LaserBeam"));
+		Host.Run(3f);
+
+		// the player's flame flies its four units, then is gone
+		Collider flame = Shoot();
+		float start = player.transform.position.x + 0.1f;
+		Host.Run(1.6f);
+		Assert.InRange(flame.transform.position.x, start + 3.5f, start + 4f);
+		Host.Run(0.2f);
+		Assert.False(flame);
+
+		// it splashes on a wall, and on an enemy
+		flame = Shoot();
+		Host.Trigger("Enter", flame, wall.GetComponent<Collider>());
+		Assert.Equal("splashSound", LastSound());
+		Assert.Equal("splashFireAnim", flame.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Host.Run(0.6f);
+		Assert.False(flame);
+		flame = Shoot();
+		Host.Trigger("Enter", flame, Body(guard));
+		Assert.Equal("splashFireAnim", flame.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Assert.Equal("enemyHitSound", LastSound());
+
+		// the shield up (facing the turret) brings the elec field; a shot hits the shield with its sound
+		game.SendMessage("RightActivated");
+		Host.Frame();
+		Host.Frame();
+		game.SendMessage("DownActivated");
+		Host.Run(0.6f);
+		Assert.True(game.defending);
+		Assert.Equal(player.transform.position.x + 0.08f, field.transform.position.x, 3);
+		Assert.Equal("walkEDefAnim", field.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Host.Run(3.5f);
+		Host.Trigger("Enter", GameObject.Find("LaserBeam").GetComponent<Collider>(), player);
+		Assert.Equal("defenseLaserSound", LastSound());
+		Host.Run(0.1f);
+		Assert.Null(GameObject.Find("LaserBeam"));
+		Assert.Equal(2, game.totalHealth);
+
+		// the shield down takes the field away
+		game.SendMessage("UpActivated");
+		Host.Frame();
+		Assert.Equal(-5f, field.transform.position.x);
+		Assert.Equal("idleEDefAnim", field.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 		Assert.Empty(Host.Errors);
 	}
 }
