@@ -697,4 +697,73 @@ public class ObjectTests : GameTest
 		Assert.Equal("idleEDefAnim", field.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void J23_TheEmailOpensTurnsItsThreePagesAndLogsOut()
+	{
+		ExitControl workstation = null;
+		GameObject email = null;
+		var parts = new Dictionary<string, GameObject>();
+		content["CastleBoss"] = () =>
+		{
+			foreach ((string name, float x) in new[] { ("PlatformVertical", 23.6f), ("PlatformVertical2", 25.2f) })
+			{
+				GameObject platform = Make(name, "Platform", new Vector3(x, 19f, 0f), 13);
+				platform.AddComponent<tk2dSprite>();
+				PlatformControl control = platform.AddComponent<PlatformControl>();
+				control.patrolPointStart = Point(platform, "PatrolPointStart");
+				control.patrolPointEnd = Point(platform, "PatrolPointEnd");
+				platform.active = true;
+			}
+			workstation = Exit(22.6f, 20f);
+			email = Make("Email", "Untagged", new Vector3(24f, 21f, -1f));
+			email.AddComponent<FlipControl>();
+			TextMesh page = null;
+			foreach (string name in new[] { "Page", "Part1", "Part2", "Part3", "PreviousButton", "NextButton", "LogOutButton" })
+			{
+				GameObject part = Make(name, "Untagged", new Vector3(24f, 21f, -1.1f), 0, email.transform);
+				page = page ?? part.AddComponent<TextMesh>();
+				part.AddComponent<EmailControl>().pageText = page;
+				part.active = true;
+				parts[name] = part;
+			}
+			email.active = true;
+		};
+		Play();
+		// the state the ninja fight leaves: the ninja defeated, the chip found, story picture 4 shown
+		game.bossNinjaDefeated = game.chip = true;
+		game.showedPic4 = true;
+		Enter("CastleBoss");
+		Host.Run(1f); // the boss level's title stays a second longer before the exits answer
+		Assert.Equal(0f, email.transform.position.y);
+
+		// at the library's workstation, Up with the chip: the e-mail, page 1 of 3
+		PressUpAt(workstation);
+		Assert.Equal(21f, email.transform.position.y);
+		Assert.Equal("accessSound", LastSound());
+		Assert.True(game.UiDeactivated);
+		Host.Run(0.3f);
+		Assert.Equal("1/3", parts["Page"].GetComponent<TextMesh>().text);
+		Assert.Equal(24f, parts["Part1"].transform.position.x);
+		Assert.Equal(-10f, parts["Part2"].transform.position.x);
+
+		// NextButton turns the pages; on the last one it is gone
+		game.SendMessage("NextButton");
+		Host.Run(0.3f);
+		Assert.Equal("2/3", parts["Page"].GetComponent<TextMesh>().text);
+		Assert.Equal(24f, parts["Part2"].transform.position.x);
+		Assert.Equal(-10f, parts["Part1"].transform.position.x);
+		game.SendMessage("NextButton");
+		Host.Run(0.3f);
+		Assert.Equal("3/3", parts["Page"].GetComponent<TextMesh>().text);
+		Assert.Equal(24f, parts["Part3"].transform.position.x);
+		Assert.Equal(-10f, parts["NextButton"].transform.position.x);
+
+		// LogOutButton closes it and gives the controls back
+		game.SendMessage("LogOutButton");
+		Assert.Equal(0f, email.transform.position.y);
+		Assert.False(game.UiDeactivated);
+		Assert.True(game.readWorkstation);
+		Assert.Empty(Host.Errors);
+	}
 }
