@@ -227,11 +227,11 @@ public class ObjectTests : GameTest
 		text.AddComponent<TextMesh>();
 		text.AddComponent<ConvManager>();
 		text.active = true;
-		foreach (string name in new[] { "HeadSF", "HeadQ", "HeadCG", "CancelButton", "TxtBGBoss" })
+		foreach (string name in new[] { "HeadSF", "HeadQ", "HeadGF", "HeadCG", "CancelButton", "TxtBGBoss" })
 		{
 			GameObject head = Make(name, name == "TxtBGBoss" ? "TxtBGBoss" : "Untagged", new Vector3(0f, 0f, -1f));
 			HUDControl hud = head.AddComponent<HUDControl>();
-			hud.headBoss = hud.headQ = hud.headCG = hud.cancelButton = hud.txtBossBG = head.AddComponent<tk2dSprite>();
+			hud.headBoss = hud.headQ = hud.headNPC = hud.headCG = hud.cancelButton = hud.txtBossBG = head.AddComponent<tk2dSprite>();
 			head.active = true;
 		}
 	}
@@ -460,6 +460,34 @@ public class ObjectTests : GameTest
 		Host.Run(1f);
 		Assert.Equal(1250, game.TotalScore);
 		Assert.Equal(1, PlayerPrefs.GetInt("SkyShipWorkstation1"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J18_HackingTheLabWorkstationsTakesTheDefenseDomeDown()
+	{
+		var stations = new List<ObjectControl2>();
+		GameObject dome = null;
+		content["LabBoss"] = () =>
+		{
+			TalkBoard();
+			foreach (float x in new[] { 23.6f, 24f, 24.4f, 24.8f, 25.6f, 26f }) stations.Add(On(Object2("Workstation", "Workstation", new Vector3(x, 20f, 0f))));
+			dome = On(Make("DefenseDome", "Untagged", new Vector3(24.2f, 20.4f, 0f)).AddComponent<ObjectControl>()).gameObject;
+		};
+		Play(("BossPoliceDefeated", 1), ("CurrentScore", 1000));
+		Enter("LabBoss");
+		Assert.Equal("LabWorkstation3", stations[2].name);
+
+		PressUpAt(stations[2]);
+		Assert.False(dome);
+		Assert.All(stations, s => Assert.True(Shown(s)));
+		Assert.Equal(1, PlayerPrefs.GetInt("LabBossWorkstationsOff"));
+		Assert.Equal("objectSound", LastSound());
+		Assert.Equal("Cecilia: It is off. Meet me in the forest.", TalkText());
+		Assert.True(game.UiDeactivated);
+		Host.Run(8.1f);
+		Assert.Equal(1250, game.TotalScore);
+		Assert.False(game.UiDeactivated);
 		Assert.Empty(Host.Errors);
 	}
 
