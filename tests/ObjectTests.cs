@@ -168,10 +168,10 @@ public class ObjectTests : GameTest
 		ObjectControl2 o = go.AddComponent<ObjectControl2>();
 		o.closed = Make("Closed", "Untagged", position, 0, go.transform);
 		o.open = Make("Open", "Untagged", position, 0, go.transform);
-		o.objectSound = new AudioClip { name = "objectSound" };
-		o.lockedSound = new AudioClip { name = "lockedSound" };
-		o.laserDoorSound = new AudioClip { name = "laserDoorSound" };
-		o.domeDefSound = new AudioClip { name = "domeDefSound" };
+		o.objectSound = Clip("objectSound");
+		o.lockedSound = Clip("lockedSound");
+		o.laserDoorSound = Clip("laserDoorSound");
+		o.domeDefSound = Clip("domeDefSound");
 		return o;
 	}
 
@@ -243,62 +243,6 @@ public class ObjectTests : GameTest
 	static string LastSound() { return MusicManager.Instance.channelTwo.lastOneShot?.name; }
 
 	[Fact]
-	public void J19_CloudsWrapAshtamangalaIsCollectedForGoodAndTheMoonComesWithTheNight()
-	{
-		ObjectControl cloud = null, ashtamangala = null, moon = null;
-		content["JovialinaS"] = () =>
-		{
-			GameObject c = Make("Cloud1", "Cloud", new Vector3(51.9f, 24f, 0.5f));
-			cloud = c.AddComponent<ObjectControl>();
-			cloud.cloudStartPosY = 24f;
-			cloud.cloudVelocity = 0.05f;
-			On(cloud);
-			GameObject a = Make("Ashtamangala", "Ashtamangala", new Vector3(8.4f, 22.4f, 0f));
-			a.AddComponent<Collider>();
-			ashtamangala = a.AddComponent<ObjectControl>();
-			ashtamangala.objectSound = new AudioClip { name = "ashtamangalaSound" };
-			ashtamangala.scoreAshtamangala = 2000;
-			On(ashtamangala);
-			moon = On(Make("Moon", "Untagged", new Vector3(10f, 25f, 0.8f)).AddComponent<ObjectControl>());
-			On(Make("NightLayer", "Untagged", new Vector3(25f, 22f, 0.9f)).AddComponent<ObjectControl>());
-		};
-		Play(("CurrentScore", 1000));
-		Enter("JovialinaS");
-
-		// the cloud drifts right and comes back at the left at a new height
-		Assert.InRange(cloud.transform.position.x, -1f, 20f);
-		Assert.InRange(cloud.transform.position.y, 24f, 24.31f);
-
-		// the Ashtamangala: the Up button while standing at it
-		PressUpAt(ashtamangala);
-		Host.Run(1.5f);
-		Assert.False(ashtamangala);
-		Assert.Equal(1, game.totalAshtamangala);
-		Assert.Equal("x1", GameObject.Find("AshtamangalaTxt").GetComponent<TextMesh>().text);
-		Assert.Equal("ashtamangalaSound", LastSound());
-		Assert.Equal(3000, game.TotalScore);
-		Assert.Equal(1, PlayerPrefs.GetInt("City1SAshtamangala1"));
-
-		// day: the moon is out of view; DayNight brings it with the night, and takes it away again
-		Assert.Equal(2f, moon.transform.position.z);
-		game.SendMessage("DayNight");
-		Host.Run(0.1f);
-		Assert.Equal(0.8f, moon.transform.position.z);
-		Assert.Equal(0.9f, GameObject.Find("NightLayer").transform.position.z);
-		game.SendMessage("DayNight");
-		Assert.Equal(2f, moon.transform.position.z);
-		Assert.Equal(2f, GameObject.Find("NightLayer").transform.position.z);
-
-		// the next time the level loads, the collected one is gone
-		game.SendMessage("Map");
-		Host.Run(3f);
-		Enter("JovialinaS");
-		Assert.False(ashtamangala);
-		Assert.Null(GameObject.Find("Ashtamangala"));
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
 	public void J18_ChestOpensWithTheUpButtonAndAnECard()
 	{
 		ObjectControl2 chest = null, other = null;
@@ -331,90 +275,6 @@ public class ObjectTests : GameTest
 		PressUpAt(other);
 		Assert.False(Shown(other));
 		Assert.Equal("lockedSound", LastSound());
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
-	public void J18_SpikesHurtIcedSpikesHoldAndTheTurretShoots()
-	{
-		ObjectControl2 spikes = null, iced = null, turret = null;
-		content["Warehouse1"] = () =>
-		{
-			spikes = On(Object2("Spikes", "Spikes", new Vector3(4f, 20f, 0.01f)));
-			iced = On(Object2("Spikes", "Spikes", new Vector3(8f, 20.4f, 0.011f)));
-			turret = Object2("Turret", "Turret", new Vector3(12f, 20.077f, 0.02f));
-			turret.laserBeam = ShotPrefab<StoreyControl>("LaserBeam", "LaserBeam", 11);
-			On(turret);
-		};
-		Play(("CurrentHealth", 3), ("CurrentHealthMax", 3), ("IceFlame", 1));
-		Enter("Warehouse1");
-
-		// the turret facing the near player shoots a laser beam at him, every 3.5 seconds
-		GameObject laser = GameObject.Find("LaserBeam");
-		Assert.NotNull(laser);
-		Assert.InRange(laser.transform.position.x, 5.5f, 11.83f);
-		float x = laser.transform.position.x;
-		Host.Run(0.5f);
-		Assert.True(laser.transform.position.x < x);
-
-		// iced by the player's ice flame, spikes hold the player who jumps at them
-		game.SendMessage("FlameActivated");
-		Host.Frame();
-		Assert.True(game.iceFlameActive);
-		Collider flame = Shoot();
-		Assert.Equal("IceFlame", flame.tag);
-		Host.Trigger("Enter", flame, Touching(iced));
-		Assert.True(Shown(iced));
-		game.SendMessage("RightActivated");
-		Host.Frame();
-		game.SendMessage("JumpActivated");
-		Host.Frame();
-		Host.Trigger("Enter", Touching(iced), player);
-		Host.Frame();
-		Assert.Equal(new Vector3(8.065f, 20.38f, 0f), player.transform.position);
-		Assert.Equal(3, game.totalHealth);
-		Host.Run(5f);
-		Assert.False(Shown(iced));
-
-		// plain spikes hurt
-		Host.Trigger("Enter", Touching(spikes), player);
-		Host.Run(1f);
-		Assert.Equal(2, game.totalHealth);
-
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
-	public void J18_EarthFlameBreaksTheWallForGood()
-	{
-		GameObject wall = null;
-		content["Sewer"] = () =>
-		{
-			wall = Make("DestroyWall", "DestroyWall", new Vector3(2.8f, 14f, 0f), 13);
-			wall.AddComponent<tk2dSpriteAnimator>();
-			wall.AddComponent<Collider>();
-			wall.AddComponent<ObjectControlAnim>().destroySound = Clip("destroySound");
-			wall.active = true;
-		};
-		Play(("KeySewer", 1), ("EarthFlame", 1));
-		Enter("Sewer");
-
-		game.SendMessage("FlameActivated");
-		Host.Frame();
-		Collider flame = Shoot();
-		Assert.Equal("EarthFlame", flame.tag);
-		Host.Trigger("Enter", flame, wall.GetComponent<Collider>());
-		Assert.Equal("destroySound", LastSound());
-		Assert.Equal("destroySewerAnim", wall.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
-		Host.Run(0.6f);
-		Assert.False(wall);
-		Assert.False(flame);
-		Assert.Equal(1, PlayerPrefs.GetInt("SewerWall1"));
-
-		game.SendMessage("Map");
-		Host.Run(3f);
-		Enter("Sewer");
-		Assert.False(wall);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -488,6 +348,177 @@ public class ObjectTests : GameTest
 		Host.Run(8.1f);
 		Assert.Equal(1250, game.TotalScore);
 		Assert.False(game.UiDeactivated);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J18_SpikesHurtIcedSpikesHoldAndTheTurretShoots()
+	{
+		ObjectControl2 spikes = null, iced = null, turret = null;
+		content["Warehouse1"] = () =>
+		{
+			spikes = On(Object2("Spikes", "Spikes", new Vector3(4f, 20f, 0.01f)));
+			iced = On(Object2("Spikes", "Spikes", new Vector3(8f, 20.4f, 0.011f)));
+			turret = Object2("Turret", "Turret", new Vector3(12f, 20.077f, 0.02f));
+			turret.laserBeam = ShotPrefab<StoreyControl>("LaserBeam", "LaserBeam", 11);
+			On(turret);
+		};
+		Play(("CurrentHealth", 3), ("CurrentHealthMax", 3), ("IceFlame", 1));
+		Enter("Warehouse1");
+
+		// the turret facing the near player shoots a laser beam at him, every 3.5 seconds
+		GameObject laser = GameObject.Find("LaserBeam");
+		Assert.NotNull(laser);
+		Assert.InRange(laser.transform.position.x, 5.5f, 11.83f);
+		float x = laser.transform.position.x;
+		Host.Run(0.5f);
+		Assert.True(laser.transform.position.x < x);
+
+		// iced by the player's ice flame, spikes hold the player who jumps at them, unhurt
+		game.SendMessage("FlameActivated");
+		Host.Frame();
+		Assert.True(game.iceFlameActive);
+		Collider flame = Shoot();
+		Assert.Equal("IceFlame", flame.tag);
+		Host.Trigger("Enter", flame, Touching(iced));
+		Assert.True(Shown(iced));
+		game.SendMessage("RightActivated");
+		Host.Frame();
+		game.SendMessage("JumpActivated");
+		Host.Frame();
+		Host.Trigger("Enter", Touching(iced), player);
+		Host.Frame();
+		Assert.Equal(new Vector3(8.065f, 20.38f, 0f), player.transform.position);
+		Assert.Equal(3, game.totalHealth);
+		Host.Run(4f);
+		Assert.Equal(new Vector3(8.065f, 20.38f, 0f), player.transform.position);
+
+		// thawed after five seconds, they let him fall
+		Host.Run(1f);
+		Assert.False(Shown(iced));
+		Assert.Equal("fallAnim", player.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+
+		// plain spikes hurt
+		Host.Trigger("Enter", Touching(spikes), player);
+		Host.Run(1f);
+		Assert.Equal(2, game.totalHealth);
+
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J18_EarthFlameBreaksTheWallForGood()
+	{
+		GameObject wall = null;
+		content["Sewer"] = () =>
+		{
+			wall = Make("DestroyWall", "DestroyWall", new Vector3(2.8f, 14f, 0f), 13);
+			wall.AddComponent<tk2dSpriteAnimator>();
+			wall.AddComponent<Collider>();
+			wall.AddComponent<ObjectControlAnim>().destroySound = Clip("destroySound");
+			wall.active = true;
+		};
+		Play(("KeySewer", 1), ("EarthFlame", 1));
+		Enter("Sewer");
+
+		game.SendMessage("FlameActivated");
+		Host.Frame();
+		Collider flame = Shoot();
+		Assert.Equal("EarthFlame", flame.tag);
+		Host.Trigger("Enter", flame, wall.GetComponent<Collider>());
+		Assert.Equal("destroySound", LastSound());
+		Assert.Equal("destroySewerAnim", wall.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Host.Run(0.6f);
+		Assert.False(wall);
+		Assert.False(flame);
+		Assert.Equal(1, PlayerPrefs.GetInt("SewerWall1"));
+
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("Sewer");
+		Assert.False(wall);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J19_CloudsWrapAshtamangalaIsCollectedForGoodAndTheMoonComesWithTheNight()
+	{
+		ObjectControl cloud = null, ashtamangala = null, moon = null;
+		content["JovialinaS"] = () =>
+		{
+			GameObject c = Make("Cloud1", "Cloud", new Vector3(51.9f, 24f, 0.5f));
+			cloud = c.AddComponent<ObjectControl>();
+			cloud.cloudStartPosY = 24f;
+			cloud.cloudVelocity = 0.05f;
+			On(cloud);
+			GameObject a = Make("Ashtamangala", "Ashtamangala", new Vector3(8.4f, 22.4f, 0f));
+			a.AddComponent<Collider>();
+			ashtamangala = a.AddComponent<ObjectControl>();
+			ashtamangala.objectSound = Clip("ashtamangalaSound");
+			ashtamangala.scoreAshtamangala = 2000;
+			On(ashtamangala);
+			moon = On(Make("Moon", "Untagged", new Vector3(10f, 25f, 0.8f)).AddComponent<ObjectControl>());
+			On(Make("NightLayer", "Untagged", new Vector3(25f, 22f, 0.9f)).AddComponent<ObjectControl>());
+		};
+		Play(("CurrentScore", 1000));
+		Enter("JovialinaS");
+
+		// the cloud drifts right and comes back at the left at a new height
+		Assert.InRange(cloud.transform.position.x, -1f, 20f);
+		Assert.InRange(cloud.transform.position.y, 24f, 24.31f);
+
+		// the Ashtamangala: the Up button while standing at it
+		PressUpAt(ashtamangala);
+		Host.Run(1.5f);
+		Assert.False(ashtamangala);
+		Assert.Equal(1, game.totalAshtamangala);
+		Assert.Equal("x1", GameObject.Find("AshtamangalaTxt").GetComponent<TextMesh>().text);
+		Assert.Equal("ashtamangalaSound", LastSound());
+		Assert.Equal(3000, game.TotalScore);
+		Assert.Equal(1, PlayerPrefs.GetInt("City1SAshtamangala1"));
+
+		// day: the moon is out of view; DayNight brings it with the night, and takes it away again
+		Assert.Equal(2f, moon.transform.position.z);
+		game.SendMessage("DayNight");
+		Host.Run(0.1f);
+		Assert.Equal(0.8f, moon.transform.position.z);
+		Assert.Equal(0.9f, GameObject.Find("NightLayer").transform.position.z);
+		game.SendMessage("DayNight");
+		Assert.Equal(2f, moon.transform.position.z);
+		Assert.Equal(2f, GameObject.Find("NightLayer").transform.position.z);
+
+		// the next time the level loads, the collected one is gone
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("JovialinaS");
+		Assert.False(ashtamangala);
+		Assert.Null(GameObject.Find("Ashtamangala"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J19_TheSewerKeyAppearsWhereTheGuardFell()
+	{
+		GameObject guard = null, key = null;
+		content["Sewer"] = () =>
+		{
+			guard = Enemy("Security", new Vector3(20f, 11.2f, 0f));
+			key = On(Make("SewerKey", "Untagged", new Vector3(1f, 1f, 0.01f)).AddComponent<ObjectControl>()).gameObject;
+		};
+		Play();
+		Enter("Sewer");
+
+		// three fire flames: the third fells him
+		Vector3 fell = Vector3.zero;
+		for (int hit = 0; hit < 3; hit++)
+		{
+			Host.Trigger("Enter", Shoot(), Body(guard));
+			fell = guard.transform.position;
+			Host.Run(1f);
+		}
+		Assert.False(guard);
+		Assert.Equal(new Vector3(fell.x, fell.y, 0.01f), key.transform.position);
+		Assert.NotEqual(20f, fell.x);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -621,32 +652,6 @@ public class ObjectTests : GameTest
 		Host.Run(1.5f);
 		Assert.Equal("questSound2", LastSound());
 		Assert.All(walls, w => Assert.False(w));
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
-	public void J19_TheSewerKeyAppearsWhereTheGuardFell()
-	{
-		GameObject guard = null, key = null;
-		content["Sewer"] = () =>
-		{
-			guard = Enemy("Security", new Vector3(20f, 11.2f, 0f));
-			key = On(Make("SewerKey", "Untagged", new Vector3(1f, 1f, 0.01f)).AddComponent<ObjectControl>()).gameObject;
-		};
-		Play();
-		Enter("Sewer");
-
-		// three fire flames: the third fells him
-		Vector3 fell = Vector3.zero;
-		for (int hit = 0; hit < 3; hit++)
-		{
-			Host.Trigger("Enter", Shoot(), Body(guard));
-			fell = guard.transform.position;
-			Host.Run(1f);
-		}
-		Assert.False(guard);
-		Assert.Equal(new Vector3(fell.x, fell.y, 0.01f), key.transform.position);
-		Assert.NotEqual(20f, fell.x);
 		Assert.Empty(Host.Errors);
 	}
 
