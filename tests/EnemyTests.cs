@@ -1,0 +1,159 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : GameTest
+{
+	// A new game from the menu: Campaign fades out, PlayGame loads the Prolog; `content` builds the level's objects.
+	static GameManager NewGame(Action content)
+	{
+		GameManager game = Boot();
+		Host.Run(3f);
+		Host.SceneLoaded = name => { if (name == "Prolog") { LevelScene(20f, 10f); content(); } };
+		game.SendMessage("Campaign");
+		Host.Run(4f);
+		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
+		return game;
+	}
+
+	// What every level scene holds for the level start and the hits: HUD counters, level title board,
+	// touch buttons, health icons, the level's LevelControl and the player "CyberGargoyle".
+	static void LevelScene(float playerX, float playerY)
+	{
+		foreach (string name in new[] { "ScoreTxt", "PreScoreTxt", "eCardSTTxt", "ChestECardTxt", "ChestKeyTxt", "DarumaTxt", "AshtamangalaTxt" })
+		{
+			var hud = Add<HUDControl>(name);
+			hud.scoreTxt = hud.preScoreTxt = hud.eCardSTTxt = hud.chestECardTxt = hud.chestKeyTxt = hud.darumaTxt = hud.ashtamangalaTxt = hud.gameObject.AddComponent<TextMesh>();
+		}
+		Hud("TxtBGCenter", "TxtBGCenter", h => h.txtBGCenter = h.gameObject.AddComponent<tk2dSprite>());
+		for (int i = 1; i <= 5; i++) Hud("Health" + i, "HUDHealth" + i, h => { });
+		Add<ButtonInGameControl>("UI-Buttons");
+		Add<LevelControl>("Level");
+		var player = new GameObject("CyberGargoyle") { active = false, tag = "Player", layer = 10 };
+		player.transform.position = new Vector3(playerX, playerY, 0f);
+		player.AddComponent<tk2dSpriteAnimator>();
+		player.AddComponent<Collider>();
+		player.AddComponent<PlayerControl>();
+		player.active = true;
+	}
+
+	static HUDControl Hud(string name, string tag, Action<HUDControl> wire)
+	{
+		var go = new GameObject(name) { active = false, tag = tag };
+		var hud = go.AddComponent<HUDControl>();
+		wire(hud);
+		go.active = true;
+		return hud;
+	}
+
+	// An enemy as its prefab holds it: a root, the tagged object with EnemyControl, the animated sprite
+	// child (theActualEnemy) at `at`, and under the sprite one trigger collider per handler it serves.
+	static EnemyControl Enemy(string name, string tag, Vector3 at, params string[] handlers)
+	{
+		var root = new GameObject(name);
+		var unit = new GameObject(tag) { active = false, tag = tag };
+		unit.transform.parent = root.transform;
+		var sprite = new GameObject("Sprite");
+		sprite.transform.parent = unit.transform;
+		sprite.transform.position = at;
+		sprite.AddComponent<tk2dSpriteAnimator>();
+		foreach (string handler in handlers)
+		{
+			var trigger = new GameObject(handler.ToLower() + "Trigger") { tag = tag, layer = 11 };
+			trigger.transform.parent = sprite.transform;
+			trigger.transform.localPosition = Vector3.zero;
+			trigger.AddComponent<Collider>();
+			trigger.AddComponent<EnemyTrigger>().handler = handler;
+		}
+		var enemy = unit.AddComponent<EnemyControl>();
+		enemy.platinPiece = Host.Prefab("PlatinPiece").transform;
+		enemy.platinPlate = Host.Prefab("PlatinPlate").transform;
+		enemy.screwer = Host.Prefab("Screwer").transform;
+		enemy.bullet = Host.Prefab("Bullet").transform;
+		unit.active = true;
+		return enemy;
+	}
+
+	static Collider Trigger(EnemyControl enemy, string handler)
+	{
+		return enemy.transform.Cast<Transform>().First().Cast<Transform>().First(t => t.gameObject.name == handler.ToLower() + "Trigger").GetComponent<Collider>();
+	}
+
+	static Collider Thing(string name, string tag, int layer)
+	{
+		var go = new GameObject(name) { tag = tag, layer = layer };
+		return go.AddComponent<Collider>();
+	}
+
+	static bool RunUntil(Func<bool> done, float seconds)
+	{
+		for (int i = (int)(seconds / 0.02f); i > 0 && !done(); i--) Host.Frame();
+		return done();
+	}
+
+	[Fact]
+	public void J15_ARoudyPatrolsTurnsAtTheEdgeAndAttacksATankShootsFireKillsTheFifthRoudyForItsPlatinPiece()
+	{
+		EnemyControl tank = null;
+		var roudies = new EnemyControl[5];
+		GameManager game = NewGame(() =>
+		{
+			GameObject.Find("CyberGargoyle").transform.position = new Vector3(0.6f, 10f, 0f);
+			for (int i = 0; i < 5; i++) roudies[i] = Enemy("Roudy" + i, "Roudy", new Vector3(1.2f + 4f * i, 10f, 0f), "Body", "Attack", "WallEdge");
+			tank = Enemy("Tank1", "Tank", new Vector3(30f, 10f, 0f), "Range", "Ground");
+			Host.Trigger("Enter", Trigger(tank, "Ground"), Thing("Ground", "Untagged", 13));
+		});
+		Collider player = GameObject.Find("CyberGargoyle").GetComponent<Collider>();
+		Transform roudy = roudies[0].theActualEnemy;
+
+		// Patrol: it walks to its left end, and the move's oncomplete sends it back.
+		Assert.Equal(roudies[0].leftFlip, roudy.eulerAngles);
+		Assert.True(RunUntil(() => roudy.position.x <= 0f, 8f));
+		Host.Run(1f);
+		Assert.True(roudy.position.x > 0.2f);
+		Assert.Equal(roudies[0].rightFlip, roudy.eulerAngles);
+		Assert.Equal("walkAnim", roudy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+
+		// A wall edge turns it round.
+		float x = roudy.position.x;
+		Host.Trigger("Enter", Trigger(roudies[0], "WallEdge"), Thing("Edge", "Untagged", 13));
+		Host.Run(0.5f);
+		Assert.Equal(roudies[0].leftFlip, roudy.eulerAngles);
+		Assert.True(roudy.position.x < x);
+
+		// The tank fires a bullet at the player in its range.
+		Host.Trigger("Enter", Trigger(tank, "Range"), player);
+		Host.Run(0.6f);
+		Assert.NotNull(GameObject.Find("Bullet(Clone)"));
+
+		// The player in its attack range is hit and pushed back.
+		float playerX = game.playerCurrentPosition.x;
+		Host.Trigger("Enter", Trigger(roudies[0], "Attack"), player);
+		Host.Run(1f);
+		Assert.Equal(4, game.totalHealth);
+		Assert.NotEqual(playerX, game.playerCurrentPosition.x);
+
+		// Fire: two flames each; the first hurts, the second kills; the fifth Roudy of the Prolog leaves a platin piece.
+		Vector3 last = Vector3.zero;
+		foreach (EnemyControl enemy in roudies)
+		{
+			Host.Run(0.6f);
+			Host.Trigger("Enter", Trigger(enemy, "Body"), Thing("Flame", "FireFlame", 10));
+			Host.Run(0.2f);
+			Assert.Equal("hitAnim", enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+			Host.Run(0.4f);
+			Host.Trigger("Enter", Trigger(enemy, "Body"), Thing("Flame", "FireFlame", 10));
+			Host.Run(0.3f);
+			Assert.Equal("deathAnim", enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+			last = enemy.theActualEnemy.position;
+			Host.Run(0.5f);
+			Assert.True(enemy == null);
+		}
+		Vector3 piece = GameObject.Find("PlatinPiece(Clone)").transform.position;
+		Assert.InRange(piece.x, last.x - 0.2f, last.x + 0.2f);
+		Assert.Equal(last.y, piece.y);
+		Assert.Single(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "PlatinPiece(Clone)");
+		Assert.Empty(Host.Errors);
+	}
+}
