@@ -153,7 +153,7 @@ public class EnemyTests : GameTest
 		Vector3 piece = GameObject.Find("PlatinPiece(Clone)").transform.position;
 		Assert.InRange(piece.x, last.x - 0.2f, last.x + 0.2f);
 		Assert.Equal(last.y, piece.y);
-		Assert.Single(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "PlatinPiece(Clone)");
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), t => t.name == "PlatinPiece(Clone)");
 		Assert.Empty(Host.Errors);
 	}
 }
