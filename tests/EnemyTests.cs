@@ -5,21 +5,23 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-	// A new game from the menu: Campaign fades out, PlayGame loads the Prolog; `content` builds the level's objects.
-	static GameManager NewGame(Action content)
+	// From the menu into `level` by the message its button sends (Campaign for a new game's Prolog,
+	// ContinueGame for the Sewer, a map button's level name); `content` builds the level's own objects.
+	static GameManager Enter(string level, string message, Vector3 player, Action content, params (string, int)[] prefs)
 	{
-		GameManager game = Boot();
+		GameManager game = Boot(prefs);
 		Host.Run(3f);
-		Host.SceneLoaded = name => { if (name == "Prolog") { LevelScene(20f, 10f); content(); } };
-		game.SendMessage("Campaign");
+		Host.SceneLoaded = name => { if (name == level) { LevelScene(player); content(); } };
+		game.SendMessage(message);
 		Host.Run(4f);
+		Assert.Equal(level, Application.loadedLevelName);
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
 		return game;
 	}
 
 	// What every level scene holds for the level start and the hits: HUD counters, level title board,
 	// touch buttons, health icons, the level's LevelControl and the player "CyberGargoyle".
-	static void LevelScene(float playerX, float playerY)
+	static void LevelScene(Vector3 at)
 	{
 		foreach (string name in new[] { "ScoreTxt", "PreScoreTxt", "eCardSTTxt", "ChestECardTxt", "ChestKeyTxt", "DarumaTxt", "AshtamangalaTxt" })
 		{
@@ -31,7 +33,7 @@ public class EnemyTests : GameTest
 		Add<ButtonInGameControl>("UI-Buttons");
 		Add<LevelControl>("Level");
 		var player = new GameObject("CyberGargoyle") { active = false, tag = "Player", layer = 10 };
-		player.transform.position = new Vector3(playerX, playerY, 0f);
+		player.transform.position = at;
 		player.AddComponent<tk2dSpriteAnimator>();
 		player.AddComponent<Collider>();
 		player.AddComponent<PlayerControl>();
@@ -48,7 +50,8 @@ public class EnemyTests : GameTest
 	}
 
 	// An enemy as its prefab holds it: a root, the tagged object with EnemyControl, the animated sprite
-	// child (theActualEnemy) at `at`, and under the sprite one trigger collider per handler it serves.
+	// child (theActualEnemy) at `at`, and under the sprite one trigger collider per handler it serves;
+	// its ground trigger stands on the ground from the start.
 	static EnemyControl Enemy(string name, string tag, Vector3 at, params string[] handlers)
 	{
 		var root = new GameObject(name);
@@ -72,6 +75,7 @@ public class EnemyTests : GameTest
 		enemy.screwer = Host.Prefab("Screwer").transform;
 		enemy.bullet = Host.Prefab("Bullet").transform;
 		unit.active = true;
+		if (handlers.Contains("Ground")) Host.Trigger("Enter", Trigger(enemy, "Ground"), Thing("Ground", "Untagged", 13));
 		return enemy;
 	}
 
@@ -97,12 +101,10 @@ public class EnemyTests : GameTest
 	{
 		EnemyControl tank = null;
 		var roudies = new EnemyControl[5];
-		GameManager game = NewGame(() =>
+		GameManager game = Enter("Prolog", "Campaign", new Vector3(0.6f, 10f, 0f), () =>
 		{
-			GameObject.Find("CyberGargoyle").transform.position = new Vector3(0.6f, 10f, 0f);
 			for (int i = 0; i < 5; i++) roudies[i] = Enemy("Roudy" + i, "Roudy", new Vector3(1.2f + 4f * i, 10f, 0f), "Body", "Attack", "WallEdge");
 			tank = Enemy("Tank1", "Tank", new Vector3(30f, 10f, 0f), "Range", "Ground");
-			Host.Trigger("Enter", Trigger(tank, "Ground"), Thing("Ground", "Untagged", 13));
 		});
 		Collider player = GameObject.Find("CyberGargoyle").GetComponent<Collider>();
 		Transform roudy = roudies[0].theActualEnemy;
@@ -154,6 +156,54 @@ public class EnemyTests : GameTest
 		Assert.InRange(piece.x, last.x - 0.2f, last.x + 0.2f);
 		Assert.Equal(last.y, piece.y);
 		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), t => t.name == "PlatinPiece(Clone)");
+		Assert.Empty(Host.Errors);
+	}
+
+	static string Clip(EnemyControl enemy) { return enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
+
+	[Fact]
+	public void J15_UpgradedFireKillsAtOnceIceFreezesEarthPushesBackOrShattersTheFrozenTheSewerGuardDropsTheKey()
+	{
+		EnemyControl burnt = null, frozen = null, shattered = null, pushed = null, guard = null;
+		GameObject key = null;
+		GameManager game = Enter("Sewer", "ContinueGame", new Vector3(25f, 11.2f, 0f), () =>
+		{
+			burnt = Enemy("Roudy1", "Roudy", new Vector3(10f, 11.2f, 0f), "Body", "Ground");
+			frozen = Enemy("Roudy2", "Roudy", new Vector3(14f, 11.2f, 0f), "Body", "Ground");
+			shattered = Enemy("Roudy3", "Roudy", new Vector3(18f, 11.2f, 0f), "Body", "Ground");
+			pushed = Enemy("Roudy4", "Roudy", new Vector3(22f, 11.2f, 0f), "Body", "Ground");
+			guard = Enemy("Security1", "Security", new Vector3(30f, 11.2f, 0f), "Body");
+			key = Add<ObjectControl>("SewerKey").gameObject;
+		}, ("FireFlameUp", 1));
+		Action<EnemyControl, string> flame = (enemy, tag) => Host.Trigger("Enter", Trigger(enemy, "Body"), Thing("Flame", tag, 10));
+
+		flame(burnt, "FireFlame");
+		flame(frozen, "IceFlame");
+		flame(shattered, "IceFlame");
+		float x = pushed.theActualEnemy.position.x;
+		flame(pushed, "EarthFlame");
+		Host.Run(0.4f);
+		Assert.Equal("deathAnim", Clip(burnt));
+		Assert.Equal("icyAnim", Clip(frozen));
+		Assert.InRange(pushed.theActualEnemy.position.x, x - 0.5f, x - 0.45f);
+		flame(frozen, "FireFlame");
+		flame(shattered, "EarthFlame");
+		Host.Run(0.6f);
+		Assert.True(burnt == null);
+		Assert.True(shattered == null);
+		Assert.Equal("icyAnim", Clip(frozen));
+		Host.Run(5f);
+		Assert.NotEqual("icyAnim", Clip(frozen));
+		Assert.True(pushed != null && frozen != null);
+
+		flame(guard, "FireFlame");
+		Host.Run(0.6f);
+		Vector3 fell = guard.theActualEnemy.position;
+		flame(guard, "FireFlame");
+		Host.Run(1f);
+		Assert.True(guard == null);
+		Assert.InRange(key.transform.position.x, fell.x - 0.2f, fell.x + 0.2f);
+		Assert.Equal(fell.y, key.transform.position.y);
 		Assert.Empty(Host.Errors);
 	}
 }
