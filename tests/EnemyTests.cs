@@ -206,4 +206,41 @@ public class EnemyTests : GameTest
 		Assert.Equal(fell.y, key.transform.position.y);
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void J16_SiloRocketsFlyInTwoWaves()
+	{
+		var rockets = new Transform[9];
+		GameManager game = Enter("WaterBoss", "WaterBoss", new Vector3(24f, 20f, 0f), () =>
+		{
+			for (int i = 1; i <= 8; i++)
+			{
+				var silo = new GameObject("Silo" + i);
+				silo.AddComponent<tk2dSpriteAnimator>();
+				silo.AddComponent<ObjectControlAnim>();
+				var rocket = new GameObject("Rocket" + i) { active = false, tag = "Rocket" };
+				rocket.AddComponent<tk2dSpriteAnimator>();
+				var flight = rocket.AddComponent<StoreyControl2>();
+				flight.patrolPointStart = new GameObject("RocketStart" + i).transform;
+				flight.patrolPointStart.position = new Vector3(22f + 0.5f * i, 19.6f, 0f);
+				flight.patrolPointEnd = new GameObject("RocketEnd" + i).transform;
+				flight.patrolPointEnd.position = new Vector3(22f + 0.5f * i, 23.6f, 0f);
+				rocket.transform.position = flight.patrolPointStart.position;
+				rocket.active = true;
+				rockets[i] = rocket.transform;
+			}
+		});
+		game.currentBossHealth = 2;
+		game.Silo();
+		Host.Run(0.5f);
+		Func<int, bool> flying = i => rockets[i].position.y > 19.7f;
+		Assert.All(new[] { 1, 3, 5, 7 }, i => Assert.True(flying(i)));
+		Assert.All(new[] { 2, 4, 6, 8 }, i => Assert.False(flying(i)));
+		Host.Run(2f);
+		Assert.All(new[] { 2, 4, 6, 8 }, i => Assert.True(flying(i)));
+		Assert.All(new[] { 1, 3, 5, 7 }, i => Assert.Equal(19.6f, rockets[i].position.y));  // back at the start for the next launch
+		Assert.Equal("walkRocketAnim", rockets[2].GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Assert.Equal("openAnim", GameObject.Find("Silo2").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Assert.Empty(Host.Errors);
+	}
 }
