@@ -7,30 +7,57 @@ public class EnemyTests : GameTest
 {
 	// From the menu into `level` by the message its button sends (Campaign for a new game's Prolog,
 	// ContinueGame for the Sewer, a map button's level name); `content` builds the level's own objects.
-	static GameManager Enter(string level, string message, Vector3 player, Action content, params (string, int)[] prefs)
+	internal static GameManager Enter(string level, string message, Vector3 player, Action content, params (string, int)[] prefs)
 	{
 		GameManager game = Boot(prefs);
 		Host.Run(3f);
+		return Load(game, level, () => game.SendMessage(message), player, content);
+	}
+
+	internal static GameManager Load(GameManager game, string level, Action go, Vector3 player, Action content)
+	{
 		Host.SceneLoaded = name => { if (name == level) { LevelScene(player); content(); } };
-		game.SendMessage(message);
+		go();
 		Host.Run(4f);
 		Assert.Equal(level, Application.loadedLevelName);
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
 		return game;
 	}
 
-	// What every level scene holds for the level start and the hits: HUD counters, level title board,
-	// touch buttons, health icons, the level's LevelControl and the player "CyberGargoyle".
+	// A new game's Prolog, left through its exit (the player at the exit presses Up) into the Prolog2.
+	internal static GameManager Prolog2(Action content, params (string, int)[] prefs)
+	{
+		GameManager game = Enter("Prolog", "Campaign", new Vector3(40f, 10f, 0f), () => Thing("Exit", "Untagged", 0).gameObject.AddComponent<ExitControl>(), prefs);
+		Host.Run(3f);
+		return Load(game, "Prolog2", () =>
+		{
+			game.SendMessage("UpActivated");
+			Host.Trigger("Stay", GameObject.Find("Exit").GetComponent<Collider>(), GameObject.Find("CyberGargoyle").GetComponent<Collider>());
+		}, new Vector3(23.2f, 20f, 0f), content);
+	}
+
+	// What every level scene holds: the HUD (counters, level title board, health icons, boss health bar,
+	// chest boards, the talk board with its speaker heads and skip button), the touch buttons, the
+	// level's LevelControl and the player "CyberGargoyle".
 	static void LevelScene(Vector3 at)
 	{
 		foreach (string name in new[] { "ScoreTxt", "PreScoreTxt", "eCardSTTxt", "ChestECardTxt", "ChestKeyTxt", "DarumaTxt", "AshtamangalaTxt" })
-		{
-			var hud = Add<HUDControl>(name);
-			hud.scoreTxt = hud.preScoreTxt = hud.eCardSTTxt = hud.chestECardTxt = hud.chestKeyTxt = hud.darumaTxt = hud.ashtamangalaTxt = hud.gameObject.AddComponent<TextMesh>();
-		}
-		Hud("TxtBGCenter", "TxtBGCenter", h => h.txtBGCenter = h.gameObject.AddComponent<tk2dSprite>());
+			Hud(name, "Untagged", h => h.scoreTxt = h.preScoreTxt = h.eCardSTTxt = h.chestECardTxt = h.chestKeyTxt = h.darumaTxt = h.ashtamangalaTxt = h.gameObject.AddComponent<TextMesh>());
+		Hud("TxtBGCenter", "TxtBGCenter", h => { });
 		for (int i = 1; i <= 5; i++) Hud("Health" + i, "HUDHealth" + i, h => { });
-		Add<ButtonInGameControl>("UI-Buttons");
+		for (int i = 1; i <= 30; i++) Hud("health" + i, "Untagged", h => { });
+		foreach (string name in new[] { "ConvText", "ChestTxt", "ChestTxt2" })
+		{
+			var board = new GameObject(name);
+			board.AddComponent<TextMesh>();
+			board.AddComponent<ConvManager>();
+		}
+		Hud("TxtBGBoss", "TxtBGBoss", h => { });
+		foreach (string name in new[] { "CancelButton", "HeadCG", "HeadG", "HeadS", "HeadP", "HeadN", "HeadGF", "HeadSF", "HeadQ" })
+			Hud(name, "Untagged", h => { });
+		var buttons = Add<ButtonInGameControl>("UI-Buttons");
+		Add<ButtonSwitch>("Button_Up", buttons.transform);
+		Add<ButtonSwitch>("Button_Down", buttons.transform);
 		Add<LevelControl>("Level");
 		var player = new GameObject("CyberGargoyle") { active = false, tag = "Player", layer = 10 };
 		player.transform.position = at;
@@ -40,10 +67,12 @@ public class EnemyTests : GameTest
 		player.active = true;
 	}
 
+	// A HUD piece with its sprite wired to the HUDControl field its name uses.
 	static HUDControl Hud(string name, string tag, Action<HUDControl> wire)
 	{
 		var go = new GameObject(name) { active = false, tag = tag };
 		var hud = go.AddComponent<HUDControl>();
+		hud.txtBGCenter = hud.txtBossBG = hud.headCG = hud.headBoss = hud.headNPC = hud.headQ = hud.cancelButton = go.AddComponent<tk2dSprite>();
 		wire(hud);
 		go.active = true;
 		return hud;
@@ -52,7 +81,7 @@ public class EnemyTests : GameTest
 	// An enemy as its prefab holds it: a root, the tagged object with EnemyControl, the animated sprite
 	// child (theActualEnemy) at `at`, and under the sprite one trigger collider per handler it serves;
 	// its ground trigger stands on the ground from the start.
-	static EnemyControl Enemy(string name, string tag, Vector3 at, params string[] handlers)
+	internal static EnemyControl Enemy(string name, string tag, Vector3 at, params string[] handlers)
 	{
 		var root = new GameObject(name);
 		var unit = new GameObject(tag) { active = false, tag = tag };
@@ -79,22 +108,24 @@ public class EnemyTests : GameTest
 		return enemy;
 	}
 
-	static Collider Trigger(EnemyControl enemy, string handler)
+	internal static Collider Trigger(EnemyControl enemy, string handler)
 	{
 		return enemy.transform.Cast<Transform>().First().Cast<Transform>().First(t => t.gameObject.name == handler.ToLower() + "Trigger").GetComponent<Collider>();
 	}
 
-	static Collider Thing(string name, string tag, int layer)
+	internal static Collider Thing(string name, string tag, int layer)
 	{
 		var go = new GameObject(name) { tag = tag, layer = layer };
 		return go.AddComponent<Collider>();
 	}
 
-	static bool RunUntil(Func<bool> done, float seconds)
+	internal static bool RunUntil(Func<bool> done, float seconds)
 	{
 		for (int i = (int)(seconds / 0.02f); i > 0 && !done(); i--) Host.Frame();
 		return done();
 	}
+
+	internal static string Clip(EnemyControl enemy) { return enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
 
 	[Fact]
 	public void J15_ARoudyPatrolsTurnsAtTheEdgeAndAttacksATankShootsFireKillsTheFifthRoudyForItsPlatinPiece()
@@ -158,8 +189,6 @@ public class EnemyTests : GameTest
 		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), t => t.name == "PlatinPiece(Clone)");
 		Assert.Empty(Host.Errors);
 	}
-
-	static string Clip(EnemyControl enemy) { return enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
 
 	[Fact]
 	public void J15_UpgradedFireKillsAtOnceIceFreezesEarthPushesBackOrShattersTheFrozenTheSewerGuardDropsTheKey()
