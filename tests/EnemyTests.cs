@@ -1,16 +1,25 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class EnemyTests : GameTest
 {
-	// From the menu into `level` by the message its button sends (Campaign for a new game's Prolog,
-	// ContinueGame for the Sewer, a map button's level name); `content` builds the level's own objects.
+	// From the menu into `level` by the message its button sends: Campaign (a new game's Prolog),
+	// ContinueGame (the Sewer, without the sewer key), or a map button's level name (with the sewer key,
+	// ContinueGame first opens the Map); `content` builds the level's own objects.
 	internal static GameManager Enter(string level, string message, Vector3 player, Action content, params (string, int)[] prefs)
 	{
-		GameManager game = Boot(prefs);
+		bool map = message != "Campaign" && message != "ContinueGame";
+		GameManager game = Boot(map ? prefs.Append(("KeySewer", 1)).ToArray() : prefs);
 		Host.Run(3f);
+		if (map)
+		{
+			game.SendMessage("ContinueGame");
+			Host.Run(3f);
+			Assert.Equal("Map", Application.loadedLevelName);
+		}
 		return Load(game, level, () => game.SendMessage(message), player, content);
 	}
 
@@ -270,6 +279,58 @@ public class EnemyTests : GameTest
 		Assert.All(new[] { 1, 3, 5, 7 }, i => Assert.Equal(19.6f, rockets[i].position.y));  // back at the start for the next launch
 		Assert.Equal("walkRocketAnim", rockets[2].GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 		Assert.Equal("openAnim", GameObject.Find("Silo2").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Assert.Empty(Host.Errors);
+	}
+
+	// Each boss level as the scene holds it: the boss (and its helpers) and the special item it leaves.
+	static readonly Dictionary<string, Action> bossScenes = new Dictionary<string, Action>
+	{
+		["CaveBoss"] = () =>
+		{
+			Enemy("BossGargoyle", "BossGargoyle", new Vector3(24.9f, 20f, 0f), "Body");
+			for (int i = 1; i <= 5; i++) Add<ObjectControl>("CaveLightBeam" + i);
+			var wall = new GameObject("DestroyWall") { tag = "DestroyWall" };
+			wall.AddComponent<tk2dSpriteAnimator>();
+			wall.AddComponent<ObjectControlAnim>();
+		},
+		["SkyTowerBoss"] = () =>
+		{
+			Enemy("BossGargoyle", "BossGargoyle", new Vector3(24.9f, 20.04f, 0f), "Body");
+			Add<ObjectControl>("PowerOfVolition");
+		},
+	};
+
+	[Theory]
+	[InlineData("CaveBoss", "BossGargoyle", "FireFlame", "BossGargoyle2Defeated", 25000, null)]
+	[InlineData("SkyTowerBoss", "BossGargoyle", "FireFlame", "BossGargoyle3Defeated", 40000, "PowerOfVolition")]
+	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string boss, string flame, string flag, int score, string item)
+	{
+		GameManager game = Enter(level, level, new Vector3(23.2f, 20f, 0f), bossScenes[level]);
+		EnemyControl enemy = GameObject.Find(boss).GetComponentInChildren<EnemyControl>();
+		Vector3 start = enemy.theActualEnemy.position;
+		int before = game.totalScore;
+		TextMesh talk = GameObject.Find("ConvText").GetComponent<TextMesh>();
+		Assert.NotEqual("", talk.text);
+		Assert.True(RunUntil(() => talk.text == "", 30f));
+		Assert.Equal(start, enemy.theActualEnemy.position);
+		Host.Run(0.5f);
+		Assert.NotEqual(start, enemy.theActualEnemy.position);
+
+		Vector3 fell = start;
+		for (int i = 0; i < 400 && PlayerPrefs.GetInt(flag) == 0; i++)
+		{
+			foreach (EnemyControl one in UnityEngine.Object.FindObjectsOfType(typeof(EnemyControl)).Cast<EnemyControl>())
+				if (one.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger")) Host.Trigger("Enter", Trigger(one, "Body"), Thing("Flame", flame, 10));
+			for (int frame = 0; frame < 15; frame++)
+			{
+				if (enemy != null) fell = enemy.theActualEnemy.position;
+				Host.Frame();
+			}
+		}
+		Host.Run(1.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt(flag));
+		Assert.Equal(score, game.totalScore - before);
+		if (item != null) Assert.Equal(new Vector3(fell.x, fell.y, 0f), GameObject.Find(item).transform.position);
 		Assert.Empty(Host.Errors);
 	}
 }
