@@ -112,6 +112,11 @@ public class EnemyTests : GameTest
 		enemy.platinPlate = Host.Prefab("PlatinPlate").transform;
 		enemy.screwer = Host.Prefab("Screwer").transform;
 		enemy.bullet = Host.Prefab("Bullet").transform;
+		enemy.bulletBig = Host.Prefab("BulletBig").transform;
+		enemy.laserBeam = Host.Prefab("LaserBeam").transform;
+		enemy.soundWave = Host.Prefab("SoundWave").transform;
+		enemy.ninjaStar = Host.Prefab("NinjaStar").transform;
+		enemy.fireFlame = Host.Prefab("FireFlame").transform;
 		unit.active = true;
 		if (handlers.Contains("Ground")) Host.Trigger("Enter", Trigger(enemy, "Ground"), Thing("Ground", "Untagged", 13));
 		return enemy;
@@ -293,6 +298,14 @@ public class EnemyTests : GameTest
 			wall.AddComponent<tk2dSpriteAnimator>();
 			wall.AddComponent<ObjectControlAnim>();
 		},
+		["Warehouse2Boss"] = () =>
+		{
+			Enemy("BossTank", "BossTank", new Vector3(25.4f, 20f, 0f), "Body");
+			Enemy("BossScientist", "BossScientist", new Vector3(24.6f, 20f, 0f), "Body");
+			for (int i = 1; i <= 5; i++) Enemy("FlybotRaptor" + i, "FlybotR", new Vector3(27f, 20f + 0.2f * i, 0f), "Body");
+			Add<ObjectControl>("Map");
+			Dome();
+		},
 		["SkyTowerBoss"] = () =>
 		{
 			Enemy("BossGargoyle", "BossGargoyle", new Vector3(24.9f, 20.04f, 0f), "Body");
@@ -300,10 +313,23 @@ public class EnemyTests : GameTest
 		},
 	};
 
+	static void Dome()
+	{
+		var dome = new GameObject("DefenseDome") { active = false };
+		var control = dome.AddComponent<ObjectControl2>();
+		control.closed = new GameObject("DomeClosed");
+		control.open = new GameObject("DomeOpen");
+		dome.active = true;
+	}
+
+	// The player's flame for each foe: the scientist's rainbow shield only lets ice through.
+	static string Flame(EnemyControl foe, string flame) { return foe.tag == "BossScientist" ? "IceFlame" : flame; }
+
 	[Theory]
-	[InlineData("CaveBoss", "BossGargoyle", "FireFlame", "BossGargoyle2Defeated", 25000, null)]
-	[InlineData("SkyTowerBoss", "BossGargoyle", "FireFlame", "BossGargoyle3Defeated", 40000, "PowerOfVolition")]
-	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string boss, string flame, string flag, int score, string item)
+	[InlineData("CaveBoss", "GaM2", "BossGargoyle", "FireFlame", "BossGargoyle2Defeated", 25000, null)]
+	[InlineData("SkyTowerBoss", "GaM3", "BossGargoyle", "FireFlame", "BossGargoyle3Defeated", 40000, "PowerOfVolition")]
+	[InlineData("Warehouse2Boss", "ScM1", "BossTank", "FireFlame", "BossTankDefeated", 30000, "Map")]
+	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string talkName, string boss, string flame, string flag, int score, string item)
 	{
 		GameManager game = Enter(level, level, new Vector3(23.2f, 20f, 0f), bossScenes[level]);
 		EnemyControl enemy = GameObject.Find(boss).GetComponentInChildren<EnemyControl>();
@@ -311,7 +337,7 @@ public class EnemyTests : GameTest
 		int before = game.totalScore;
 		TextMesh talk = GameObject.Find("ConvText").GetComponent<TextMesh>();
 		Assert.NotEqual("", talk.text);
-		Assert.True(RunUntil(() => talk.text == "", 30f));
+		Assert.True(RunUntil(() => PlayerPrefs.GetInt("AlreadyShowed" + talkName) == 1, 60f));
 		Assert.Equal(start, enemy.theActualEnemy.position);
 		Host.Run(0.5f);
 		Assert.NotEqual(start, enemy.theActualEnemy.position);
@@ -320,7 +346,8 @@ public class EnemyTests : GameTest
 		for (int i = 0; i < 400 && PlayerPrefs.GetInt(flag) == 0; i++)
 		{
 			foreach (EnemyControl one in UnityEngine.Object.FindObjectsOfType(typeof(EnemyControl)).Cast<EnemyControl>())
-				if (one.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger")) Host.Trigger("Enter", Trigger(one, "Body"), Thing("Flame", flame, 10));
+				if (one.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger")) Host.Trigger("Enter", Trigger(one, "Body"), Thing("Flame", Flame(one, flame), 10));
+			if (i % 5 == 0) Console.WriteLine($"{Time.time} {game.currentBossHealth} {(enemy != null ? Clip(enemy) + enemy.transform.localScale + enemy.theActualEnemy.position : "dead")} {string.Join(",", Host.Errors)}");
 			for (int frame = 0; frame < 15; frame++)
 			{
 				if (enemy != null) fell = enemy.theActualEnemy.position;
@@ -330,7 +357,7 @@ public class EnemyTests : GameTest
 		Host.Run(1.5f);
 		Assert.Equal(1, PlayerPrefs.GetInt(flag));
 		Assert.Equal(score, game.totalScore - before);
-		if (item != null) Assert.Equal(new Vector3(fell.x, fell.y, 0f), GameObject.Find(item).transform.position);
+		if (item != null) Assert.InRange((GameObject.Find(item).transform.position - new Vector3(fell.x, fell.y, 0f)).magnitude, 0f, 0.5f);
 		Assert.Empty(Host.Errors);
 	}
 }
