@@ -306,6 +306,15 @@ public class EnemyTests : GameTest
 			Add<ObjectControl>("Map");
 			Dome();
 		},
+		["LabBoss"] = () =>
+		{
+			Enemy("BossPolice", "BossPolice", new Vector3(24.5f, 19.98f, 0f), "Body");
+			for (int i = 1; i <= 3; i++) Add<FlipControl>("PoliceDef" + i);
+			for (int i = 1; i <= 9; i++) Enemy("Dog" + i, "Dog", new Vector3(21.5f, 19.98f, 0f), "Body");
+			for (int i = 1; i <= 12; i++) Enemy("FlybotTransporter" + i, "FlybotT", new Vector3(28f + 0.3f * i, 21f, 0f), "Body");
+			for (int i = 1; i <= 12; i++) Enemy("Tank" + i, "Tank2", new Vector3(28f + 0.3f * i, 20.9f, 0f), "Body");
+			Add<ObjectControl>("ElecDefense");
+		},
 		["SkyTowerBoss"] = () =>
 		{
 			Enemy("BossGargoyle", "BossGargoyle", new Vector3(24.9f, 20.04f, 0f), "Body");
@@ -328,6 +337,7 @@ public class EnemyTests : GameTest
 	[Theory]
 	[InlineData("CaveBoss", "GaM2", "BossGargoyle", "FireFlame", "BossGargoyle2Defeated", 25000, null)]
 	[InlineData("SkyTowerBoss", "GaM3", "BossGargoyle", "FireFlame", "BossGargoyle3Defeated", 40000, "PowerOfVolition")]
+	[InlineData("LabBoss", "P", "BossPolice", "FireFlame", "BossPoliceDefeated", 35000, "ElecDefense")]
 	[InlineData("Warehouse2Boss", "ScM1", "BossTank", "FireFlame", "BossTankDefeated", 30000, "Map")]
 	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string talkName, string boss, string flame, string flag, int score, string item)
 	{
