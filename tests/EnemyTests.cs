@@ -315,6 +315,12 @@ public class EnemyTests : GameTest
 			for (int i = 1; i <= 12; i++) Enemy("Tank" + i, "Tank2", new Vector3(28f + 0.3f * i, 20.9f, 0f), "Body");
 			Add<ObjectControl>("ElecDefense");
 		},
+		["WaterBoss"] = () =>
+		{
+			Enemy("BossSeahorse", "BossSeahorse", new Vector3(25.8f, 20.5f, 0f), "Body");
+			Enemy("BossScientist", "BossScientist", new Vector3(22.8f, 20f, 0f), "Body");
+			Add<ObjectControl>("BackDefense");
+		},
 		["SkyTowerBoss"] = () =>
 		{
 			Enemy("BossGargoyle", "BossGargoyle", new Vector3(24.9f, 20.04f, 0f), "Body");
@@ -338,6 +344,7 @@ public class EnemyTests : GameTest
 	[InlineData("CaveBoss", "GaM2", "BossGargoyle", "FireFlame", "BossGargoyle2Defeated", 25000, null)]
 	[InlineData("SkyTowerBoss", "GaM3", "BossGargoyle", "FireFlame", "BossGargoyle3Defeated", 40000, "PowerOfVolition")]
 	[InlineData("LabBoss", "P", "BossPolice", "FireFlame", "BossPoliceDefeated", 35000, "ElecDefense")]
+	[InlineData("WaterBoss", "ScM2", "BossSeahorse", "FireFlame", "BossSeahorseDefeated", 37000, "BackDefense")]
 	[InlineData("Warehouse2Boss", "ScM1", "BossTank", "FireFlame", "BossTankDefeated", 30000, "Map")]
 	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string talkName, string boss, string flame, string flag, int score, string item)
 	{
