@@ -87,17 +87,19 @@ public class EnemyTests : GameTest
 		return hud;
 	}
 
-	// An enemy as its prefab holds it: a root, the tagged object with EnemyControl, the animated sprite
-	// child (theActualEnemy) at `at`, and under the sprite one trigger collider per handler it serves;
-	// its ground trigger stands on the ground from the start.
+	// An enemy as its prefab holds it, placed at `at`: a root, the tagged object with EnemyControl, the
+	// animated sprite child (theActualEnemy), and under the sprite one trigger collider per handler it
+	// serves; its ground trigger stands on the ground from the start.
 	internal static EnemyControl Enemy(string name, string tag, Vector3 at, params string[] handlers)
 	{
 		var root = new GameObject(name);
+		root.transform.position = at;
 		var unit = new GameObject(tag) { active = false, tag = tag };
 		unit.transform.parent = root.transform;
+		unit.transform.localPosition = Vector3.zero;
 		var sprite = new GameObject("Sprite");
 		sprite.transform.parent = unit.transform;
-		sprite.transform.position = at;
+		sprite.transform.localPosition = Vector3.zero;
 		sprite.AddComponent<tk2dSpriteAnimator>();
 		foreach (string handler in handlers)
 		{
