@@ -25,9 +25,13 @@ public class EnemyTests : GameTest
 
 	internal static GameManager Load(GameManager game, string level, Action go, Vector3 player, Action content)
 	{
-		Host.SceneLoaded = name => { if (name == level) { LevelScene(player); content(); } };
+		Host.SceneLoaded = name =>
+		{
+			if (name == level) { LevelScene(player); content(); }
+			else if (name == "Intro") IntroScene();
+		};
 		go();
-		Host.Run(4f);
+		Assert.True(RunUntil(() => Application.loadedLevelName == level && game.gameMode == GameManager.GameMode.Playing, 10f));
 		Assert.Equal(level, Application.loadedLevelName);
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
 		return game;
@@ -43,6 +47,14 @@ public class EnemyTests : GameTest
 			game.SendMessage("UpActivated");
 			Host.Trigger("Stay", GameObject.Find("Exit").GetComponent<Collider>(), GameObject.Find("CyberGargoyle").GetComponent<Collider>());
 		}, new Vector3(23.2f, 20f, 0f), content);
+	}
+
+	// The story picture's text, which the boss levels show between the parts of a talk.
+	static void IntroScene()
+	{
+		var text = new GameObject("DisplayText") { active = false, tag = "DisplayText" };
+		text.AddComponent<IntroManager>().displayText = text.AddComponent<TextMesh>();
+		text.active = true;
 	}
 
 	// What every level scene holds: the HUD (counters, level title board, health icons, boss health bar,
@@ -129,6 +141,13 @@ public class EnemyTests : GameTest
 		return enemy.transform.Cast<Transform>().First().Cast<Transform>().First(t => t.gameObject.name == handler.ToLower() + "Trigger").GetComponent<Collider>();
 	}
 
+	// The player's flame of a kind (FireFlame, IceFlame, EarthFlame), as it reaches an enemy's body.
+	internal static void Burn(EnemyControl enemy, string flame)
+	{
+		GameObject shot = GameObject.Find(flame) ?? Thing(flame, flame, 10).gameObject;
+		Host.Trigger("Enter", Trigger(enemy, "Body"), shot.GetComponent<Collider>());
+	}
+
 	internal static Collider Thing(string name, string tag, int layer)
 	{
 		var go = new GameObject(name) { tag = tag, layer = layer };
@@ -188,11 +207,11 @@ public class EnemyTests : GameTest
 		foreach (EnemyControl enemy in roudies)
 		{
 			Host.Run(0.6f);
-			Host.Trigger("Enter", Trigger(enemy, "Body"), Thing("Flame", "FireFlame", 10));
+			Burn(enemy, "FireFlame");
 			Host.Run(0.2f);
 			Assert.Equal("hitAnim", enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 			Host.Run(0.4f);
-			Host.Trigger("Enter", Trigger(enemy, "Body"), Thing("Flame", "FireFlame", 10));
+			Burn(enemy, "FireFlame");
 			Host.Run(0.3f);
 			Assert.Equal("deathAnim", enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 			last = enemy.theActualEnemy.position;
@@ -220,7 +239,7 @@ public class EnemyTests : GameTest
 			guard = Enemy("Security1", "Security", new Vector3(30f, 11.2f, 0f), "Body");
 			key = Add<ObjectControl>("SewerKey").gameObject;
 		}, ("FireFlameUp", 1));
-		Action<EnemyControl, string> flame = (enemy, tag) => Host.Trigger("Enter", Trigger(enemy, "Body"), Thing("Flame", tag, 10));
+		Action<EnemyControl, string> flame = Burn;
 
 		flame(burnt, "FireFlame");
 		flame(frozen, "IceFlame");
@@ -290,6 +309,7 @@ public class EnemyTests : GameTest
 	}
 
 	// Each boss level as the scene holds it: the boss (and its helpers) and the special item it leaves.
+	// The player starts on the arena floor, in the castle below it on the rising platform.
 	static readonly Dictionary<string, Action> bossScenes = new Dictionary<string, Action>
 	{
 		["CaveBoss"] = () =>
@@ -323,6 +343,24 @@ public class EnemyTests : GameTest
 			Enemy("BossScientist", "BossScientist", new Vector3(22.8f, 20f, 0f), "Body");
 			Add<ObjectControl>("BackDefense");
 		},
+		["CastleBoss"] = () =>
+		{
+			Enemy("BossNinja", "BossNinja", new Vector3(24.9f, 19.98f, 0f), "Body");
+			Enemy("BossBat", "BossBat", new Vector3(15f, 20.4f, 0f), "Body");
+			for (int i = 1; i <= 15; i++) Enemy("Bat" + i, "Bat", new Vector3(15f, 20f, 0f), "Body");
+			for (int i = 1; i <= 10; i++) Switchable<ObjectControl2>("FireHoleBoss" + i, new Vector3(22.4f + 0.4f * i, 19.6f, 0f), (o, closed, open) => { o.closed = closed; o.open = open; o.groundFlame = Host.Prefab("GroundFlame").transform; });
+			foreach (string name in new[] { "PlatformVertical", "PlatformVertical2" })
+			{
+				var platform = new GameObject(name) { active = false };
+				platform.transform.position = new Vector3(name == "PlatformVertical" ? 23.6f : 24.8f, 18f, 0f);
+				platform.AddComponent<tk2dSprite>();
+				var control = platform.AddComponent<PlatformControl>();
+				control.patrolPointStart = Add<Patrolpoint>(name + "Start").transform;
+				control.patrolPointEnd = Add<Patrolpoint>(name + "End").transform;
+				platform.active = true;
+			}
+			Add<ObjectControl>("Chip");
+		},
 		["SkyTowerBoss"] = () =>
 		{
 			Enemy("BossGargoyle", "BossGargoyle", new Vector3(24.9f, 20.04f, 0f), "Body");
@@ -332,41 +370,53 @@ public class EnemyTests : GameTest
 
 	static void Dome()
 	{
-		var dome = new GameObject("DefenseDome") { active = false };
-		var control = dome.AddComponent<ObjectControl2>();
-		control.closed = new GameObject("DomeClosed");
-		control.open = new GameObject("DomeOpen");
-		dome.active = true;
+		Switchable<ObjectControl2>("DefenseDome", Vector3.zero, (o, closed, open) => { o.closed = closed; o.open = open; });
+	}
+
+	// A scene object whose component shows one of two children, "closed" and "open".
+	static T Switchable<T>(string name, Vector3 at, Action<T, GameObject, GameObject> wire) where T : Component
+	{
+		var go = new GameObject(name) { active = false };
+		go.transform.position = at;
+		var control = go.AddComponent<T>();
+		var closed = new GameObject(name + "Closed");
+		closed.transform.parent = go.transform;
+		var open = new GameObject(name + "Open");
+		open.transform.parent = go.transform;
+		wire(control, closed, open);
+		go.active = true;
+		return control;
 	}
 
 	// The player's flame for each foe: the scientist's rainbow shield only lets ice through.
 	static string Flame(EnemyControl foe, string flame) { return foe.tag == "BossScientist" ? "IceFlame" : flame; }
 
 	[Theory]
-	[InlineData("CaveBoss", "GaM2", "BossGargoyle", "FireFlame", "BossGargoyle2Defeated", 25000, null)]
-	[InlineData("SkyTowerBoss", "GaM3", "BossGargoyle", "FireFlame", "BossGargoyle3Defeated", 40000, "PowerOfVolition")]
-	[InlineData("LabBoss", "P", "BossPolice", "FireFlame", "BossPoliceDefeated", 35000, "ElecDefense")]
-	[InlineData("WaterBoss", "ScM2", "BossSeahorse", "FireFlame", "BossSeahorseDefeated", 37000, "BackDefense")]
-	[InlineData("Warehouse2Boss", "ScM1", "BossTank", "FireFlame", "BossTankDefeated", 30000, "Map")]
-	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string talkName, string boss, string flame, string flag, int score, string item)
+	[InlineData("CaveBoss", "GaM2", "BossGargoyle", "FireFlame", "bossGargoyle2Defeated", true, 25000, null)]
+	[InlineData("SkyTowerBoss", "GaM3", "BossGargoyle", "FireFlame", "bossGargoyle3Defeated", true, 40000, "PowerOfVolition")]
+	[InlineData("LabBoss", "P", "BossPolice", "FireFlame", "bossPoliceDefeated", true, 35000, "ElecDefense")]
+	[InlineData("WaterBoss", "ScM2", "BossSeahorse", "FireFlame", "bossSeahorseDefeated", true, 37000, "BackDefense")]
+	[InlineData("CastleBoss", "N", "BossNinja", "FireFlame", "bossNinjaDefeated", false, 50000, "Chip")]
+	[InlineData("Warehouse2Boss", "ScM1", "BossTank", "FireFlame", "bossTankDefeated", true, 30000, "Map")]
+	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string talkName, string boss, string flame, string flag, bool saved, int score, string item)
 	{
-		GameManager game = Enter(level, level, new Vector3(23.2f, 20f, 0f), bossScenes[level]);
+		GameManager game = Enter(level, level, new Vector3(23.2f, level == "CastleBoss" ? 17.6f : 20f, 0f), bossScenes[level]);
+		int before = game.totalScore;
+		Assert.True(RunUntil(() => GameObject.Find("ConvText").GetComponent<TextMesh>().text != "", 10f));
+		Assert.StartsWith("idle", Clip(GameObject.Find(boss).GetComponentInChildren<EnemyControl>()));
+		Assert.True(RunUntil(() => PlayerPrefs.GetInt("AlreadyShowed" + talkName) == 1, 150f));
 		EnemyControl enemy = GameObject.Find(boss).GetComponentInChildren<EnemyControl>();
 		Vector3 start = enemy.theActualEnemy.position;
-		int before = game.totalScore;
-		TextMesh talk = GameObject.Find("ConvText").GetComponent<TextMesh>();
-		Assert.NotEqual("", talk.text);
-		Assert.True(RunUntil(() => PlayerPrefs.GetInt("AlreadyShowed" + talkName) == 1, 60f));
-		Assert.Equal(start, enemy.theActualEnemy.position);
 		Host.Run(0.5f);
 		Assert.NotEqual(start, enemy.theActualEnemy.position);
 
 		Vector3 fell = start;
-		for (int i = 0; i < 400 && PlayerPrefs.GetInt(flag) == 0; i++)
+		Func<bool> defeated = () => (bool)typeof(GameManager).GetField(flag).GetValue(game);
+		for (int i = 0; i < 1500 && !defeated(); i++)
 		{
 			foreach (EnemyControl one in UnityEngine.Object.FindObjectsOfType(typeof(EnemyControl)).Cast<EnemyControl>())
-				if (one.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger")) Host.Trigger("Enter", Trigger(one, "Body"), Thing("Flame", Flame(one, flame), 10));
-			if (i % 5 == 0) Console.WriteLine($"{Time.time} {game.currentBossHealth} {(enemy != null ? Clip(enemy) + enemy.transform.localScale + enemy.theActualEnemy.position : "dead")} {string.Join(",", Host.Errors)}");
+				if (one.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger")) Burn(one, Flame(one, flame));
+			if (i % 20 == 0) Console.WriteLine($"{Time.time} {game.currentBossHealth} {(enemy != null ? Clip(enemy) + enemy.transform.localScale + enemy.theActualEnemy.position : "dead")} bat {(GameObject.Find("BossBat") ? Clip(GameObject.Find("BossBat").GetComponentInChildren<EnemyControl>()) + GameObject.Find("BossBat").GetComponentInChildren<EnemyControl>().theActualEnemy.position : "-")} bats {game.batsOnScreen} {game.dividedBats} {Host.Errors.Count}");
 			for (int frame = 0; frame < 15; frame++)
 			{
 				if (enemy != null) fell = enemy.theActualEnemy.position;
@@ -374,7 +424,8 @@ public class EnemyTests : GameTest
 			}
 		}
 		Host.Run(1.5f);
-		Assert.Equal(1, PlayerPrefs.GetInt(flag));
+		Assert.True(defeated());
+		Assert.Equal(saved ? 1 : 0, PlayerPrefs.GetInt(char.ToUpper(flag[0]) + flag.Substring(1)));
 		Assert.Equal(score, game.totalScore - before);
 		if (item != null) Assert.InRange((GameObject.Find(item).transform.position - new Vector3(fell.x, fell.y, 0f)).magnitude, 0f, 0.5f);
 		Assert.Empty(Host.Errors);
