@@ -31,7 +31,9 @@ public class EnemyTests : GameTest
 			else if (name == "Intro") IntroScene();
 		};
 		go();
-		Assert.True(RunUntil(() => Application.loadedLevelName == level && game.gameMode == GameManager.GameMode.Playing, 10f));
+		// Loaded, and started by FinishLoadingNextLevel (it writes the score on the HUD and sets Playing).
+		Assert.True(RunUntil(() => Application.loadedLevelName == level && GameObject.Find("ScoreTxt").GetComponent<TextMesh>().text != ""
+			&& game.gameMode == GameManager.GameMode.Playing, 10f));
 		Assert.Equal(level, Application.loadedLevelName);
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
 		return game;
@@ -361,6 +363,29 @@ public class EnemyTests : GameTest
 			}
 			Add<ObjectControl>("Chip");
 		},
+		["SkyShipBoss"] = () =>
+		{
+			Enemy("BossScientist", "BossScientist", new Vector3(24.2f, 20f, 0f), "Body");
+			Enemy("FlybotColossus", "FlybotC", new Vector3(15f, 20.3f, 0f), "Body");
+			for (int i = 1; i <= 9; i++) Enemy("FlybotRaptor" + i, "FlybotR", new Vector3(28f, 20f + 0.1f * i, 0f), "Body");
+			for (int i = 1; i <= 5; i++) Enemy("FlybotDef" + i, "FlybotR", new Vector3(15f, 21f, 0f), "Body");
+			foreach (string side in new[] { "L", "R" })
+				for (int i = 1; i <= 4; i++)
+				{
+					var laser = new GameObject("LaserBeam" + side + i) { active = false, tag = "LaserBeam2" };
+					laser.transform.position = new Vector3(side == "L" ? 20f : 28f, 19.8f + 0.4f * i, 0f);
+					laser.AddComponent<tk2dSprite>();
+					var shot = laser.AddComponent<StoreyControl>();
+					shot.patrolPointStart = Add<Patrolpoint>("LaserStart" + side + i).transform;
+					shot.patrolPointEnd = Add<Patrolpoint>("LaserEnd" + side + i).transform;
+					shot.patrolPointEnd.position = new Vector3(side == "L" ? 28f : 20f, 19.8f + 0.4f * i, 0f);
+					laser.active = true;
+				}
+			Add<FlipControl>("RaptorSpawnAnim");
+			Add<FlipControl>("LabPlatform");
+			Dome().gameObject.AddComponent<Collider>();
+			Add<ObjectControl>("EGenerator");
+		},
 		["SkyTowerBoss"] = () =>
 		{
 			Enemy("BossGargoyle", "BossGargoyle", new Vector3(24.9f, 20.04f, 0f), "Body");
@@ -368,9 +393,9 @@ public class EnemyTests : GameTest
 		},
 	};
 
-	static void Dome()
+	static ObjectControl2 Dome()
 	{
-		Switchable<ObjectControl2>("DefenseDome", Vector3.zero, (o, closed, open) => { o.closed = closed; o.open = open; });
+		return Switchable<ObjectControl2>("DefenseDome", new Vector3(24.2f, 20f, 0f), (o, closed, open) => { o.closed = closed; o.open = open; });
 	}
 
 	// A scene object whose component shows one of two children, "closed" and "open".
@@ -388,35 +413,50 @@ public class EnemyTests : GameTest
 		return control;
 	}
 
-	// The player's flame for each foe: the scientist's rainbow shield only lets ice through.
-	static string Flame(EnemyControl foe, string flame) { return foe.tag == "BossScientist" ? "IceFlame" : flame; }
+	// The player's weapon for each foe: the scientist's rainbow shield lets only ice through and earth
+	// then breaks the ice (on the sky ship once its defense dome is broken by earth); earth for the
+	// colossus; fire for the rest.
+	static string Flame(EnemyControl foe)
+	{
+		if (foe.tag == "BossScientist")
+		{
+			if (GameManager.Instance.currentLevel == "SkyShipBoss" && GameObject.Find("DefenseDome")) return null;
+			return Clip(foe) == "icyAnim" ? "EarthFlame" : "IceFlame";
+		}
+		return foe.tag == "FlybotC" ? "EarthFlame" : "FireFlame";
+	}
 
 	[Theory]
-	[InlineData("CaveBoss", "GaM2", "BossGargoyle", "FireFlame", "bossGargoyle2Defeated", true, 25000, null)]
-	[InlineData("SkyTowerBoss", "GaM3", "BossGargoyle", "FireFlame", "bossGargoyle3Defeated", true, 40000, "PowerOfVolition")]
-	[InlineData("LabBoss", "P", "BossPolice", "FireFlame", "bossPoliceDefeated", true, 35000, "ElecDefense")]
-	[InlineData("WaterBoss", "ScM2", "BossSeahorse", "FireFlame", "bossSeahorseDefeated", true, 37000, "BackDefense")]
-	[InlineData("CastleBoss", "N", "BossNinja", "FireFlame", "bossNinjaDefeated", false, 50000, "Chip")]
-	[InlineData("Warehouse2Boss", "ScM1", "BossTank", "FireFlame", "bossTankDefeated", true, 30000, "Map")]
-	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string talkName, string boss, string flame, string flag, bool saved, int score, string item)
+	[InlineData("CaveBoss", "GaM2", "BossGargoyle", "bossGargoyle2Defeated", true, 25000, null)]
+	[InlineData("SkyTowerBoss", "GaM3", "BossGargoyle", "bossGargoyle3Defeated", true, 40000, "PowerOfVolition")]
+	[InlineData("LabBoss", "P", "BossPolice", "bossPoliceDefeated", true, 35000, "ElecDefense")]
+	[InlineData("WaterBoss", "ScM2", "BossSeahorse", "bossSeahorseDefeated", true, 37000, "BackDefense")]
+	[InlineData("CastleBoss", "N", "BossNinja", "bossNinjaDefeated", false, 50000, "Chip")]
+	[InlineData("SkyShipBoss", "ScM3", "BossScientist", "bossScientistDefeated", true, 45000, "EGenerator")]
+	[InlineData("Warehouse2Boss", "ScM1", "BossTank", "bossTankDefeated", true, 30000, "Map")]
+	public void J16_EachBossFightsAfterItsTalkAndBeatenSavesItsFlagAndScoreAndLeavesItsItem(string level, string talkName, string boss, string flag, bool saved, int score, string item)
 	{
 		GameManager game = Enter(level, level, new Vector3(23.2f, level == "CastleBoss" ? 17.6f : 20f, 0f), bossScenes[level]);
 		int before = game.totalScore;
+		Func<bool> playerActs = () => game.gameMode == GameManager.GameMode.Playing && !game.UiDeactivated;
 		Assert.True(RunUntil(() => GameObject.Find("ConvText").GetComponent<TextMesh>().text != "", 10f));
 		Assert.StartsWith("idle", Clip(GameObject.Find(boss).GetComponentInChildren<EnemyControl>()));
-		Assert.True(RunUntil(() => PlayerPrefs.GetInt("AlreadyShowed" + talkName) == 1, 150f));
+		Assert.True(RunUntil(playerActs, 150f));
 		EnemyControl enemy = GameObject.Find(boss).GetComponentInChildren<EnemyControl>();
-		Vector3 start = enemy.theActualEnemy.position;
+		Vector3 fell = enemy.theActualEnemy.position;
 		Host.Run(0.5f);
-		Assert.NotEqual(start, enemy.theActualEnemy.position);
+		Assert.NotEqual(fell, enemy.theActualEnemy.position);
 
-		Vector3 fell = start;
+		// The player fires at every foe (and the defense dome) whenever the game lets them act.
 		Func<bool> defeated = () => (bool)typeof(GameManager).GetField(flag).GetValue(game);
 		for (int i = 0; i < 1500 && !defeated(); i++)
 		{
-			foreach (EnemyControl one in UnityEngine.Object.FindObjectsOfType(typeof(EnemyControl)).Cast<EnemyControl>())
-				if (one.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger")) Burn(one, Flame(one, flame));
-			if (i % 20 == 0) Console.WriteLine($"{Time.time} {game.currentBossHealth} {(enemy != null ? Clip(enemy) + enemy.transform.localScale + enemy.theActualEnemy.position : "dead")} bat {(GameObject.Find("BossBat") ? Clip(GameObject.Find("BossBat").GetComponentInChildren<EnemyControl>()) + GameObject.Find("BossBat").GetComponentInChildren<EnemyControl>().theActualEnemy.position : "-")} bats {game.batsOnScreen} {game.dividedBats} {Host.Errors.Count}");
+			if (playerActs())
+			{
+				foreach (EnemyControl foe in UnityEngine.Object.FindObjectsOfType(typeof(EnemyControl)).Cast<EnemyControl>())
+					if (foe.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger") && Flame(foe) != null) Burn(foe, Flame(foe));
+				if (level == "SkyShipBoss" && GameObject.Find("DefenseDome") && !Clip(GameObject.Find("BossScientist").GetComponentInChildren<EnemyControl>()).StartsWith("special")) Host.Trigger("Enter", GameObject.Find("DefenseDome").GetComponent<Collider>(), (GameObject.Find("EarthFlame") ?? Thing("EarthFlame", "EarthFlame", 10).gameObject).GetComponent<Collider>());
+			}
 			for (int frame = 0; frame < 15; frame++)
 			{
 				if (enemy != null) fell = enemy.theActualEnemy.position;
@@ -426,6 +466,7 @@ public class EnemyTests : GameTest
 		Host.Run(1.5f);
 		Assert.True(defeated());
 		Assert.Equal(saved ? 1 : 0, PlayerPrefs.GetInt(char.ToUpper(flag[0]) + flag.Substring(1)));
+		Assert.Equal(1, PlayerPrefs.GetInt("AlreadyShowed" + talkName));
 		Assert.Equal(score, game.totalScore - before);
 		if (item != null) Assert.InRange((GameObject.Find(item).transform.position - new Vector3(fell.x, fell.y, 0f)).magnitude, 0f, 0.5f);
 		Assert.Empty(Host.Errors);
