@@ -426,6 +426,32 @@ public class EnemyTests : GameTest
 		return foe.tag == "FlybotC" ? "EarthFlame" : "FireFlame";
 	}
 
+	static float X(string name) { return GameObject.Find(name).GetComponentInChildren<Transform>().position.x; }
+	static float SpriteX(string name) { return GameObject.Find(name).GetComponentInChildren<EnemyControl>().theActualEnemy.position.x; }
+
+	// What each fight's GameManager scripts are seen to do on the way.
+	static readonly Dictionary<string, (string name, Func<bool> seen)[]> bossScripts = new Dictionary<string, (string, Func<bool>)[]>
+	{
+		["LabBoss"] = new (string, Func<bool>)[]
+		{
+			("police shield up (PoliceShield)", () => X("PoliceDef3") > 20f),
+			("dogs run in (PoliceSupport)", () => Clip(GameObject.Find("Dog1").GetComponentInChildren<EnemyControl>()) == "walkAnim"),
+			("tanks fly in (PoliceSupport)", () => SpriteX("Tank1") < 28f),
+			("police shield down (PoliceSupportEnd)", () => X("PoliceDef1") == 13f),
+		},
+		["SkyShipBoss"] = new (string, Func<bool>)[]
+		{
+			("the defense dome breaks (MoveScientistColossus)", () => GameObject.Find("DefenseDome") == null),
+			("the colossus falls", () => GameManager.Instance.flybotCDefeated),
+		},
+		["CastleBoss"] = new (string, Func<bool>)[]
+		{
+			("fire holes burn (FireHoleStart)", () => GameObject.Find("GroundFlame(Clone)") != null),
+			("the boss bat calls bats (SpawnBats)", () => SpriteX("Bat7") > 20f),
+			("the boss bat divides (DivideBossBat)", () => GameManager.Instance.dividedBats && SpriteX("Bat15") > 20f),
+		},
+	};
+
 	[Theory]
 	[InlineData("CaveBoss", "GaM2", "BossGargoyle", "bossGargoyle2Defeated", true, 25000, null)]
 	[InlineData("SkyTowerBoss", "GaM3", "BossGargoyle", "bossGargoyle3Defeated", true, 40000, "PowerOfVolition")]
@@ -449,8 +475,11 @@ public class EnemyTests : GameTest
 
 		// The player fires at every foe (and the defense dome) whenever the game lets them act.
 		Func<bool> defeated = () => (bool)typeof(GameManager).GetField(flag).GetValue(game);
+		var scripts = bossScripts.GetValueOrDefault(level, new (string, Func<bool>)[0]);
+		var seen = new HashSet<string>();
 		for (int i = 0; i < 1500 && !defeated(); i++)
 		{
+			foreach ((string name, Func<bool> happened) in scripts) if (happened()) seen.Add(name);
 			if (playerActs())
 			{
 				foreach (EnemyControl foe in UnityEngine.Object.FindObjectsOfType(typeof(EnemyControl)).Cast<EnemyControl>())
@@ -465,6 +494,7 @@ public class EnemyTests : GameTest
 		}
 		Host.Run(1.5f);
 		Assert.True(defeated());
+		Assert.Equal(scripts.Select(script => script.Item1).OrderBy(name => name), seen.OrderBy(name => name));
 		Assert.Equal(saved ? 1 : 0, PlayerPrefs.GetInt(char.ToUpper(flag[0]) + flag.Substring(1)));
 		Assert.Equal(1, PlayerPrefs.GetInt("AlreadyShowed" + talkName));
 		Assert.Equal(score, game.totalScore - before);
