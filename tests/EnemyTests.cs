@@ -296,7 +296,7 @@ public class EnemyTests : GameTest
 				rockets[i] = rocket.transform;
 			}
 		});
-		game.currentBossHealth = 2;
+		game.currentBossHealth = 2;  // the seahorse's health when it calls the silos
 		game.Silo();
 		Host.Run(0.5f);
 		Func<int, bool> flying = i => rockets[i].position.y > 19.7f;
@@ -484,11 +484,15 @@ public class EnemyTests : GameTest
 			{
 				foreach (EnemyControl foe in UnityEngine.Object.FindObjectsOfType(typeof(EnemyControl)).Cast<EnemyControl>())
 					if (foe.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger") && Flame(foe) != null) Burn(foe, Flame(foe));
-				if (level == "SkyShipBoss" && GameObject.Find("DefenseDome") && !Clip(GameObject.Find("BossScientist").GetComponentInChildren<EnemyControl>()).StartsWith("special")) Host.Trigger("Enter", GameObject.Find("DefenseDome").GetComponent<Collider>(), (GameObject.Find("EarthFlame") ?? Thing("EarthFlame", "EarthFlame", 10).gameObject).GetComponent<Collider>());
+				// The dome takes earth, between the scientist's typing (see the report: a hit while he starts
+				// or ends typing leaves him typing for good, and he can no longer be hit).
+				GameObject dome = GameObject.Find("DefenseDome");
+				if (level == "SkyShipBoss" && dome && !Clip(enemy).StartsWith("special"))
+					Host.Trigger("Enter", dome.GetComponent<Collider>(), (GameObject.Find("EarthFlame") ?? Thing("EarthFlame", "EarthFlame", 10).gameObject).GetComponent<Collider>());
 			}
 			for (int frame = 0; frame < 15; frame++)
 			{
-				if (enemy != null) fell = enemy.theActualEnemy.position;
+				if (enemy != null && !defeated()) fell = enemy.theActualEnemy.position;
 				Host.Frame();
 			}
 		}
