@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static LevelScene;
 
 public class EnemyTests : GameTest
 {
@@ -27,13 +28,12 @@ public class EnemyTests : GameTest
 	{
 		Host.SceneLoaded = name =>
 		{
-			if (name == level) { LevelScene(player); content(); }
-			else if (name == "Intro") IntroScene();
+			if (name == level) { Build(player); content(); }
+			else if (name == "Intro") Intro();
 		};
 		go();
-		// Loaded, and started by FinishLoadingNextLevel (it writes the score on the HUD and sets Playing).
-		Assert.True(RunUntil(() => Application.loadedLevelName == level && GameObject.Find("ScoreTxt").GetComponent<TextMesh>().text != ""
-			&& game.gameMode == GameManager.GameMode.Playing, 10f));
+		// Loaded, its HUD showing the score, and Playing.
+		RunUntil(() => Application.loadedLevelName == level && Txt("ScoreTxt") != "" && game.gameMode == GameManager.GameMode.Playing);
 		Assert.Equal(level, Application.loadedLevelName);
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
 		return game;
@@ -42,127 +42,20 @@ public class EnemyTests : GameTest
 	// A new game's Prolog, left through its exit (the player at the exit presses Up) into the Prolog2.
 	internal static GameManager Prolog2(Action content, params (string, int)[] prefs)
 	{
-		GameManager game = Enter("Prolog", "Campaign", new Vector3(40f, 10f, 0f), () => Thing("Exit", "Untagged", 0).gameObject.AddComponent<ExitControl>(), prefs);
-		Host.Run(3f);
+		GameManager game = Enter("Prolog", "Campaign", new Vector3(40f, 10f, 0f), () => Exit(0f, 0f), prefs);
+		RunUntil(() => game.allowMapExitTrigger);  // the exits answer once the level's title has gone
 		return Load(game, "Prolog2", () =>
 		{
 			game.SendMessage("UpActivated");
-			Host.Trigger("Stay", GameObject.Find("Exit").GetComponent<Collider>(), GameObject.Find("CyberGargoyle").GetComponent<Collider>());
+			Host.Trigger("Stay", Touching(Find("Exit")), Touching(Find("CyberGargoyle")));
 		}, new Vector3(23.2f, 20f, 0f), content);
 	}
 
-	// The story picture's text, which the boss levels show between the parts of a talk.
-	static void IntroScene()
-	{
-		var text = new GameObject("DisplayText") { active = false, tag = "DisplayText" };
-		text.AddComponent<IntroManager>().displayText = text.AddComponent<TextMesh>();
-		text.active = true;
-	}
+	// The player's flame of a kind (FireFlame, IceFlame, EarthFlame), as it reaches an enemy's body (or the dome).
+	static Collider Shot(string flame) { return Touching(Find(flame) ?? Thing(flame, flame, 10).gameObject); }
+	static void Burn(EnemyControl enemy, string flame) { Host.Trigger("Enter", Trigger(enemy, "Body"), Shot(flame)); }
 
-	// What every level scene holds: the HUD (counters, level title board, health icons, boss health bar,
-	// chest boards, the talk board with its speaker heads and skip button), the touch buttons, the
-	// level's LevelControl and the player "CyberGargoyle".
-	static void LevelScene(Vector3 at)
-	{
-		foreach (string name in new[] { "ScoreTxt", "PreScoreTxt", "eCardSTTxt", "ChestECardTxt", "ChestKeyTxt", "DarumaTxt", "AshtamangalaTxt" })
-			Hud(name, "Untagged", h => h.scoreTxt = h.preScoreTxt = h.eCardSTTxt = h.chestECardTxt = h.chestKeyTxt = h.darumaTxt = h.ashtamangalaTxt = h.gameObject.AddComponent<TextMesh>());
-		Hud("TxtBGCenter", "TxtBGCenter", h => { });
-		for (int i = 1; i <= 5; i++) Hud("Health" + i, "HUDHealth" + i, h => { });
-		for (int i = 1; i <= 30; i++) Hud("health" + i, "Untagged", h => { });
-		foreach (string name in new[] { "ConvText", "ChestTxt", "ChestTxt2" })
-		{
-			var board = new GameObject(name);
-			board.AddComponent<TextMesh>();
-			board.AddComponent<ConvManager>();
-		}
-		Hud("TxtBGBoss", "TxtBGBoss", h => { });
-		foreach (string name in new[] { "CancelButton", "HeadCG", "HeadG", "HeadS", "HeadP", "HeadN", "HeadGF", "HeadSF", "HeadQ" })
-			Hud(name, "Untagged", h => { });
-		var buttons = Add<ButtonInGameControl>("UI-Buttons");
-		Add<ButtonSwitch>("Button_Up", buttons.transform);
-		Add<ButtonSwitch>("Button_Down", buttons.transform);
-		Add<LevelControl>("Level");
-		var player = new GameObject("CyberGargoyle") { active = false, tag = "Player", layer = 10 };
-		player.transform.position = at;
-		player.AddComponent<tk2dSpriteAnimator>();
-		player.AddComponent<Collider>();
-		player.AddComponent<PlayerControl>();
-		player.active = true;
-	}
-
-	// A HUD piece with its sprite wired to the HUDControl field its name uses.
-	static HUDControl Hud(string name, string tag, Action<HUDControl> wire)
-	{
-		var go = new GameObject(name) { active = false, tag = tag };
-		var hud = go.AddComponent<HUDControl>();
-		hud.txtBGCenter = hud.txtBossBG = hud.headCG = hud.headBoss = hud.headNPC = hud.headQ = hud.cancelButton = go.AddComponent<tk2dSprite>();
-		wire(hud);
-		go.active = true;
-		return hud;
-	}
-
-	// An enemy as its prefab holds it, placed at `at`: a root, the tagged object with EnemyControl, the
-	// animated sprite child (theActualEnemy), and under the sprite one trigger collider per handler it
-	// serves; its ground trigger stands on the ground from the start.
-	internal static EnemyControl Enemy(string name, string tag, Vector3 at, params string[] handlers)
-	{
-		var root = new GameObject(name);
-		root.transform.position = at;
-		var unit = new GameObject(tag) { active = false, tag = tag };
-		unit.transform.parent = root.transform;
-		unit.transform.localPosition = Vector3.zero;
-		var sprite = new GameObject("Sprite");
-		sprite.transform.parent = unit.transform;
-		sprite.transform.localPosition = Vector3.zero;
-		sprite.AddComponent<tk2dSpriteAnimator>();
-		foreach (string handler in handlers)
-		{
-			var trigger = new GameObject(handler.ToLower() + "Trigger") { tag = tag, layer = 11 };
-			trigger.transform.parent = sprite.transform;
-			trigger.transform.localPosition = Vector3.zero;
-			trigger.AddComponent<Collider>();
-			trigger.AddComponent<EnemyTrigger>().handler = handler;
-		}
-		var enemy = unit.AddComponent<EnemyControl>();
-		enemy.platinPiece = Host.Prefab("PlatinPiece").transform;
-		enemy.platinPlate = Host.Prefab("PlatinPlate").transform;
-		enemy.screwer = Host.Prefab("Screwer").transform;
-		enemy.bullet = Host.Prefab("Bullet").transform;
-		enemy.bulletBig = Host.Prefab("BulletBig").transform;
-		enemy.laserBeam = Host.Prefab("LaserBeam").transform;
-		enemy.soundWave = Host.Prefab("SoundWave").transform;
-		enemy.ninjaStar = Host.Prefab("NinjaStar").transform;
-		enemy.fireFlame = Host.Prefab("FireFlame").transform;
-		unit.active = true;
-		if (handlers.Contains("Ground")) Host.Trigger("Enter", Trigger(enemy, "Ground"), Thing("Ground", "Untagged", 13));
-		return enemy;
-	}
-
-	internal static Collider Trigger(EnemyControl enemy, string handler)
-	{
-		return enemy.transform.Cast<Transform>().First().Cast<Transform>().First(t => t.gameObject.name == handler.ToLower() + "Trigger").GetComponent<Collider>();
-	}
-
-	// The player's flame of a kind (FireFlame, IceFlame, EarthFlame), as it reaches an enemy's body.
-	internal static void Burn(EnemyControl enemy, string flame)
-	{
-		GameObject shot = GameObject.Find(flame) ?? Thing(flame, flame, 10).gameObject;
-		Host.Trigger("Enter", Trigger(enemy, "Body"), shot.GetComponent<Collider>());
-	}
-
-	internal static Collider Thing(string name, string tag, int layer)
-	{
-		var go = new GameObject(name) { tag = tag, layer = layer };
-		return go.AddComponent<Collider>();
-	}
-
-	internal static bool RunUntil(Func<bool> done, float seconds)
-	{
-		for (int i = (int)(seconds / 0.02f); i > 0 && !done(); i--) Host.Frame();
-		return done();
-	}
-
-	internal static string Clip(EnemyControl enemy) { return enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
+	internal static string Clip(EnemyControl enemy) { return Anim(enemy.theActualEnemy); }
 
 	[Fact]
 	public void J15_ARoudyPatrolsTurnsAtTheEdgeAndAttacksATankShootsFireKillsTheFifthRoudyForItsPlatinPiece()
@@ -174,16 +67,16 @@ public class EnemyTests : GameTest
 			for (int i = 0; i < 5; i++) roudies[i] = Enemy("Roudy" + i, "Roudy", new Vector3(1.2f + 4f * i, 10f, 0f), "Body", "Attack", "WallEdge");
 			tank = Enemy("Tank1", "Tank", new Vector3(30f, 10f, 0f), "Range", "Ground");
 		});
-		Collider player = GameObject.Find("CyberGargoyle").GetComponent<Collider>();
+		Collider player = Touching(Find("CyberGargoyle"));
 		Transform roudy = roudies[0].theActualEnemy;
 
 		// Patrol: it walks to its left end, and the move's oncomplete sends it back.
 		Assert.Equal(roudies[0].leftFlip, roudy.eulerAngles);
-		Assert.True(RunUntil(() => roudy.position.x <= 0f, 8f));
+		RunUntil(() => roudy.position.x <= 0f, 8f);
 		Host.Run(1f);
 		Assert.True(roudy.position.x > 0.2f);
 		Assert.Equal(roudies[0].rightFlip, roudy.eulerAngles);
-		Assert.Equal("walkAnim", roudy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Assert.Equal("walkAnim", Anim(roudy));
 
 		// A wall edge turns it round.
 		float x = roudy.position.x;
@@ -195,7 +88,7 @@ public class EnemyTests : GameTest
 		// The tank fires a bullet at the player in its range.
 		Host.Trigger("Enter", Trigger(tank, "Range"), player);
 		Host.Run(0.6f);
-		Assert.NotNull(GameObject.Find("Bullet(Clone)"));
+		Assert.NotNull(Find("Bullet(Clone)"));
 
 		// The player in its attack range is hit and pushed back.
 		float playerX = game.playerCurrentPosition.x;
@@ -211,16 +104,16 @@ public class EnemyTests : GameTest
 			Host.Run(0.6f);
 			Burn(enemy, "FireFlame");
 			Host.Run(0.2f);
-			Assert.Equal("hitAnim", enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+			Assert.Equal("hitAnim", Clip(enemy));
 			Host.Run(0.4f);
 			Burn(enemy, "FireFlame");
 			Host.Run(0.3f);
-			Assert.Equal("deathAnim", enemy.theActualEnemy.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+			Assert.Equal("deathAnim", Clip(enemy));
 			last = enemy.theActualEnemy.position;
 			Host.Run(0.5f);
 			Assert.True(enemy == null);
 		}
-		Vector3 piece = GameObject.Find("PlatinPiece(Clone)").transform.position;
+		Vector3 piece = Find("PlatinPiece(Clone)").transform.position;
 		Assert.InRange(piece.x, last.x - 0.2f, last.x + 0.2f);
 		Assert.Equal(last.y, piece.y);
 		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(Transform)), t => t.name == "PlatinPiece(Clone)");
@@ -305,8 +198,8 @@ public class EnemyTests : GameTest
 		Host.Run(2f);
 		Assert.All(new[] { 2, 4, 6, 8 }, i => Assert.True(flying(i)));
 		Assert.All(new[] { 1, 3, 5, 7 }, i => Assert.Equal(19.6f, rockets[i].position.y));  // back at the start for the next launch
-		Assert.Equal("walkRocketAnim", rockets[2].GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
-		Assert.Equal("openAnim", GameObject.Find("Silo2").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Assert.Equal("walkRocketAnim", Anim(rockets[2]));
+		Assert.Equal("openAnim", Anim(Find("Silo2")));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -350,17 +243,9 @@ public class EnemyTests : GameTest
 			Enemy("BossNinja", "BossNinja", new Vector3(24.9f, 19.98f, 0f), "Body");
 			Enemy("BossBat", "BossBat", new Vector3(15f, 20.4f, 0f), "Body");
 			for (int i = 1; i <= 15; i++) Enemy("Bat" + i, "Bat", new Vector3(15f, 20f, 0f), "Body");
-			for (int i = 1; i <= 10; i++) Switchable<ObjectControl2>("FireHoleBoss" + i, new Vector3(22.4f + 0.4f * i, 19.6f, 0f), (o, closed, open) => { o.closed = closed; o.open = open; o.groundFlame = Host.Prefab("GroundFlame").transform; });
-			foreach (string name in new[] { "PlatformVertical", "PlatformVertical2" })
-			{
-				var platform = new GameObject(name) { active = false };
-				platform.transform.position = new Vector3(name == "PlatformVertical" ? 23.6f : 24.8f, 18f, 0f);
-				platform.AddComponent<tk2dSprite>();
-				var control = platform.AddComponent<PlatformControl>();
-				control.patrolPointStart = Add<Patrolpoint>(name + "Start").transform;
-				control.patrolPointEnd = Add<Patrolpoint>(name + "End").transform;
-				platform.active = true;
-			}
+			for (int i = 1; i <= 10; i++) Object2("FireHoleBoss" + i, "Untagged", new Vector3(22.4f + 0.4f * i, 19.6f, 0f), o => o.groundFlame = Host.Prefab("GroundFlame").transform);
+			Platform("PlatformVertical", new Vector3(23.6f, 18f, 0f));
+			Platform("PlatformVertical2", new Vector3(24.8f, 18f, 0f));
 			Add<ObjectControl>("Chip");
 		},
 		["SkyShipBoss"] = () =>
@@ -383,7 +268,7 @@ public class EnemyTests : GameTest
 				}
 			Add<FlipControl>("RaptorSpawnAnim");
 			Add<FlipControl>("LabPlatform");
-			Dome().gameObject.AddComponent<Collider>();
+			Dome();
 			Add<ObjectControl>("EGenerator");
 		},
 		["SkyTowerBoss"] = () =>
@@ -393,25 +278,7 @@ public class EnemyTests : GameTest
 		},
 	};
 
-	static ObjectControl2 Dome()
-	{
-		return Switchable<ObjectControl2>("DefenseDome", new Vector3(24.2f, 20f, 0f), (o, closed, open) => { o.closed = closed; o.open = open; });
-	}
-
-	// A scene object whose component shows one of two children, "closed" and "open".
-	static T Switchable<T>(string name, Vector3 at, Action<T, GameObject, GameObject> wire) where T : Component
-	{
-		var go = new GameObject(name) { active = false };
-		go.transform.position = at;
-		var control = go.AddComponent<T>();
-		var closed = new GameObject(name + "Closed");
-		closed.transform.parent = go.transform;
-		var open = new GameObject(name + "Open");
-		open.transform.parent = go.transform;
-		wire(control, closed, open);
-		go.active = true;
-		return control;
-	}
+	static ObjectControl2 Dome() { return Object2("DefenseDome", "Untagged", new Vector3(24.2f, 20f, 0f)); }
 
 	// The player's weapon for each foe: the scientist's rainbow shield lets only ice through and earth
 	// then breaks the ice (on the sky ship once its defense dome is broken by earth); earth for the
@@ -420,14 +287,13 @@ public class EnemyTests : GameTest
 	{
 		if (foe.tag == "BossScientist")
 		{
-			if (GameManager.Instance.currentLevel == "SkyShipBoss" && GameObject.Find("DefenseDome")) return null;
+			if (GameManager.Instance.currentLevel == "SkyShipBoss" && Find("DefenseDome")) return null;
 			return Clip(foe) == "icyAnim" ? "EarthFlame" : "IceFlame";
 		}
 		return foe.tag == "FlybotC" ? "EarthFlame" : "FireFlame";
 	}
 
-	static float X(string name) { return GameObject.Find(name).GetComponentInChildren<Transform>().position.x; }
-	static float SpriteX(string name) { return GameObject.Find(name).GetComponentInChildren<EnemyControl>().theActualEnemy.position.x; }
+	static float SpriteX(string name) { return Find(name).GetComponentInChildren<EnemyControl>().theActualEnemy.position.x; }
 
 	// What each fight's GameManager scripts are seen to do on the way.
 	static readonly Dictionary<string, (string name, Func<bool> seen)[]> bossScripts = new Dictionary<string, (string, Func<bool>)[]>
@@ -435,18 +301,18 @@ public class EnemyTests : GameTest
 		["LabBoss"] = new (string, Func<bool>)[]
 		{
 			("police shield up (PoliceShield)", () => X("PoliceDef3") > 20f),
-			("dogs run in (PoliceSupport)", () => Clip(GameObject.Find("Dog1").GetComponentInChildren<EnemyControl>()) == "walkAnim"),
+			("dogs run in (PoliceSupport)", () => Clip(Find("Dog1").GetComponentInChildren<EnemyControl>()) == "walkAnim"),
 			("tanks fly in (PoliceSupport)", () => SpriteX("Tank1") < 28f),
 			("police shield down (PoliceSupportEnd)", () => X("PoliceDef1") == 13f),
 		},
 		["SkyShipBoss"] = new (string, Func<bool>)[]
 		{
-			("the defense dome breaks (MoveScientistColossus)", () => GameObject.Find("DefenseDome") == null),
+			("the defense dome breaks (MoveScientistColossus)", () => Find("DefenseDome") == null),
 			("the colossus falls", () => GameManager.Instance.flybotCDefeated),
 		},
 		["CastleBoss"] = new (string, Func<bool>)[]
 		{
-			("fire holes burn (FireHoleStart)", () => GameObject.Find("GroundFlame(Clone)") != null),
+			("fire holes burn (FireHoleStart)", () => Find("GroundFlame(Clone)") != null),
 			("the boss bat calls bats (SpawnBats)", () => SpriteX("Bat7") > 20f),
 			("the boss bat divides (DivideBossBat)", () => GameManager.Instance.dividedBats && SpriteX("Bat15") > 20f),
 		},
@@ -465,10 +331,10 @@ public class EnemyTests : GameTest
 		GameManager game = Enter(level, level, new Vector3(23.2f, level == "CastleBoss" ? 17.6f : 20f, 0f), bossScenes[level]);
 		int before = game.totalScore;
 		Func<bool> playerActs = () => game.gameMode == GameManager.GameMode.Playing && !game.UiDeactivated;
-		Assert.True(RunUntil(() => GameObject.Find("ConvText").GetComponent<TextMesh>().text != "", 10f));
-		Assert.StartsWith("idle", Clip(GameObject.Find(boss).GetComponentInChildren<EnemyControl>()));
-		Assert.True(RunUntil(playerActs, 150f));
-		EnemyControl enemy = GameObject.Find(boss).GetComponentInChildren<EnemyControl>();
+		RunUntil(() => Txt("ConvText") != "");
+		Assert.StartsWith("idle", Clip(Find(boss).GetComponentInChildren<EnemyControl>()));
+		RunUntil(playerActs, 150f);
+		EnemyControl enemy = Find(boss).GetComponentInChildren<EnemyControl>();
 		Vector3 fell = enemy.theActualEnemy.position;
 		Host.Run(0.5f);
 		Assert.NotEqual(fell, enemy.theActualEnemy.position);
@@ -486,9 +352,9 @@ public class EnemyTests : GameTest
 					if (foe.theActualEnemy.Cast<Transform>().Any(t => t.name == "bodyTrigger") && Flame(foe) != null) Burn(foe, Flame(foe));
 				// The dome takes earth, between the scientist's typing (see the report: a hit while he starts
 				// or ends typing leaves him typing for good, and he can no longer be hit).
-				GameObject dome = GameObject.Find("DefenseDome");
+				GameObject dome = Find("DefenseDome");
 				if (level == "SkyShipBoss" && dome && !Clip(enemy).StartsWith("special"))
-					Host.Trigger("Enter", dome.GetComponent<Collider>(), (GameObject.Find("EarthFlame") ?? Thing("EarthFlame", "EarthFlame", 10).gameObject).GetComponent<Collider>());
+					Host.Trigger("Enter", Touching(dome), Shot("EarthFlame"));
 			}
 			for (int frame = 0; frame < 15; frame++)
 			{
@@ -502,7 +368,7 @@ public class EnemyTests : GameTest
 		Assert.Equal(saved ? 1 : 0, PlayerPrefs.GetInt(char.ToUpper(flag[0]) + flag.Substring(1)));
 		Assert.Equal(1, PlayerPrefs.GetInt("AlreadyShowed" + talkName));
 		Assert.Equal(score, game.totalScore - before);
-		if (item != null) Assert.InRange((GameObject.Find(item).transform.position - new Vector3(fell.x, fell.y, 0f)).magnitude, 0f, 0.5f);
+		if (item != null) Assert.InRange((Find(item).transform.position - new Vector3(fell.x, fell.y, 0f)).magnitude, 0f, 0.5f);
 		Assert.Empty(Host.Errors);
 	}
 }

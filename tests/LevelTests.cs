@@ -2,13 +2,11 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static LevelScene;
 
 // Playing a level (J10 HUD, J11 controls, J12 damage and death, J13 pause, J14 info screen, J24 touch buttons).
 public class LevelTests : GameTest
 {
-	static readonly string[] Icons = { "IconBoots", "IconGills", "IconGenerator", "IconEDefense", "IconFire", "IconInf", "IconChip", "IconGlove",
-		"IconHack", "IconIce", "IconMap", "IconFist", "IconKeyS", "IconSpeed", "IconBody", "IconKeyW", "IconEarth", "IconBDefense" };
-
 	GameManager game;
 	Vector3 start = new Vector3(5f, 12.35f, 0f);
 	Action moreScene = () => { };
@@ -29,77 +27,16 @@ public class LevelTests : GameTest
 		Add<FlipControl>("PauseTxt1", menu.transform);
 		Add<FlipControl>("PauseTxt2", menu.transform);
 		pauseMenu = menu.AddComponent<PauseMenu>();
-		pauseMenu.pauseSound = new AudioClip { name = "pauseSound" };
+		pauseMenu.pauseSound = Sound("pauseSound");
 		hud.pauseMenu = pauseMenu;
 		menu.active = true;
 
-		Host.SceneLoaded = name => { if (name == level) LevelScene(); };
+		Host.SceneLoaded = name => { if (name == level) { Build(start); moreScene(); } };
 		Host.Run(3f);
 		game.SendMessage(level);
 		Host.Run(3.5f);
 		Assert.Equal(level, Application.loadedLevelName);
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
-	}
-
-	// The objects of a level scene the code looks up: camera, player, HUD, touch buttons and the info pad.
-	void LevelScene()
-	{
-		Add<Camera>("Main Camera").tag = "MainCamera";
-		Add<LevelControl>("Level");
-
-		var player = new GameObject("CyberGargoyle") { active = false, tag = "Player", layer = 10 };
-		player.transform.position = start;
-		player.AddComponent<tk2dSpriteAnimator>();
-		player.AddComponent<Collider>();
-		var control = player.AddComponent<PlayerControl>();
-		control.flame = Host.Prefab("FireFlame").transform;
-		control.waterSplash = Host.Prefab("WaterSplash").transform;
-		player.active = true;
-
-		Text("ScoreTxt", "HUD_Score", (h, t) => h.scoreTxt = t);
-		Text("PreScoreTxt", "Untagged", (h, t) => h.preScoreTxt = t);
-		Text("eCardSTTxt", "HUD_ECardST", (h, t) => h.eCardSTTxt = t);
-		Text("ChestECardTxt", "HUD_ChestECard", (h, t) => h.chestECardTxt = t);
-		Text("ChestKeyTxt", "HUD_ChestKey", (h, t) => h.chestKeyTxt = t);
-		Text("DarumaTxt", "HUD_Daruma", (h, t) => h.darumaTxt = t);
-		Text("AshtamangalaTxt", "HUD_Ashtamangala", (h, t) => h.ashtamangalaTxt = t);
-		Text("ObjectiveTxt", "Untagged", (h, t) => h.objTxt = t);
-		Text("CurrentObjTxt", "Untagged", (h, t) => h.currentObjTxt = t);
-		Text("SideObjectiveTxt", "Untagged", (h, t) => h.sideObjTxt = t);
-		Text("CurrentSideObjTxt", "Untagged", (h, t) => h.currentSideObjTxt = t);
-		Text("ItemsTxt", "Untagged", (h, t) => h.itemTxt = t);
-		Text("FireFlamesTxt", "Untagged", (h, t) => h.fireFlameTxt = t);
-		foreach (string tag in Enumerable.Range(1, 5).Select(i => "HUDHealth" + i)
-			.Concat(Enumerable.Range(2, 4).Select(i => "HUDHealthMax" + i))
-			.Concat(Enumerable.Range(1, 7).Select(i => "HUDLives" + i))
-			.Concat(new[] { "FireFlame", "IceFlame", "EarthFlame" }))
-			Hud(tag, tag, h => { });
-		Hud("TxtBGCenter", "TxtBGCenter", h => h.txtBGCenter = h.gameObject.AddComponent<tk2dSprite>());
-		Hud("FlyMeter", "HUD_Fly", h => h.flyProgress = Add<LinearProgressMeter>("FlyProgress", h.transform));
-
-		var pad = new GameObject("PadBG") { active = false };
-		pad.AddComponent<InfoMenu>().tabletBG = pad.AddComponent<tk2dSprite>();
-		pad.active = true;
-		var close = new GameObject("ButtonX") { active = false };
-		close.AddComponent<InfoMenu>().closeButton = close.AddComponent<tk2dSprite>();
-		close.active = true;
-		foreach (string icon in Icons) Add<InfoMenu>(icon);
-
-		var buttons = Add<ButtonInGameControl>("UI-Buttons");
-		foreach (string name in new[] { "Button_Up", "Button_Down" }) Add<ButtonSwitch>(name, buttons.transform);
-		moreScene();
-	}
-
-	static void Hud(string name, string tag, Action<HUDControl> wire)
-	{
-		var go = new GameObject(name) { active = false, tag = tag };
-		wire(go.AddComponent<HUDControl>());
-		go.active = true;
-	}
-
-	static void Text(string name, string tag, Action<HUDControl, TextMesh> wire)
-	{
-		Hud(name, tag, h => wire(h, h.gameObject.AddComponent<TextMesh>()));
 	}
 
 	// A touch button held for `frames` frames sends its message each frame.
@@ -108,39 +45,8 @@ public class LevelTests : GameTest
 		for (int i = 0; i < frames; i++) { game.SendMessage(message); Host.Frame(); }
 	}
 
-	// Runs frames until `done` holds (at most `seconds` of game time).
-	static void Until(Func<bool> done, float seconds = 10f)
-	{
-		for (int i = 0; i < seconds / 0.02f && !done(); i++) Host.Frame();
-		Assert.True(done());
-	}
-
-	// An electric trap as the level holds it (ObjectControl2 with its closed and open parts).
-	static Collider ElecTrap(Vector3 position)
-	{
-		var trap = new GameObject("ElecTrap") { active = false, tag = "ElecTrap" };
-		trap.transform.position = position;
-		var control = trap.AddComponent<ObjectControl2>();
-		control.closed = new GameObject("closed");
-		control.open = new GameObject("open");
-		control.closed.transform.parent = control.open.transform.parent = trap.transform;
-		trap.active = true;
-		return trap.AddComponent<Collider>();
-	}
-
-	static Collider Collider(string name, Vector3 position, int layer = 0, Transform parent = null)
-	{
-		var c = Add<Collider>(name, parent);
-		c.transform.position = position;
-		c.gameObject.layer = layer;
-		return c;
-	}
-
-	static GameObject Find(string name) { return GameObject.Find(name); }
-	static float X(string name) { return Find(name).transform.position.x; }
-	static float Z(string name) { return Find(name).transform.position.z; }
-	static string Txt(string name) { return Find(name).GetComponent<TextMesh>().text; }
-	static string Clip { get { return Find("CyberGargoyle").GetComponent<tk2dSpriteAnimator>().CurrentClip.name; } }
+	static Collider ElecTrap(Vector3 position) { return Touching(Object2("ElecTrap", "ElecTrap", position)); }
+	static string Clip { get { return Anim(Find("CyberGargoyle")); } }
 
 	[Fact]
 	public void J10_HudShowsScoreHealthLivesFlyMeterAndPaysThePlateBonusOnce()
@@ -225,7 +131,7 @@ public class LevelTests : GameTest
 		}
 
 		game.SendMessage("JumpActivated");
-		Until(() => p.position.y > start.y + 0.3f);
+		RunUntil(() => p.position.y > start.y + 0.3f);
 		game.SendMessage("JumpActivated");
 		Host.Run(1f);
 		Assert.Equal("flyAnim", Clip);
@@ -236,11 +142,11 @@ public class LevelTests : GameTest
 		game.SendMessage("DownActivated");
 		Host.Run(0.5f);
 		Assert.Equal(flying - 0.4f, p.position.y, 1);
-		Until(() => game.cannotFly);
+		RunUntil(() => game.cannotFly);
 		Host.Run(0.1f);
 		Assert.Equal("fallAnim", Clip);
-		Until(() => p.position.y <= start.y);
-		Host.Trigger("Enter", Collider("Ground", new Vector3(start.x, start.y - 0.45f, 0f), 13), p.GetComponent<Collider>());
+		RunUntil(() => p.position.y <= start.y);
+		Host.Trigger("Enter", Thing("Ground", "Untagged", 13, new Vector3(start.x, start.y - 0.45f, 0f)), Touching(p));
 		Host.Run(1.5f);
 		Assert.True(game.grounded);
 		Assert.Equal("idleAnim", Clip);
@@ -253,7 +159,7 @@ public class LevelTests : GameTest
 	{
 		Play("Sewer", ("KeySewer", 1), ("Fist", 1), ("CurrentHealthMax", 5), ("CurrentHealth", 2), ("CurrentLives", 2));
 		Transform p = Find("CyberGargoyle").transform;
-		var body = p.GetComponent<Collider>();
+		var body = Touching(p);
 		Collider trap = ElecTrap(p.position);
 		float pip = X("HUD_Health1");
 		Host.Trigger("Enter", trap, body);
@@ -270,14 +176,14 @@ public class LevelTests : GameTest
 
 		Transform ground = new GameObject("Ground").transform;
 		ground.position = new Vector3(p.position.x - 0.7f, start.y - 0.4f, 0f);
-		Collider edge = Collider("EdgeFall", ground.position, 0, ground);
+		Collider edge = Thing("EdgeFall", "Untagged", 0, ground.position, ground);
 		edge.gameObject.AddComponent<EdgeFallControl>();
 		for (int i = 0; i < 100 && p.position.x > ground.position.x; i++) Hold("LeftActivated", 1);
 		Host.Trigger("Enter", edge, body);
 		Host.Run(0.3f);
 		Assert.Equal("fallAnim", Clip);
-		Until(() => p.position.y < 11.6f);
-		Host.Trigger("Enter", Collider("Water", new Vector3(p.position.x, 11.5f, 0f), 14), body);
+		RunUntil(() => p.position.y < 11.6f);
+		Host.Trigger("Enter", Thing("Water", "Untagged", 14, new Vector3(p.position.x, 11.5f, 0f)), body);
 		Host.Run(1f);
 		Assert.Equal((5, 0), (game.totalHealth, game.totalLives));
 		Assert.Equal(ground.position.x, p.position.x);
@@ -292,7 +198,7 @@ public class LevelTests : GameTest
 	{
 		Play("Sewer", ("KeySewer", keySewer), ("CurrentHealthMax", 1), ("CurrentHealth", 1), ("CurrentLives", 0));
 		Host.Run(3f);
-		Host.Trigger("Enter", ElecTrap(start), Find("CyberGargoyle").GetComponent<Collider>());
+		Host.Trigger("Enter", ElecTrap(start), Touching(Find("CyberGargoyle")));
 		Host.Run(0.3f);
 		Assert.Equal("deathAnim", Clip);
 		Host.Run(3f);
@@ -308,7 +214,7 @@ public class LevelTests : GameTest
 		Host.Run(3f);
 		AudioSource music = MusicManager.Instance.channelOne;
 		Assert.True(music.isPlaying && !music.paused);
-		float x = Find("CyberGargoyle").transform.position.x;
+		float x = X("CyberGargoyle");
 
 		game.SendMessage("PauseActivated");
 		Host.Frame();
@@ -316,11 +222,11 @@ public class LevelTests : GameTest
 		Assert.True(pauseMenu.gameObject.activeInHierarchy);
 		Assert.True(pauseButton.hidden);
 		Assert.True(music.paused);
-		Assert.Equal("pauseSound", MusicManager.Instance.channelTwo.lastOneShot.name);
+		Assert.Equal("pauseSound", LastSound());
 		Assert.Equal((-1.05f, 0f), (Z("PauseTxt1"), Z("PauseTxt2")));
 		Assert.Equal(-20.31f, Z("UI-Buttons"), 3);
 		Hold("RightActivated", 10);
-		Assert.Equal(x, Find("CyberGargoyle").transform.position.x);
+		Assert.Equal(x, X("CyberGargoyle"));
 
 		pauseMenu.SendMessage("No");
 		Host.Frame();
@@ -349,7 +255,7 @@ public class LevelTests : GameTest
 		game.SendMessage("PauseActivated");
 		Host.Frame();
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
-		Assert.Equal("buttonFailedSound", MusicManager.Instance.channelTwo.lastOneShot.name);
+		Assert.Equal("buttonFailedSound", LastSound());
 		Assert.False(pauseButton.hidden);
 		Assert.Equal(-0.31f, Z("UI-Buttons"), 3);
 		Assert.Empty(Host.Errors);
@@ -386,15 +292,7 @@ public class LevelTests : GameTest
 	public void J24_TouchButtonsLeaveTheScreenForATalkAndUpAndDownSwapWithTheShield()
 	{
 		start = new Vector3(23f, 19.95f, 0f);
-		moreScene = () =>
-		{
-			Add<NPCControl>("NPCScientist").gameObject.AddComponent<Collider>();
-			Add<ConvManager>("ConvText").gameObject.AddComponent<TextMesh>();
-			Hud("HeadSF", "Untagged", h => h.headBoss = h.gameObject.AddComponent<tk2dSprite>());
-			Hud("HeadCG", "Untagged", h => h.headCG = h.gameObject.AddComponent<tk2dSprite>());
-			Hud("TxtBGBoss", "TxtBGBoss", h => h.txtBossBG = h.gameObject.AddComponent<tk2dSprite>());
-			Hud("CancelButton", "Untagged", h => h.cancelButton = h.gameObject.AddComponent<tk2dSprite>());
-		};
+		moreScene = () => Add<NPCControl>("NPCScientist").gameObject.AddComponent<Collider>();
 		Play("Warehouse3", ("CurrentECardST", 5));
 		Transform p = Find("CyberGargoyle").transform;
 		const float shown = -0.31f, hidden = -20.31f;
@@ -406,7 +304,7 @@ public class LevelTests : GameTest
 		Host.Run(0.6f);
 		Assert.Equal((hidden, shown), (Z("Button_Up"), Z("Button_Down")));
 
-		Host.Trigger("Enter", Find("NPCScientist").GetComponent<Collider>(), p.GetComponent<Collider>());
+		Host.Trigger("Enter", Touching(Find("NPCScientist")), Touching(p));
 		Assert.Equal(hidden, Z("UI-Buttons"), 3);
 		Assert.Equal("Scientist: You made it this far.", Txt("ConvText"));
 		float x = p.position.x;

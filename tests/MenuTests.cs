@@ -1,7 +1,7 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static LevelScene;
 
 public class MenuTests : GameTest
 {
@@ -18,7 +18,7 @@ public class MenuTests : GameTest
 		game.SendMessage("SetMusicOff");
 		Host.Run(1.5f);
 		Assert.Equal((1, 0, 1), (PlayerPrefs.GetInt("Hard"), PlayerPrefs.GetInt("Insane"), PlayerPrefs.GetInt("NoSfx")));
-		Assert.Equal(0.17f, GameObject.Find("dotDiff").transform.position.x);
+		Assert.Equal(0.17f, X("dotDiff"));
 		Assert.False(MusicManager.Instance.channelOne.isPlaying);
 		game.SendMessage("SetMusicOn");
 		Assert.True(MusicManager.Instance.channelOne.isPlaying);
@@ -34,7 +34,7 @@ public class MenuTests : GameTest
 		game.SendMessage("Options");
 		Host.Run(0.5f);
 		Assert.Equal(new[] { 0.17f, -1.15f, -0.21f, -1.15f },
-			new[] { "dotDiff", "dotMusic", "dotSfx", "dotInfo" }.Select(d => GameObject.Find(d).transform.position.x));
+			new[] { "dotDiff", "dotMusic", "dotSfx", "dotInfo" }.Select(d => X(d)));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -45,8 +45,8 @@ public class MenuTests : GameTest
 		game.SendMessage("Booklet");
 		Host.Run(0.5f);
 		Assert.Equal("Booklet", Application.loadedLevelName);
-		TextMesh number = GameObject.Find("Page").GetComponent<BookletManager>().pageText;
-		Transform contents = GameObject.Find("Contents").transform, page3 = GameObject.Find("GetStarted").transform, page9 = GameObject.Find("GetStarted7").transform;
+		TextMesh number = Find("Page").GetComponent<BookletManager>().pageText;
+		Transform contents = Find("Contents").transform, page3 = Find("GetStarted").transform, page9 = Find("GetStarted7").transform;
 
 		void Press(string button) { game.SendMessage(button); Host.Run(0.5f); }
 
@@ -96,8 +96,8 @@ public class MenuTests : GameTest
 		Assert.Equal("", game.hudManager.gameTxt.text);
 
 		Host.Run(1.2f);
-		Assert.Equal("-50", GameObject.Find("ScoreTxt").GetComponent<HUDControl>().scoreTxt.text);
-		Assert.Equal("x0", GameObject.Find("DarumaTxt").GetComponent<HUDControl>().darumaTxt.text);
+		Assert.Equal("-50", Txt("ScoreTxt"));
+		Assert.Equal("x0", Txt("DarumaTxt"));
 		Assert.Equal("Prologue - Cave Domalas", game.hudManager.gameTxt.text);
 		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
 		Assert.Empty(Host.Errors);
@@ -110,7 +110,7 @@ public class MenuTests : GameTest
 		game.SendMessage("ContinueGame");
 		Host.Run(2.5f);
 		Assert.Equal("Map", Application.loadedLevelName);
-		Transform buttons = GameObject.Find("Buttons").transform, gameOver = GameObject.Find("GameOver").transform;
+		Transform buttons = Find("Buttons").transform, gameOver = Find("GameOver").transform;
 		Assert.Equal((10f, 0f), (buttons.position.x, gameOver.position.x));
 
 		game.SendMessage("ContinueGameOver");
@@ -137,7 +137,7 @@ public class MenuTests : GameTest
 			Assert.Equal("Map", Application.loadedLevelName);
 			Assert.Equal((3, 3, 4000), (PlayerPrefs.GetInt("CurrentHealthMax"), PlayerPrefs.GetInt("CurrentHealth"), PlayerPrefs.GetInt("CurrentScore")));
 
-			TextMesh mapText = GameObject.Find("MapText").GetComponent<MapManager>().displayText;
+			TextMesh mapText = Find("MapText").GetComponent<MapManager>().displayText;
 			game.SendMessage(level);
 			Assert.Equal(has ? "" : hint, mapText.text);
 			Host.Run(3.5f);
@@ -156,8 +156,8 @@ public class MenuTests : GameTest
 		GameManager game = Menu(("KeySewer", 1));
 		game.SendMessage("ContinueGame");
 		Host.Run(2.5f);
-		PurchaseGUIController purchase = GameObject.Find("PurchaseGUI").GetComponent<PurchaseGUIController>();
-		GameObject buttons = GameObject.Find("Buttons"), buy = purchase.removeAllLevelsBuyButton, waiting = purchase.purchaseInProgressRoot;
+		PurchaseGUIController purchase = Find("PurchaseGUI").GetComponent<PurchaseGUIController>();
+		GameObject buttons = Find("Buttons"), buy = purchase.removeAllLevelsBuyButton, waiting = purchase.purchaseInProgressRoot;
 		Assert.Equal(10f, buttons.transform.position.x);
 		Assert.True(buy.active);
 
@@ -189,7 +189,7 @@ public class MenuTests : GameTest
 		game.SendMessage("RatingYes");
 		Host.Run(1.5f);
 		Assert.Equal(6000, game.TotalScore);
-		Assert.Equal("6000", GameObject.Find("ScoreTxt").GetComponent<HUDControl>().scoreTxt.text);
+		Assert.Equal("6000", Txt("ScoreTxt"));
 		Assert.Contains("CyberGargoyle", Application.openedURL);
 		Assert.Equal(1, PlayerPrefs.GetInt("ShowRate"));
 		game.SendMessage("RatingNo");
@@ -236,31 +236,13 @@ public class MenuTests : GameTest
 				});
 				break;
 			default:
-				Add<LevelControl>("LevelControl");
-				Add<ButtonInGameControl>("UI-Buttons");
-				Make<HUDControl>("ScoreTxt", h => h.scoreTxt = Text(h));
-				Make<HUDControl>("PreScoreTxt", h => h.preScoreTxt = Text(h));
-				Make<HUDControl>("eCardSTTxt", h => h.eCardSTTxt = Text(h));
-				Make<HUDControl>("ChestECardTxt", h => h.chestECardTxt = Text(h));
-				Make<HUDControl>("ChestKeyTxt", h => h.chestKeyTxt = Text(h));
-				Make<HUDControl>("DarumaTxt", h => h.darumaTxt = Text(h));
-				Make<HUDControl>("AshtamangalaTxt", h => h.ashtamangalaTxt = Text(h));
-				Make<HUDControl>("TxtBGCenter", h => { h.tag = "TxtBGCenter"; h.txtBGCenter = h.gameObject.AddComponent<tk2dSprite>(); });
+				Build(new Vector3(5f, 12.35f, 0f));
 				break;
 		}
 	}
 
 	// A fresh player as each test starts with (the base constructor): statics as at load, engine emptied.
 	static void NewPlayer() { new MenuTests(); }
-
-	static T Make<T>(string name, Action<T> wire) where T : Component
-	{
-		var go = new GameObject(name) { active = false };
-		T c = go.AddComponent<T>();
-		wire(c);
-		go.active = true;
-		return c;
-	}
 
 	static TextMesh Text(Component c) { return c.gameObject.AddComponent<TextMesh>(); }
 }

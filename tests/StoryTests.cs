@@ -1,7 +1,7 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static LevelScene;
 
 // J25 story pictures and ending, J26 music and sound, J27 camera, J28 menu pages and level select.
 public class StoryTests : GameTest
@@ -9,39 +9,17 @@ public class StoryTests : GameTest
 	TextMesh story, credits;
 	GameObject scientist;
 
-	// Runs frames until done() holds (at most `max` seconds); returns the seconds it took.
-	static float RunUntil(Func<bool> done, float max)
-	{
-		float t = 0f;
-		for (; !done() && t < max; t += 0.02f) Host.Frame();
-		Assert.True(done(), "still waiting after " + max + " s");
-		return t;
-	}
-
-	// The Intro and Credits scenes as the inspector would hold them: the story text shown by the
-	// object tagged DisplayText, the cancel button and picture 1's layers (IntroManager); the credits
-	// text, the credits layer and the scientist walking off at the end (CreditsManager).
+	// The Intro scene (LevelScene.Intro) and the Credits scene as the inspector would hold it: the credits
+	// text shown by the object tagged DisplayText, the credits layer and the scientist walking off at the end.
 	void StoryScenes()
 	{
 		Host.SceneLoaded = level =>
 		{
-			if (level == "Intro")
-			{
-				story = new GameObject("StoryText").AddComponent<TextMesh>();
-				story.gameObject.active = false;
-				IntroManager shown = Add<IntroManager>("DisplayText");
-				shown.tag = "DisplayText";
-				shown.displayText = story;
-				Add<IntroManager>("CancelButton");
-				Add<IntroManager>("IntroPart1");
-				Add<IntroManager>("IntroPart1Water");
-			}
+			if (level == "Intro") story = Intro();
 			else if (level == "Credits")
 			{
 				credits = new GameObject("CreditsText").AddComponent<TextMesh>();
-				CreditsManager shown = Add<CreditsManager>("DisplayText");
-				shown.tag = "DisplayText";
-				shown.displayText = credits;
+				Make<CreditsManager>("DisplayText", m => m.displayText = credits, "DisplayText");
 				Add<CreditsManager>("Credits");
 				scientist = Add<CreditsManager>("ScientistFemaleCredits").gameObject;
 				scientist.transform.position = new Vector3(2f, 0f, 0f);
@@ -70,13 +48,13 @@ public class StoryTests : GameTest
 		Assert.Equal(1, game.showTxtPic);
 		Host.Frame();
 		Assert.True(story.gameObject.active);
-		Assert.Equal(10f, GameObject.Find("CancelButton").transform.position.x); // not seen yet: no skipping
+		Assert.Equal(10f, X("CancelButton")); // not seen yet: no skipping
 
 		Host.Run(7.1f);
 		Assert.StartsWith("You hear drops", story.text);
 		Host.Run(25f);
-		Assert.Equal(-1.145f, GameObject.Find("IntroPart1Water").transform.position.x, 3);
-		Assert.Equal(0f, GameObject.Find("IntroPart1").transform.position.x);
+		Assert.Equal(-1.145f, X("IntroPart1Water"), 3);
+		Assert.Equal(0f, X("IntroPart1"));
 		Assert.Equal("defaultFXSoundIntro1", music.clip.name);
 		Assert.True(music.isPlaying);
 		Host.Run(2f);
@@ -102,7 +80,7 @@ public class StoryTests : GameTest
 		Host.Run(1f);
 
 		Assert.Equal(seen, game.useButton);
-		Assert.Equal(seen ? 0f : 10f, GameObject.Find("CancelButton").transform.position.x);
+		Assert.Equal(seen ? 0f : 10f, X("CancelButton"));
 		if (!seen) return;
 		game.SendMessage("CancelIntro");
 		RunUntil(() => Application.loadedLevelName == "Sewer", 2f);
@@ -131,7 +109,7 @@ public class StoryTests : GameTest
 		Assert.Equal(0, game.totalLives);
 		Assert.Equal(21000, game.TotalScore);
 		Assert.Equal("21000", score.scoreTxt.text);
-		Assert.Equal("bonusLifeSound", MusicManager.Instance.channelTwo.lastOneShot.name);
+		Assert.Equal("bonusLifeSound", LastSound());
 
 		RunUntil(() => Application.loadedLevelName == "Intro", 4f);
 		Assert.Equal(5, game.showTxtPic);
@@ -144,7 +122,7 @@ public class StoryTests : GameTest
 		Assert.Equal("defaultBgMusicCredits", music.clip.name);
 		Assert.StartsWith("Cyber Gargoyle", credits.text);
 		Host.Run(95f);
-		Assert.Equal(-20f, GameObject.Find("Credits").transform.position.x);
+		Assert.Equal(-20f, X("Credits"));
 
 		RunUntil(() => Application.loadedLevelName == "HighScore", 12f);
 		Assert.Equal(-4f, scientist.transform.position.x, 3);
@@ -223,9 +201,7 @@ public class StoryTests : GameTest
 		var buttons = new GameObject("UI-Buttons");
 		Add<ButtonSwitch>("Button_Up", buttons.transform);
 		Add<ButtonSwitch>("Button_Down", buttons.transform);
-		var exit = Add<Collider>("Exit");
-		exit.gameObject.AddComponent<ExitControl>();
-		exit.transform.position = new Vector3(24f, 10f, 0f);
+		var exit = Touching(Exit(24f, 10f));
 		var player = new GameObject("Player") { tag = "Player", layer = 10 }.AddComponent<Collider>();
 		AudioSource music = MusicManager.Instance.channelOne;
 		Host.Frame();
