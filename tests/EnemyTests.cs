@@ -90,7 +90,12 @@ public class EnemyTests : GameTest
 		Host.Run(0.6f);
 		Assert.NotNull(Find("Bullet(Clone)"));
 
-		// The player in its attack range is hit and pushed back.
+		// A swing misses the player who left its attack range before it ended; it lands on one who stayed, and pushes back.
+		Host.Trigger("Enter", Trigger(roudies[1], "Attack"), player);
+		Host.Run(0.2f);
+		Host.Trigger("Exit", Trigger(roudies[1], "Attack"), player);
+		Host.Run(1f);
+		Assert.Equal(5, game.totalHealth);
 		float playerX = game.playerCurrentPosition.x;
 		Host.Trigger("Enter", Trigger(roudies[0], "Attack"), player);
 		Host.Run(1f);

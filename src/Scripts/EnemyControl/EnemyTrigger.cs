@@ -2,9 +2,9 @@ using UnityEngine;
 
 // Sits on one trigger collider of an enemy and hands its touches to the enemy's EnemyControl.
 public class EnemyTrigger : MonoBehaviour {
-	// The handler served: Body, Attack, AttackLeft, Range, Special, Defense, Front, Back, WallEdge, Ground, Air, VerticalUp, VerticalDown.
+	// The handler served: Body, Attack, Range, Special, Defense, Front, Back, WallEdge, Ground, Air, VerticalUp, VerticalDown.
 	public string handler;
-	// Whether the handler has an Exit form (VerticalUp, VerticalDown).
+	// Whether the handler has an Exit form (VerticalUp, VerticalDown); leaving the Attack trigger is always AttackLeft.
 	public bool hasExit;
 	
 	void OnTriggerEnter(Collider other) {
@@ -12,7 +12,9 @@ public class EnemyTrigger : MonoBehaviour {
 	}
 	
 	void OnTriggerExit(Collider other) {
-		if (hasExit) {
+		if (handler == "Attack") {
+			SendToEnemy("OnTriggerAttackLeft", other);
+		} else if (hasExit) {
 			SendToEnemy("OnTrigger" + handler + "Exit", other);
 		}
 	}
