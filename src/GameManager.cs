@@ -270,7 +270,8 @@ public partial class GameManager : MonoBehaviour
 				PlayerPrefs.Save ();
 		
 				GameObject Buttons = GameObject.Find ("Buttons");
-				Buttons.GetComponent<FlipControl> ().ContinueCurrentGame ();
+				if (gameUnlocked)
+						Buttons.GetComponent<FlipControl> ().ContinueCurrentGame ();
 				GameObject GameOver = GameObject.Find ("GameOver");
 				GameOver.GetComponent<FlipControl> ().ContinueCurrentGame ();
 		}
@@ -408,12 +409,11 @@ public partial class GameManager : MonoBehaviour
 		public void UpdateScore
 		(int score)
 		{
-				scoreToAdd = score;
-				StartCoroutine (FinalScore ());
+				StartCoroutine (FinalScore (score));
 		}
 
 		IEnumerator FinalScore
-		()
+		(int scoreToAdd)
 		{				
 				// Final Score
 				GameObject HUDPSC = GameObject.Find ("PreScoreTxt");

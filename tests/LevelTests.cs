@@ -63,6 +63,10 @@ public class LevelTests : GameTest
 		Host.Run(1f);
 		Assert.Equal("", Txt("PreScoreTxt"));
 		Assert.Equal("1500", Txt("ScoreTxt"));
+		game.UpdateScore(600);
+		game.UpdateScore(40);
+		Host.Run(1.1f);
+		Assert.Equal("2140", Txt("ScoreTxt"));
 
 		float shown = X("HUD_Health3");
 		game.UpdateHealth(-3);
@@ -76,13 +80,16 @@ public class LevelTests : GameTest
 		Find("FlyMeter").GetComponent<HUDControl>().SetFlyTime(15);
 		Host.Run(1f);
 		Assert.Equal(0.5f, meter.localScale.x, 3);
+		Find("FlyMeter").GetComponent<HUDControl>().SetFlyTime(-3);
+		Host.Run(1f);
+		Assert.Equal(0f, meter.localScale.x, 3);
 
 		for (int plate = 0; plate < 250; plate++) game.UpdatePlatinPlate(1);
 		Assert.Equal("All platin plates collected\nBonus: +50000", game.hudManager.gameTxt.text);
 		Host.Run(5f);
 		game.UpdatePlatinPlate(1);
 		Host.Run(5f);
-		Assert.Equal("51500", Txt("ScoreTxt"));
+		Assert.Equal("52140", Txt("ScoreTxt"));
 		Assert.Equal("", game.hudManager.gameTxt.text);
 		Assert.Empty(Host.Errors);
 	}

@@ -106,7 +106,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void J6_ContinueWithTheSewerKeyGoesToTheMapAndContinueAfterGameOverRestartsWithTwoLives()
 	{
-		GameManager game = Menu(("KeySewer", 1), ("GameOver", 1), ("CurrentScore", 9000), ("CurrentHealthMax", 4));
+		GameManager game = Menu(("KeySewer", 1), ("GameOver", 1), ("CurrentScore", 9000), ("CurrentHealthMax", 4), (Flags.saveId_gameUnlocked, 1));
 		game.SendMessage("ContinueGame");
 		Host.Run(2.5f);
 		Assert.Equal("Map", Application.loadedLevelName);
@@ -153,11 +153,12 @@ public class MenuTests : GameTest
 	[InlineData("RestorePurchases", true)]
 	public void J8_TheLockedMapHidesItsButtonsAndTheStoreUnlocksOnlyWhenPaid(string message, bool pays)
 	{
-		GameManager game = Menu(("KeySewer", 1));
+		GameManager game = Menu(("KeySewer", 1), ("GameOver", 1));
 		game.SendMessage("ContinueGame");
 		Host.Run(2.5f);
 		PurchaseGUIController purchase = Find("PurchaseGUI").GetComponent<PurchaseGUIController>();
 		GameObject buttons = Find("Buttons"), buy = purchase.removeAllLevelsBuyButton, waiting = purchase.purchaseInProgressRoot;
+		game.SendMessage("ContinueGameOver");
 		Assert.Equal(10f, buttons.transform.position.x);
 		Assert.True(buy.active);
 
@@ -176,6 +177,19 @@ public class MenuTests : GameTest
 		Assert.Equal(pays ? 0f : 10f, buttons.transform.position.x);
 		Assert.Equal(!pays, buy.active);
 		Assert.Empty(Host.Errors);
+
+		// A paid answer that comes after the player has left the Map for a level still ends the purchase (BoughtGame
+		// then finds no Buttons and throws): the next Map shows its GUI, not the waiting overlay.
+		if (message != "RestorePurchases") return;
+		game.SendMessage("Sewer");
+		Host.Run(1f);
+		purchase.SendMessage(message);
+		Host.Run(1.5f);
+		Assert.Equal("Sewer", Application.loadedLevelName);
+		Assert.StartsWith("NullReferenceException", Assert.Single(Host.Errors));
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Assert.False(Find("PurchaseGUI").GetComponent<PurchaseGUIController>().purchaseInProgressRoot.active);
 	}
 
 	[Fact]

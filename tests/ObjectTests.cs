@@ -101,12 +101,14 @@ public class ObjectTests : GameTest
 	[Fact]
 	public void J18_SwitchMovesItsPlatformAndTheHackDeviceOpensTheLaserDoor()
 	{
-		ObjectControl2 sw = null, workstation = null, door = null;
-		GameObject platform = null;
+		ObjectControl2 sw = null, sw2 = null, workstation = null, door = null;
+		GameObject platform = null, platform2 = null;
 		content["Castle"] = () =>
 		{
 			sw = Object2("Switch", "Switch", new Vector3(40.8f, 17.6f, 0.01f));
 			platform = Platform("Platform", new Vector3(43.2f, 18f, 0f)).gameObject;
+			sw2 = Object2("Switch", "Switch", new Vector3(0.4f, 24.4f, 0.01f));
+			platform2 = Platform("Platform", new Vector3(5.2f, 25.2f, 0f)).gameObject;
 		};
 		content["SkyShip"] = () =>
 		{
@@ -123,6 +125,12 @@ public class ObjectTests : GameTest
 		Assert.Equal("objectSound", LastSound());
 		Host.Run(2.1f);
 		Assert.Equal(17.61f, platform.transform.position.y, 3);
+		// A platform whose offset height is compared as 25.21 is named and moved by its switch too.
+		Assert.Equal("PlatformSwitch2", platform2.name);
+		Host.Trigger("Exit", Touching(sw), player);
+		PressAt("UpActivated", sw2);
+		Host.Run(2.1f);
+		Assert.Equal(24.81f, platform2.transform.position.y, 3);
 
 		game.SendMessage("Map");
 		Host.Run(3f);

@@ -38,14 +38,14 @@ public class PlatformControl : MonoBehaviour {
 			|| GameManager.Instance.currentLevel == "CongenitarS" || GameManager.Instance.currentLevel == "PitchonumS" 
 			|| GameManager.Instance.currentLevel == "StreamantinS") {
 				// Offset platform pos y for niceness.
-				theActualPlatform.position = new Vector3(theActualPlatform.position.x, theActualPlatform.position.y + .05f, theActualPlatform.position.z);				
+				theActualPlatform.position = new Vector3(theActualPlatform.position.x, (float)System.Math.Round(theActualPlatform.position.y + .05f,2), theActualPlatform.position.z);				
 				
 		} else if (GameManager.Instance.currentLevel == "CastleBoss" || GameManager.Instance.currentLevel == "Castle" 
 			|| GameManager.Instance.currentLevel == "Sky" || GameManager.Instance.currentLevel == "SkyShip" 
 			|| GameManager.Instance.currentLevel == "Lab" || GameManager.Instance.currentLevel == "Water" 
 			|| GameManager.Instance.currentLevel == "WaterBoss") {
 				// Offset platform pos y for niceness.
-				theActualPlatform.position = new Vector3(theActualPlatform.position.x, theActualPlatform.position.y + .01f, theActualPlatform.position.z);
+				theActualPlatform.position = new Vector3(theActualPlatform.position.x, (float)System.Math.Round(theActualPlatform.position.y + .01f,2), theActualPlatform.position.z);
 		}
 		
 		// Rename gameobject if this is a vertical platform, as a convenience for other scripts, etc. This is because all platform 

@@ -41,6 +41,6 @@ public class ProgressMeter : MonoBehaviour {
 	}
 	
 	private void ShowProgress() {
-		transform.localScale = new Vector3((current - min) / (max - min), transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3(Mathf.Clamp01((current - min) / (max - min)), transform.localScale.y, transform.localScale.z);
 	}
 }

@@ -36,6 +36,7 @@ public class StoreKitController : MonoBehaviour {
 	private IEnumerator AskStore(System.Func<bool> paid)
 	{
 		yield return new WaitForSeconds(1f);
+		PurchaseInProgress = false;
 		if (paid())
 		{
 			PlayerPrefs.SetInt(Flags.saveId_gameUnlocked, 1);
@@ -43,6 +44,5 @@ public class StoreKitController : MonoBehaviour {
 			GameManager.gameUnlocked = true;
 			GameManager.Instance.BoughtGame();
 		}
-		PurchaseInProgress = false;
 	}
 }
