@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Boot;
 using static LevelScene;
 
 public class ConversationTests : GameTest

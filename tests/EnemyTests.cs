@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Boot;
 using static LevelScene;
 
 public class EnemyTests : GameTest
@@ -28,7 +29,7 @@ public class EnemyTests : GameTest
 	{
 		Host.SceneLoaded = name =>
 		{
-			if (name == level) { Build(player); content(); }
+			if (name == level) { Level(player); content(); }
 			else if (name == "Intro") Intro();
 		};
 		go();

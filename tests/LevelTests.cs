@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Boot;
 using static LevelScene;
 
 // Playing a level (J10 HUD, J11 controls, J12 damage and death, J13 pause, J14 info screen, J24 touch buttons).
@@ -31,7 +32,7 @@ public class LevelTests : GameTest
 		hud.pauseMenu = pauseMenu;
 		menu.active = true;
 
-		Host.SceneLoaded = name => { if (name == level) { Build(start); moreScene(); } };
+		Host.SceneLoaded = name => { if (name == level) { Level(start); moreScene(); } };
 		Host.Run(3f);
 		game.SendMessage(level);
 		Host.Run(3.5f);

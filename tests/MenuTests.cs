@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Boot;
 using static LevelScene;
 
 public class MenuTests : GameTest
@@ -220,43 +221,6 @@ public class MenuTests : GameTest
 		return game;
 	}
 
-	// What each scene holds that the game looks up, named as the code finds it, inspector fields wired.
-	static void Scene(string name)
-	{
-		switch (name)
-		{
-			case "Menu":
-			case "HighScore":
-				break;
-			case "Options":
-				foreach (string dot in new[] { "dotDiff", "dotMusic", "dotSfx", "dotInfo" }) Add<FlipControl>(dot);
-				break;
-			case "Booklet":
-				foreach (string page in new[] { "Contents", "GetStarted", "GetStarted7" }) Add<BookletManager>(page);
-				Make<BookletManager>("Page", b => b.pageText = Text(b));
-				break;
-			case "Map":
-				foreach (string flip in new[] { "Buttons", "Button_Back", "GameOver" }) Add<FlipControl>(flip);
-				Make<MapManager>("MapText", m => m.displayText = Text(m));
-				var gui = new GameObject("GUI");
-				var text = new GameObject("BuyText");
-				text.transform.parent = gui.transform;
-				Make<PurchaseGUIController>("PurchaseGUI", p =>
-				{
-					p.guiRoot = gui;
-					p.removeAllLevelsBuyButton = Add<BuyControl>("Button_Buy", gui.transform).gameObject;
-					p.textObj = text;
-					p.purchaseInProgressRoot = new GameObject("PurchaseInProgress");
-				});
-				break;
-			default:
-				Build(new Vector3(5f, 12.35f, 0f));
-				break;
-		}
-	}
-
 	// A fresh player as each test starts with (the base constructor): statics as at load, engine emptied.
 	static void NewPlayer() { new MenuTests(); }
-
-	static TextMesh Text(Component c) { return c.gameObject.AddComponent<TextMesh>(); }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Boot;
 using static LevelScene;
 
 // J18-J23: objects, items and scenery, exits, NPC and quests, projectiles, in-level e-mail. Each level is
@@ -21,7 +22,7 @@ public class ObjectTests : GameTest
 		Host.SceneLoaded = level =>
 		{
 			if (level == "Map" || level == "Menu") return;
-			player = Build(new Vector3(5f, 20f, 0f));
+			player = Level(new Vector3(5f, 20f, 0f));
 			if (content.TryGetValue(level, out Action build)) build();
 		};
 		game.SendMessage("Map");

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Boot;
 using static LevelScene;
 
 // J25 story pictures and ending, J26 music and sound, J27 camera, J28 menu pages and level select.
