@@ -12,6 +12,9 @@ public partial class ObjectControl : MonoBehaviour {
 	public AudioClip objectSound;
 	public int scoreAshtamangala;
 
+	//Special items the bosses drop
+	private static readonly string[] specialItems = {"SewerKey", "Map", "ElecDefense", "Gills", "BackDefense", "PowerOfVolition", "EGenerator", "WarehouseKey", "SpeedWings", "Chip"};
+
 	//z the scene gave the object, where it shows
 	private float startPosZ;
 
@@ -19,13 +22,17 @@ public partial class ObjectControl : MonoBehaviour {
 	void Awake(){
 		startPosZ = transform.position.z;
 
-		//Moon and night layer are hidden by day, cave light beams until the boss shows them
-		if (((gameObject.name == "Moon" || gameObject.name == "NightLayer") && !GameManager.Instance.night) || gameObject.name.StartsWith("CaveLightBeam"))
+		//Moon and night layer are hidden by day, cave light beams until the boss shows them or is defeated
+		if (((gameObject.name == "Moon" || gameObject.name == "NightLayer") && !GameManager.Instance.night) || (gameObject.name.StartsWith("CaveLightBeam") && !GameManager.Instance.bossGargoyle2Defeated))
 			transform.position = new Vector3(transform.position.x, transform.position.y, 2f);
 	}
 
 	//Start is called before the first frame update
 	void Start(){
+		//Lab defense dome already destroyed
+		if (gameObject.name == "DefenseDome" && GameManager.Instance.currentLevel == "LabBoss" && GameManager.Instance.labBossWorkstationsOff)
+			Destroy(gameObject);
+
 		//Ashtamangala already collected
 		if (gameObject.tag == "Ashtamangala"){
 			if(GameManager.Instance.currentLevel == "JovialinaS"){
@@ -264,12 +271,60 @@ public partial class ObjectControl : MonoBehaviour {
 				Destroy(this.gameObject);
 			}
 		}
+
+		//Collected special item
+		if (triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player" && System.Array.IndexOf(specialItems, gameObject.name) >= 0){
+			if(!GameManager.Instance.atObject){
+				GameManager.Instance.SwitchButtonsShowUp();
+				GameManager.Instance.atObject = true;
+			}
+			if(Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton){
+				GameManager.Instance.upButton = false;
+
+				if(gameObject.name == "SewerKey"){
+					GameManager.Instance.keySewer = true;
+					PlayerPrefs.SetInt("KeySewer", (GameManager.Instance.keySewer ? 1 : 0));
+				}else if(gameObject.name == "Map"){
+					GameManager.Instance.handMap = true;
+					PlayerPrefs.SetInt("HandMap", (GameManager.Instance.handMap ? 1 : 0));
+				}else if(gameObject.name == "ElecDefense"){
+					GameManager.Instance.elecDefense = true;
+					PlayerPrefs.SetInt("ElecDefense", (GameManager.Instance.elecDefense ? 1 : 0));
+				}else if(gameObject.name == "Gills"){
+					GameManager.Instance.artificialGills = true;
+					PlayerPrefs.SetInt("ArtificialGills", (GameManager.Instance.artificialGills ? 1 : 0));
+				}else if(gameObject.name == "BackDefense"){
+					GameManager.Instance.backDefense = true;
+					PlayerPrefs.SetInt("BackDefense", (GameManager.Instance.backDefense ? 1 : 0));
+				}else if(gameObject.name == "PowerOfVolition"){
+					GameManager.Instance.fist = true;
+					PlayerPrefs.SetInt("Fist", (GameManager.Instance.fist ? 1 : 0));
+				}else if(gameObject.name == "EGenerator"){
+					GameManager.Instance.eGenerator = true;
+					PlayerPrefs.SetInt("EGenerator", (GameManager.Instance.eGenerator ? 1 : 0));
+				}else if(gameObject.name == "WarehouseKey"){
+					GameManager.Instance.keyWarehouse = true;
+					PlayerPrefs.SetInt("KeyWarehouse", (GameManager.Instance.keyWarehouse ? 1 : 0));
+				}else if(gameObject.name == "SpeedWings"){
+					GameManager.Instance.speedWings = true;
+					PlayerPrefs.SetInt("SpeedWings", (GameManager.Instance.speedWings ? 1 : 0));
+				}else if(gameObject.name == "Chip"){
+					GameManager.Instance.chip = true;
+				}
+
+				MusicManager.Instance.StartFX(objectSound);
+
+				GameManager.Instance.atObject = false;
+				GameManager.Instance.SwitchButtonsShowDown();
+				Destroy(this.gameObject);
+			}
+		}
 	}
 
 	//OnTriggerExit is called when another collider leaves the trigger
 	void OnTriggerExit(Collider triggered) {
 		//Collided
-		if (gameObject.tag == "Ashtamangala" && triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player"){
+		if ((gameObject.tag == "Ashtamangala" || System.Array.IndexOf(specialItems, gameObject.name) >= 0) && triggered.gameObject.layer == 10 && triggered.gameObject.tag == "Player"){
 			GameManager.Instance.atObject = false;
 			GameManager.Instance.SwitchButtonsShowDown();
 		}
