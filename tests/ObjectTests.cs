@@ -309,15 +309,26 @@ public class ObjectTests : GameTest
 	}
 
 	[Fact]
-	public void J19_TheSewerKeyAppearsWhereTheGuardFell()
+	public void J19_TheSewerKeyAppearsWhereTheGuardFellAndTheBossItemsArePickedUp()
 	{
-		GameObject guard = null, key = null;
+		GameObject guard = null, key = null, dome = null, elecDefense = null, beam = null;
 		content["Sewer"] = () =>
 		{
 			guard = Guard(new Vector3(20f, 11.2f, 0f));
-			key = On(Make("SewerKey", "Untagged", new Vector3(1f, 1f, 0.01f)).AddComponent<ObjectControl>()).gameObject;
+			key = Make("SewerKey", "Untagged", new Vector3(1f, 1f, 0.01f));
+			key.AddComponent<Collider>();
+			On(key.AddComponent<ObjectControl>()).objectSound = Sound("keySound");
 		};
-		Play();
+		content["LabBoss"] = () =>
+		{
+			foreach (float x in new[] { 23.6f, 24f, 24.4f, 24.8f, 25.6f, 26f }) Object2("Workstation", "Workstation", new Vector3(x, 20f, 0f));
+			dome = On(Make("DefenseDome", "Untagged", new Vector3(24.2f, 20.4f, 0f)).AddComponent<ObjectControl>()).gameObject;
+			elecDefense = Make("ElecDefense", "Untagged", new Vector3(22f, 20f, 0.01f));
+			elecDefense.AddComponent<Collider>();
+			On(elecDefense.AddComponent<ObjectControl>());
+		};
+		content["CaveBoss"] = () => beam = On(Make("CaveLightBeam1", "Untagged", new Vector3(20f, 22f, 0.5f)).AddComponent<ObjectControl>()).gameObject;
+		Play(("BossPoliceDefeated", 1), ("BossGargoyle2Defeated", 1));
 		Enter("Sewer");
 
 		// three fire flames: the third fells him
@@ -331,6 +342,44 @@ public class ObjectTests : GameTest
 		Assert.False(guard);
 		Assert.Equal(new Vector3(fell.x, fell.y, 0.01f), key.transform.position);
 		Assert.NotEqual(20f, fell.x);
+
+		// Up while jumping takes nothing; standing at the key, Up takes it: the Map is open to ContinueGame
+		game.SendMessage("JumpActivated");
+		Host.Frame();
+		PressAt("UpActivated", key.GetComponent<ObjectControl>());
+		Assert.True(key);
+		Assert.False(game.keySewer);
+		float start = player.transform.position.y;
+		RunUntil(() => player.transform.position.y < start);
+		Host.Trigger("Enter", Thing("Ground", "Untagged", 13, new Vector3(player.transform.position.x, start - 0.45f, 0f)), player);
+		Host.Run(1.5f);
+		PressAt("UpActivated", key.GetComponent<ObjectControl>());
+		Assert.False(key);
+		Assert.True(game.keySewer);
+		Assert.Equal(1, PlayerPrefs.GetInt("KeySewer"));
+		Assert.Equal("keySound", LastSound());
+		game.SendMessage("ContinueGame");
+		Host.Run(3f);
+		Assert.Equal("Map", Application.loadedLevelName);
+
+		// the Lab: the hacked workstations take the dome down, the electric defense is taken, and the dome stays gone
+		Enter("LabBoss");
+		PressAt("UpActivated", Find("LabWorkstation3").GetComponent<ObjectControl2>());
+		Host.Run(8.1f);
+		PressAt("UpActivated", elecDefense.GetComponent<ObjectControl>());
+		Assert.False(elecDefense);
+		Assert.True(game.elecDefense);
+		Assert.Equal(1, PlayerPrefs.GetInt("ElecDefense"));
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("LabBoss");
+		Assert.False(dome);
+
+		// the defeated cave boss's light beams stay in view
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("CaveBoss");
+		Assert.Equal(0.5f, beam.transform.position.z);
 		Assert.Empty(Host.Errors);
 	}
 
