@@ -403,17 +403,19 @@ public class ObjectTests : GameTest
 			go.active = true;
 			return go;
 		};
-		content["Warehouse3"] = () =>
+		Action scientist = () =>
 		{
 			npc = Make("NPCScientist", "Untagged", new Vector3(8f, 20f, 0f));
 			npc.AddComponent<Collider>();
 			npc.AddComponent<NPCControl>();
 			npc.active = true;
 		};
+		content["Warehouse3"] = content["SkyShip"] = content["Forest"] = scientist;
 		content["Cave"] = () =>
 		{
 			questTrigger = trigger(3f);
 			wings = On(Make("SpeedWings", "Untagged", new Vector3(2f, 23f, 0f)).AddComponent<ObjectControl>()).gameObject;
+			scientist();
 		};
 		content["Castle"] = () =>
 		{
@@ -421,7 +423,7 @@ public class ObjectTests : GameTest
 			for (int i = 1; i <= 9; i++) walls.Add(On(Make("QuestWall" + i, "Untagged", new Vector3(36.4f, 36.35f, 0f)).AddComponent<FlipControl>()).gameObject);
 			walls.Add(On(Make("QuestCollider", "Untagged", new Vector3(36.4f, 36.35f, 0f)).AddComponent<FlipControl>()).gameObject);
 		};
-		Play(("CurrentECardST", 5), ("EGenerator", 1));
+		Play(("CurrentECardST", 5), ("EGenerator", 1), ("SkyShipActivated", 1));
 
 		// the NPC talks when the player comes, the controls wait for the talk's end; only once
 		Enter("Warehouse3");
@@ -435,10 +437,26 @@ public class ObjectTests : GameTest
 		Host.Trigger("Enter", Touching(npc), player);
 		Assert.Equal("", Txt("ConvText"));
 
-		// the Cave quest: its talk, then the quest solved and the speed wings come down to the player
+		// the SkyShip scientist leaves after her talk, saved
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("SkyShip");
+		Host.Trigger("Enter", Touching(npc), player);
+		Assert.Equal("Scientist: The teleporter needs power.", Txt("ConvText"));
+		Host.Run(8.1f);
+		Assert.False(npc);
+		Assert.Equal(1, PlayerPrefs.GetInt("FemaleUsedTeleport"));
+
+		// the Cave scientist's first talk, saved
 		game.SendMessage("Map");
 		Host.Run(3f);
 		Enter("Cave");
+		Host.Trigger("Enter", Touching(npc), player);
+		Assert.Equal("Scientist: You are awake at last.", Txt("ConvText"));
+		Host.Run(8.1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("FemaleChatCave"));
+
+		// the Cave quest: its talk, then the quest solved and the speed wings come down to the player
 		Host.Trigger("Enter", Touching(questTrigger), player);
 		Assert.Equal("Stranger: Help me, and these wings are yours.", Txt("ConvText"));
 		Host.Run(8.1f);
@@ -448,6 +466,18 @@ public class ObjectTests : GameTest
 		Assert.False(questTrigger);
 		Host.Run(6.5f);
 		Assert.Equal(player.transform.position.y, wings.transform.position.y);
+
+		// on the next Cave visit the scientist waits at her second place, with her second talk
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("Cave");
+		Assert.Equal(new Vector3(46.5f, 14.34f, 0.01f), npc.transform.position);
+		player.transform.position = npc.transform.position;
+		Host.Frame();
+		Host.Trigger("Enter", Touching(npc), player);
+		Assert.Equal("Scientist: The passage is further on.", Txt("ConvText"));
+		Host.Run(8.1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("FemaleChatCave2"));
 
 		// the Castle quest: its talk, then the quest walls go
 		game.SendMessage("Map");
@@ -461,6 +491,18 @@ public class ObjectTests : GameTest
 		Host.Run(1.5f);
 		Assert.Equal("questSound2", LastSound());
 		Assert.All(walls, w => Assert.False(w));
+
+		// the Forest talk at night, saved, then story picture 2
+		game.night = game.bossPoliceDefeated = true;
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Enter("Forest");
+		Host.Trigger("Enter", Touching(npc), player);
+		Assert.Equal("Cecilia: You came.", Txt("ConvText"));
+		Host.Run(8.1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("GargoyleFChatForest"));
+		RunUntil(() => Application.loadedLevelName == "Intro");
+		Assert.Equal(2, game.showTxtPic);
 		Assert.Empty(Host.Errors);
 	}
 

@@ -156,6 +156,15 @@ public class ConvManager : MonoBehaviour
 		{
 			GameManager.Instance.BossConversation();
 		}
+
+		if (talk == "ScF1" || talk == "ScF2" || talk == "ScF4")
+		{
+			GameManager.Instance.NPCLeaves(); // the scientist goes
+		}
+		else if (talk == "GaF2")
+		{
+			GameManager.Instance.Intro(); // story picture 2, then the Forest again
+		}
 	}
 
 	void SaveShowed()
@@ -171,11 +180,11 @@ public class ConvManager : MonoBehaviour
 			case "P": GameManager.Instance.alreadyShowedP = true; break;
 			case "N": GameManager.Instance.alreadyShowedN = true; break;
 			case "GaF1": GameManager.Instance.alreadyShowedGaF1 = true; break;
-			case "GaF2": GameManager.Instance.alreadyShowedGaF2 = true; break;
-			case "ScF1": GameManager.Instance.alreadyShowedScF1 = true; break;
-			case "ScF2": GameManager.Instance.alreadyShowedScF2 = true; break;
+			case "GaF2": GameManager.Instance.alreadyShowedGaF2 = GameManager.Instance.gargoyleFChatForest = true; PlayerPrefs.SetInt("GargoyleFChatForest", 1); break;
+			case "ScF1": GameManager.Instance.alreadyShowedScF1 = GameManager.Instance.femaleChatCave = true; PlayerPrefs.SetInt("FemaleChatCave", 1); break;
+			case "ScF2": GameManager.Instance.alreadyShowedScF2 = GameManager.Instance.femaleChatCave2 = true; PlayerPrefs.SetInt("FemaleChatCave2", 1); break;
 			case "ScF3": GameManager.Instance.alreadyShowedScF3 = true; break;
-			case "ScF4": GameManager.Instance.alreadyShowedScF4 = true; break;
+			case "ScF4": GameManager.Instance.alreadyShowedScF4 = GameManager.Instance.femaleUsedTeleport = true; PlayerPrefs.SetInt("FemaleUsedTeleport", 1); break;
 			case "Q1": GameManager.Instance.alreadyShowedQ1 = true; break;
 			case "Q2": GameManager.Instance.alreadyShowedQ2 = true; break;
 		}
