@@ -28,6 +28,9 @@ public class ConversationTests : GameTest
 		while (Txt("ConvText") != "")
 		{
 			if (!lines.Contains(Txt("ConvText"))) lines.Add(Txt("ConvText"));
+			bool playerSpeaks = Txt("ConvText").StartsWith("Cyber Gargoyle:");  // the speaker's head shows, the other's is away
+			Assert.Equal(playerSpeaks ? -20f : 0f, Z("HeadG"));
+			Assert.Equal(playerSpeaks ? 0f : -20f, Z("HeadCG"));
 			Assert.Equal(-20f, Z("CancelButton"));  // no skipping the first time
 			Host.Run(0.5f);
 		}

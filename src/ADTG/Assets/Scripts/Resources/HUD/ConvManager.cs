@@ -105,8 +105,14 @@ public class ConvManager : MonoBehaviour
 
 	IEnumerator PlayNow(int thisRun)
 	{
+		string speaker = talks[talk][part][0].Split(':')[0];
 		foreach (string line in talks[talk][part])
 		{
+			if (line.Split(':')[0] != speaker)
+			{
+				speaker = line.Split(':')[0];
+				GameManager.Instance.ShowHideHead(); // a new speaker: his head shows, the one before hides
+			}
 			GetComponent<TextMesh>().text = line;
 			yield return new WaitForSeconds(4f);
 			if (thisRun != run)
