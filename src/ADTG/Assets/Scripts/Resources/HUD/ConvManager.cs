@@ -137,7 +137,7 @@ public class ConvManager : MonoBehaviour
 				GameManager.Instance.ActionBetweenConversation(); // tank and scientist grow, then the scientist continues the talk
 				return;
 			}
-			if (talk == "N")
+			if (talk == "N" && !GameManager.Instance.bossNinjaDefeated)
 			{
 				GameManager.Instance.Intro(); // story picture 4, then CastleBoss again, where the ninja continues the talk
 				return;
