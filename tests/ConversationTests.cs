@@ -29,6 +29,9 @@ public class ConversationTests : GameTest
 		while (Txt("ConvText") != "")
 		{
 			if (!lines.Contains(Txt("ConvText"))) lines.Add(Txt("ConvText"));
+			bool playerSpeaks = Txt("ConvText").StartsWith("Cyber Gargoyle:");  // the speaker's head shows, the other's is away
+			Assert.Equal(playerSpeaks ? -20f : 0f, Z("HeadG"));
+			Assert.Equal(playerSpeaks ? 0f : -20f, Z("HeadCG"));
 			Assert.Equal(-20f, Z("CancelButton"));  // no skipping the first time
 			Host.Run(0.5f);
 		}
@@ -62,6 +65,24 @@ public class ConversationTests : GameTest
 		Assert.Equal("walkAnim", EnemyTests.Clip(gargoyle));
 		Host.Run(10f);
 		Assert.Equal("", Txt("ConvText"));  // the cancelled lines do not come back
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void J17_BackInCastleBossAfterTheFightTheNinjasTalkEndsWithoutTheEnding()
+	{
+		GameManager game = EnemyTests.Enter("CastleBoss", "CastleBoss", new Vector3(23.2f, 17.6f, 0f), () =>
+		{
+			GameManager.Instance.bossNinjaDefeated = true;  // beaten before, then back from the Map
+			EnemyTests.bossScenes["CastleBoss"]();
+		});
+		RunUntil(() => Txt("ConvText") == "Ninja: You have come far.");
+		RunUntil(() => Txt("ConvText") == "");
+		Host.Run(3f);
+		Assert.NotEqual(5, game.showTxtPic);
+		Assert.Equal("CastleBoss", Application.loadedLevelName);
+		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
+		Assert.False(game.UiDeactivated);
 		Assert.Empty(Host.Errors);
 	}
 
