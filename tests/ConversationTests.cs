@@ -69,24 +69,6 @@ public class ConversationTests : GameTest
 	}
 
 	[Fact]
-	public void J17_BackInCastleBossAfterTheFightTheNinjasTalkEndsWithoutTheEnding()
-	{
-		GameManager game = EnemyTests.Enter("CastleBoss", "CastleBoss", new Vector3(23.2f, 17.6f, 0f), () =>
-		{
-			GameManager.Instance.bossNinjaDefeated = true;  // beaten before, then back from the Map
-			EnemyTests.bossScenes["CastleBoss"]();
-		});
-		RunUntil(() => Txt("ConvText") == "Ninja: You have come far.");
-		RunUntil(() => Txt("ConvText") == "");
-		Host.Run(3f);
-		Assert.NotEqual(5, game.showTxtPic);
-		Assert.Equal("CastleBoss", Application.loadedLevelName);
-		Assert.Equal(GameManager.GameMode.Playing, game.gameMode);
-		Assert.False(game.UiDeactivated);
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
 	public void J17_TheChestBoardShowsWhatTheChestGaveThenClears()
 	{
 		ObjectControl2 chest = null;

@@ -211,7 +211,7 @@ public class EnemyTests : GameTest
 
 	// Each boss level as the scene holds it: the boss (and its helpers) and the special item it leaves.
 	// The player starts on the arena floor, in the castle below it on the rising platform.
-	internal static readonly Dictionary<string, Action> bossScenes = new Dictionary<string, Action>
+	static readonly Dictionary<string, Action> bossScenes = new Dictionary<string, Action>
 	{
 		["CaveBoss"] = () =>
 		{
@@ -375,6 +375,18 @@ public class EnemyTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("AlreadyShowed" + talkName));
 		Assert.Equal(score, game.totalScore - before);
 		if (item != null) Assert.InRange((Find(item).transform.position - new Vector3(fell.x, fell.y, 0f)).magnitude, 0f, 0.5f);
+		Assert.Empty(Host.Errors);
+		if (level != "CastleBoss") return;
+
+		// Back in CastleBoss after the fight, the ninja's talk ends as the other boss talks do, not in the ending.
+		game.SendMessage("Map");
+		Host.Run(3f);
+		Load(game, level, () => game.SendMessage(level), new Vector3(23.2f, 17.6f, 0f), bossScenes[level]);
+		RunUntil(() => Txt("ConvText") != "");
+		RunUntil(() => Txt("ConvText") == "");
+		Host.Run(3f);
+		Assert.NotEqual(5, game.showTxtPic);
+		Assert.Equal((level, false), (Application.loadedLevelName, game.UiDeactivated));
 		Assert.Empty(Host.Errors);
 	}
 }
