@@ -482,6 +482,18 @@ public class ObjectTests : GameTest
 			walls.Add(On(Make("QuestCollider", "Untagged", new Vector3(36.4f, 36.35f, 0f)).AddComponent<FlipControl>()).gameObject);
 		};
 		Play(("CurrentECardST", 5), ("EGenerator", 1), ("SkyShipActivated", 1));
+		// from the Map into `level`, where the player meets `who` (a GameObject then in the scene): the talk starts
+		// with `line`, and its end saves `key`
+		void Meet(string level, Func<GameObject> who, string line, string key)
+		{
+			game.SendMessage("Map");
+			Host.Run(3f);
+			Enter(level);
+			Host.Trigger("Enter", Touching(who()), player);
+			Assert.Equal(line, Txt("ConvText"));
+			Host.Run(8.1f);
+			Assert.Equal(1, PlayerPrefs.GetInt(key));
+		}
 
 		// the NPC talks when the player comes, the controls wait for the talk's end; only once
 		Enter("Warehouse3");
@@ -496,23 +508,11 @@ public class ObjectTests : GameTest
 		Assert.Equal("", Txt("ConvText"));
 
 		// the SkyShip scientist leaves after her talk, saved
-		game.SendMessage("Map");
-		Host.Run(3f);
-		Enter("SkyShip");
-		Host.Trigger("Enter", Touching(npc), player);
-		Assert.Equal("Scientist: The teleporter needs power.", Txt("ConvText"));
-		Host.Run(8.1f);
+		Meet("SkyShip", () => npc, "Scientist: The teleporter needs power.", "FemaleUsedTeleport");
 		Assert.False(npc);
-		Assert.Equal(1, PlayerPrefs.GetInt("FemaleUsedTeleport"));
 
 		// the Cave scientist's first talk, saved
-		game.SendMessage("Map");
-		Host.Run(3f);
-		Enter("Cave");
-		Host.Trigger("Enter", Touching(npc), player);
-		Assert.Equal("Scientist: You are awake at last.", Txt("ConvText"));
-		Host.Run(8.1f);
-		Assert.Equal(1, PlayerPrefs.GetInt("FemaleChatCave"));
+		Meet("Cave", () => npc, "Scientist: You are awake at last.", "FemaleChatCave");
 
 		// the Cave quest: its talk, then the quest solved and the speed wings come down to the player
 		Host.Trigger("Enter", Touching(questTrigger), player);
@@ -526,16 +526,13 @@ public class ObjectTests : GameTest
 		Assert.Equal(player.transform.position.y, wings.transform.position.y);
 
 		// on the next Cave visit the scientist waits at her second place, with her second talk
-		game.SendMessage("Map");
-		Host.Run(3f);
-		Enter("Cave");
-		Assert.Equal(new Vector3(46.5f, 14.34f, 0.01f), npc.transform.position);
-		player.transform.position = npc.transform.position;
-		Host.Frame();
-		Host.Trigger("Enter", Touching(npc), player);
-		Assert.Equal("Scientist: The passage is further on.", Txt("ConvText"));
-		Host.Run(8.1f);
-		Assert.Equal(1, PlayerPrefs.GetInt("FemaleChatCave2"));
+		Meet("Cave", () =>
+		{
+			Assert.Equal(new Vector3(46.5f, 14.34f, 0.01f), npc.transform.position);
+			player.transform.position = npc.transform.position;
+			Host.Frame();
+			return npc;
+		}, "Scientist: The passage is further on.", "FemaleChatCave2");
 
 		// the Castle quest: its talk, then the quest walls go
 		game.SendMessage("Map");
@@ -552,13 +549,7 @@ public class ObjectTests : GameTest
 
 		// the Forest talk at night, saved, then story picture 2
 		game.night = game.bossPoliceDefeated = true;
-		game.SendMessage("Map");
-		Host.Run(3f);
-		Enter("Forest");
-		Host.Trigger("Enter", Touching(npc), player);
-		Assert.Equal("Cecilia: You came.", Txt("ConvText"));
-		Host.Run(8.1f);
-		Assert.Equal(1, PlayerPrefs.GetInt("GargoyleFChatForest"));
+		Meet("Forest", () => npc, "Cecilia: You came.", "GargoyleFChatForest");
 		RunUntil(() => Application.loadedLevelName == "Intro");
 		Assert.Equal(2, game.showTxtPic);
 		Assert.Empty(Host.Errors);
