@@ -22,19 +22,22 @@ public class ConversationTests : GameTest
 	{
 		(GameManager game, EnemyControl gargoyle) = GargoyleTalks();
 		var lines = new List<string>();
+		void Talk(string other)
+		{
+			while (Txt("ConvText") != "")
+			{
+				if (!lines.Contains(Txt("ConvText"))) lines.Add(Txt("ConvText"));
+				bool playerSpeaks = Txt("ConvText").StartsWith("Cyber Gargoyle:");  // the speaker's head shows, the other's is away
+				Assert.Equal((playerSpeaks, !playerSpeaks), (Z("HeadCG") == 0f, Z(other) == 0f));
+				Assert.Equal(-20f, Z("CancelButton"));  // no skipping the first time
+				Host.Run(0.5f);
+			}
+		}
 		Assert.Equal(0f, Z("HeadG"));
 		Assert.Equal(game.playerCurrentPosition.x, X("TxtBGBoss"));
 		Assert.Equal(-20.31f, Z("UI-Buttons"));
 		Assert.True(game.UiDeactivated);
-		while (Txt("ConvText") != "")
-		{
-			if (!lines.Contains(Txt("ConvText"))) lines.Add(Txt("ConvText"));
-			bool playerSpeaks = Txt("ConvText").StartsWith("Cyber Gargoyle:");  // the speaker's head shows, the other's is away
-			Assert.Equal(playerSpeaks ? -20f : 0f, Z("HeadG"));
-			Assert.Equal(playerSpeaks ? 0f : -20f, Z("HeadCG"));
-			Assert.Equal(-20f, Z("CancelButton"));  // no skipping the first time
-			Host.Run(0.5f);
-		}
+		Talk("HeadG");
 
 		Assert.Equal(3, lines.Count);
 		Assert.Equal(-20f, Z("HeadG"));
@@ -45,6 +48,28 @@ public class ConversationTests : GameTest
 		Assert.False(game.UiDeactivated);
 		Host.Run(0.5f);
 		Assert.Equal("walkAnim", EnemyTests.Clip(gargoyle));
+		Assert.Empty(Host.Errors);
+
+		// The two-part talks: the second part of ScM1 (after the tank and the scientist grow) and of GaF1 (after the hack).
+		game.SendMessage("Map");
+		Host.Run(3f);
+		EnemyTests.Load(game, "Warehouse2Boss", () => game.SendMessage("Warehouse2Boss"), new Vector3(23.2f, 20f, 0f), EnemyTests.bossScenes["Warehouse2Boss"]);
+		for (int part = 0; part < 2; part++)
+		{
+			RunUntil(() => Txt("ConvText") != "");
+			Talk("HeadS");
+		}
+		game.SendMessage("Map");
+		Host.Run(3f);
+		PlayerPrefs.SetInt("BossPoliceDefeated", 1);  // saved when the police was beaten
+		EnemyTests.Load(game, "LabBoss", () => game.SendMessage("LabBoss"), new Vector3(23.6f, 20f, 0f), () =>
+		{
+			foreach (float x in new[] { 23.6f, 24f, 24.4f, 24.8f, 25.6f, 26f }) Object2("Workstation", "Workstation", new Vector3(x, 20f, 0f));
+			On(Make("DefenseDome", "Untagged", new Vector3(24.2f, 20.4f, 0f)).AddComponent<ObjectControl>());
+		});
+		PressAt("UpActivated", Find("LabWorkstation1").GetComponent<ObjectControl2>());
+		Talk("HeadGF");
+		Assert.Contains("Cyber Gargoyle: At night.", lines);
 		Assert.Empty(Host.Errors);
 	}
 

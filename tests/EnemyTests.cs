@@ -211,7 +211,7 @@ public class EnemyTests : GameTest
 
 	// Each boss level as the scene holds it: the boss (and its helpers) and the special item it leaves.
 	// The player starts on the arena floor, in the castle below it on the rising platform.
-	static readonly Dictionary<string, Action> bossScenes = new Dictionary<string, Action>
+	internal static readonly Dictionary<string, Action> bossScenes = new Dictionary<string, Action>
 	{
 		["CaveBoss"] = () =>
 		{

@@ -397,7 +397,8 @@ public class HUDControl : MonoBehaviour
 	public void SetTxtHeadPBack()
 	{
 		if (GameManager.Instance.currentLevel == "SkyShipBoss" && !GameManager.Instance.defenderAttack || 
-		    (GameManager.Instance.currentLevel == "LabBoss" && GameManager.Instance.bossPoliceDefeated && !GameManager.Instance.labBossWorkstationsOff))
+		    (GameManager.Instance.currentLevel == "LabBoss" && GameManager.Instance.bossPoliceDefeated && !GameManager.Instance.labBossWorkstationsOff) || 
+		    GameManager.Instance.currentLevel == "Warehouse2Boss") // ScM1 goes on after the tank grows: the player's head waits for the player's line
 		{
 			headCG.transform.position = new Vector3(headCG.transform.position.x, headCG.transform.position.y, -19.8f);
 		}
