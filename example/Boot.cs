@@ -1,6 +1,7 @@
 // The scenes' content, as the inspector wires it: the first scene, one persistent object carrying GameManager,
-// HUDManager and LevelManager, its UI root, game text and black fader, and MusicManager on a child with two
-// AudioSources and blank placeholder clips; then what each scene loaded later holds (Host.SceneLoaded). Objects
+// HUDManager and LevelManager, its UI root (with the in-game toolkit and its pause button), game text, black fader
+// and pause menu, and MusicManager on a child with two AudioSources and blank placeholder clips; then what each
+// scene loaded later holds (Host.SceneLoaded). Objects
 // are named, tagged and layered as the game's code looks them up; inspector fields are wired before Awake.
 // Used by the start and by the tests.
 using System;
@@ -31,6 +32,13 @@ public static class Boot
 		manager.hudManager = hud;
 		hud.UI = ui;
 		hud.gameTxt = gameTxt;
+		hud.inGameToolkit = ui.AddComponent<UIToolkit>();
+		hud.inGameToolkit.touchableSprites.Add(new UIButton());  // the pause button
+		var menu = Make("PauseMenu", "Untagged", default, 0, game.transform);
+		foreach (string txt in new[] { "PauseTxt1", "PauseTxt2" }) Make<FlipControl>(txt, null, "Untagged", menu.transform);
+		hud.pauseMenu = menu.AddComponent<PauseMenu>();
+		hud.pauseMenu.pauseSound = Sound("pauseSound");
+		menu.active = true;
 		musicManager.channelOne = music.AddComponent<AudioSource>();
 		musicManager.channelTwo = music.AddComponent<AudioSource>();
 		foreach (object owner in new object[] { manager, musicManager })
@@ -68,6 +76,17 @@ public static class Boot
 					p.textObj = text;
 					p.purchaseInProgressRoot = new GameObject("PurchaseInProgress");
 				});
+				break;
+			case "Intro":
+				TextMesh story = Make("StoryText").AddComponent<TextMesh>();
+				Make<IntroManager>("DisplayText", m => m.displayText = story, "DisplayText");
+				foreach (string part in new[] { "CancelButton", "IntroPart1", "IntroPart1Water" }) Make<IntroManager>(part);
+				break;
+			case "Credits":
+				TextMesh credits = Make("CreditsText").AddComponent<TextMesh>();
+				Make<CreditsManager>("DisplayText", m => m.displayText = credits, "DisplayText");
+				Make<CreditsManager>("Credits");
+				Make<CreditsManager>("ScientistFemaleCredits", m => m.transform.position = new Vector3(2f, 0f, 0f));
 				break;
 			default:
 				Level(new Vector3(5f, 12.35f, 0f));

@@ -30,7 +30,7 @@ public class EnemyTests : GameTest
 		Host.SceneLoaded = name =>
 		{
 			if (name == level) { Level(player); content(); }
-			else if (name == "Intro") Intro();
+			else if (name == "Intro") Scene(name);
 		};
 		go();
 		// Loaded, its HUD showing the score, and Playing.

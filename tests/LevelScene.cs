@@ -8,15 +8,6 @@ using static Boot;
 // Objects are named, tagged and layered as the game's code looks them up; inspector fields are wired before Awake.
 static class LevelScene
 {
-	// The Intro scene: the story text shown by the object tagged DisplayText, the cancel button and picture 1's layers.
-	public static TextMesh Intro()
-	{
-		TextMesh story = Make("StoryText").AddComponent<TextMesh>();
-		Make<IntroManager>("DisplayText", m => m.displayText = story, "DisplayText");
-		foreach (string name in new[] { "CancelButton", "IntroPart1", "IntroPart1Water" }) Make<IntroManager>(name);
-		return story;
-	}
-
 	// A plain trigger collider.
 	public static Collider Thing(string name, string tag = "Untagged", int layer = 0, Vector3 at = default, Transform parent = null)
 	{

@@ -14,23 +14,13 @@ public class LevelTests : GameTest
 	PauseMenu pauseMenu;
 	UIButton pauseButton;
 
-	// Boots the game with the pause menu and the in-game toolkit on its persistent object (as its inspector wires
-	// HUDManager), runs it into the menu, and enters `level` through the level's own method, as a Map button does.
+	// Boots the game (its persistent object holds the pause menu and the in-game toolkit with the pause button),
+	// runs it into the menu, and enters `level` through the level's own method, as a Map button does.
 	void Play(string level, params (string key, int value)[] prefs)
 	{
 		game = Boot(prefs);
-		HUDManager hud = game.hudManager;
-		hud.inGameToolkit = hud.UI.AddComponent<UIToolkit>();
-		pauseButton = new UIButton();
-		hud.inGameToolkit.touchableSprites.Add(pauseButton);
-		var menu = new GameObject("PauseMenu") { active = false };
-		menu.transform.parent = game.transform;
-		Add<FlipControl>("PauseTxt1", menu.transform);
-		Add<FlipControl>("PauseTxt2", menu.transform);
-		pauseMenu = menu.AddComponent<PauseMenu>();
-		pauseMenu.pauseSound = Sound("pauseSound");
-		hud.pauseMenu = pauseMenu;
-		menu.active = true;
+		pauseMenu = game.hudManager.pauseMenu;
+		pauseButton = (UIButton)game.hudManager.inGameToolkit.touchableSprites[0];
 
 		Host.SceneLoaded = name => { if (name == level) { Level(start); moreScene(); } };
 		Host.Run(3f);

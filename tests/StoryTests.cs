@@ -10,20 +10,17 @@ public class StoryTests : GameTest
 	TextMesh story, credits;
 	GameObject scientist;
 
-	// The Intro scene (LevelScene.Intro) and the Credits scene as the inspector would hold it: the credits
-	// text shown by the object tagged DisplayText, the credits layer and the scientist walking off at the end.
+	// The Intro and Credits scenes as Boot.Scene holds them: the texts their DisplayText objects show, the scientist of the credits.
 	void StoryScenes()
 	{
 		Host.SceneLoaded = level =>
 		{
-			if (level == "Intro") story = Intro();
+			Scene(level);
+			if (level == "Intro") story = Find("DisplayText").GetComponent<IntroManager>().displayText;
 			else if (level == "Credits")
 			{
-				credits = new GameObject("CreditsText").AddComponent<TextMesh>();
-				Make<CreditsManager>("DisplayText", m => m.displayText = credits, "DisplayText");
-				Add<CreditsManager>("Credits");
-				scientist = Add<CreditsManager>("ScientistFemaleCredits").gameObject;
-				scientist.transform.position = new Vector3(2f, 0f, 0f);
+				credits = Find("DisplayText").GetComponent<CreditsManager>().displayText;
+				scientist = Find("ScientistFemaleCredits");
 			}
 		};
 	}

@@ -34,7 +34,7 @@ namespace UnityEngine
 			if (!string.IsNullOrEmpty(File) && System.IO.File.Exists(File))
 				foreach (string line in System.IO.File.ReadAllLines(File))
 				{
-					int tab = line.LastIndexOf('\t');
+					int tab = line.LastIndexOfAny(new[] { '\t', ' ' });
 					if (tab > 0) values[line.Substring(0, tab)] = int.Parse(line.Substring(tab + 1));
 				}
 		}
