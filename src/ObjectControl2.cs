@@ -36,6 +36,8 @@ public class ObjectControl2 : MonoBehaviour {
 	private bool turretRight = true;
 	private float waitTime;
 	private bool groundFireActive;
+	private bool upKeyDown;
+	private bool upKeyWaited;
 		
 	// Sounds
 	public AudioClip objectSound;
@@ -765,6 +767,15 @@ public class ObjectControl2 : MonoBehaviour {
 	}
 
 	void Update () {
+		upKeyDown = upKeyDown || Input.GetKeyDown(KeyCode.UpArrow);
+	}
+	
+	// a key pressed in a frame is kept for the next physics step's OnTriggerStay, then dropped
+	void FixedUpdate () {
+		if (upKeyWaited) {
+			upKeyDown = false;
+		}
+		upKeyWaited = upKeyDown;
 	}
 
 	void OnTriggerEnter (Collider triggered) {
@@ -1044,7 +1055,7 @@ public class ObjectControl2 : MonoBehaviour {
 				}
 				
 				// try to open chest via chestEnergyCard
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton) {
+				if (upKeyDown || GameManager.Instance.upButton) {
 				
 					GameManager.Instance.upButton = false;
 					
@@ -1271,7 +1282,7 @@ public class ObjectControl2 : MonoBehaviour {
 				}
 				
 				// try to open chest via chestKeyCard
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton) {
+				if (upKeyDown || GameManager.Instance.upButton) {
 				
 					GameManager.Instance.upButton = false;
 					
@@ -1430,7 +1441,7 @@ public class ObjectControl2 : MonoBehaviour {
 				}
 				
 				// try to activate switch
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton) {
+				if (upKeyDown || GameManager.Instance.upButton) {
 				
 					GameManager.Instance.upButton = false;
 					
@@ -1489,7 +1500,7 @@ public class ObjectControl2 : MonoBehaviour {
 				}
 				
 				// try to activate switch
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton) {
+				if (upKeyDown || GameManager.Instance.upButton) {
 					
 					if (GameManager.Instance.hackDevice || 
 						GameManager.Instance.currentLevel == "LabBoss") {

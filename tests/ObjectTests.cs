@@ -91,10 +91,16 @@ public class ObjectTests : GameTest
 		int plates = loot.Groups[3].Success ? int.Parse(loot.Groups[3].Value) : loot.Groups[4].Success ? int.Parse(loot.Groups[4].Value) : 0;
 		Assert.Equal(1000 + 50 * pieces + 500 * plates, game.TotalScore);
 
-		// no e-card left: the next chest stays shut with the locked sound
+		// no e-card left: the next chest stays shut with the locked sound, for the up key too, seen by the physics step a frame after the press
 		Host.Trigger("Exit", Touching(chest), player);
 		PressAt("UpActivated", other);
 		Assert.False(Shown(other));
+		Assert.Equal("lockedSound", LastSound());
+		MusicManager.Instance.channelTwo.lastOneShot = null;
+		Input.PressKey(KeyCode.UpArrow);
+		Host.Frame();
+		Host.Frame();
+		Host.Trigger("Stay", Touching(other), player);
 		Assert.Equal("lockedSound", LastSound());
 		Assert.Empty(Host.Errors);
 	}

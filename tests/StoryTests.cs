@@ -204,7 +204,9 @@ public class StoryTests : GameTest
 		AudioSource music = MusicManager.Instance.channelOne;
 		Host.Frame();
 
+		// the physics step that sees the key comes a frame after the press
 		Input.PressKey(KeyCode.UpArrow);
+		Host.Frame();
 		Host.Frame();
 		Host.Trigger("Stay", exit, player);
 		Host.Run(1.2f);

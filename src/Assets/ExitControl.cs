@@ -5,6 +5,9 @@ public class ExitControl : MonoBehaviour
 	private bool buttonsAlreadySwitched;
 	private bool alreadyMovedDownPutOff;
 	private bool playsClassicMusic;
+	private bool upKeyDown;
+	private bool downKeyDown;
+	private bool keysWaited;
 	public AudioClip hackFailedSound;
 	
 	// Use this for initialization
@@ -15,6 +18,19 @@ public class ExitControl : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		upKeyDown = upKeyDown || Input.GetKeyDown(KeyCode.UpArrow);
+		downKeyDown = downKeyDown || Input.GetKeyDown(KeyCode.DownArrow);
+	}
+	
+	// A key pressed in a frame is kept for the next physics step's OnTriggerStay, then dropped
+	void FixedUpdate ()
+	{
+		if (keysWaited)
+		{
+			upKeyDown = false;
+			downKeyDown = false;
+		}
+		keysWaited = upKeyDown || downKeyDown;
 	}
 	
 	void OnTriggerStay (Collider triggered)
@@ -41,7 +57,7 @@ public class ExitControl : MonoBehaviour
 					GameManager.Instance.SwitchButtonsShowUp();
 				}
 					
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+				if (upKeyDown || GameManager.Instance.upButton)
 				{
 					if (!GameManager.Instance.defending)
 					{
@@ -61,7 +77,7 @@ public class ExitControl : MonoBehaviour
 			}
 			else if (GameManager.Instance.currentLevel == "JovialinaS")
 			{
-				if (Input.GetKeyDown(KeyCode.DownArrow) || GameManager.Instance.downButton)
+				if (downKeyDown || GameManager.Instance.downButton)
 				{
 					if (transform.position.x > 2.0f && transform.position.x < 48.0f)
 					{
@@ -76,7 +92,7 @@ public class ExitControl : MonoBehaviour
 			}
 			else if (GameManager.Instance.currentLevel == "StreamantinS")
 			{
-				if (Input.GetKeyDown(KeyCode.DownArrow) || GameManager.Instance.downButton)
+				if (downKeyDown || GameManager.Instance.downButton)
 				{
 					if (transform.position.x > 2.0f && transform.position.x < 48.0f)
 					{
@@ -91,7 +107,7 @@ public class ExitControl : MonoBehaviour
 			}
 			else if (GameManager.Instance.currentLevel == "PitchonumS")
 			{
-				if (Input.GetKeyDown(KeyCode.DownArrow) || GameManager.Instance.downButton)
+				if (downKeyDown || GameManager.Instance.downButton)
 				{
 					if (transform.position.x > 2.0f && transform.position.x < 48.0f)
 					{
@@ -106,7 +122,7 @@ public class ExitControl : MonoBehaviour
 			}
 			else if (GameManager.Instance.currentLevel == "CongenitarS")
 			{
-				if (Input.GetKeyDown(KeyCode.DownArrow) || GameManager.Instance.downButton)
+				if (downKeyDown || GameManager.Instance.downButton)
 				{
 					if (transform.position.x > 2.0f && transform.position.x < 48.0f)
 					{
@@ -120,7 +136,7 @@ public class ExitControl : MonoBehaviour
 			}
 			else if (GameManager.Instance.currentLevel == "LoonatosS")
 			{
-				if (Input.GetKeyDown(KeyCode.DownArrow) || GameManager.Instance.downButton)
+				if (downKeyDown || GameManager.Instance.downButton)
 				{
 					if (transform.position.x > 2.0f && transform.position.x < 48.0f)
 					{
@@ -141,7 +157,7 @@ public class ExitControl : MonoBehaviour
 					GameManager.Instance.SwitchButtonsShowUp();
 				}
 					
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+				if (upKeyDown || GameManager.Instance.upButton)
 				{
 					if (!GameManager.Instance.defending)
 					{
@@ -163,7 +179,7 @@ public class ExitControl : MonoBehaviour
 					GameManager.Instance.SwitchButtonsShowUp();
 				}
 					
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+				if (upKeyDown || GameManager.Instance.upButton)
 				{
 					if (!GameManager.Instance.defending)
 					{
@@ -185,7 +201,7 @@ public class ExitControl : MonoBehaviour
 					GameManager.Instance.SwitchButtonsShowUp();
 				}
 					
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+				if (upKeyDown || GameManager.Instance.upButton)
 				{
 					if (!GameManager.Instance.defending)
 					{
@@ -207,7 +223,7 @@ public class ExitControl : MonoBehaviour
 					GameManager.Instance.SwitchButtonsShowUp();
 				}
 					
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+				if (upKeyDown || GameManager.Instance.upButton)
 				{
 					if (!GameManager.Instance.defending)
 					{
@@ -234,7 +250,7 @@ public class ExitControl : MonoBehaviour
 					GameManager.Instance.SwitchButtonsShowUp();
 				}
 					
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+				if (upKeyDown || GameManager.Instance.upButton)
 				{
 					if (!GameManager.Instance.defending)
 					{
@@ -263,7 +279,7 @@ public class ExitControl : MonoBehaviour
 						GameManager.Instance.SwitchButtonsShowUp();
 					}
 						
-					if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+					if (upKeyDown || GameManager.Instance.upButton)
 					{
 						if (!GameManager.Instance.defending)
 						{
@@ -290,7 +306,7 @@ public class ExitControl : MonoBehaviour
 							GameManager.Instance.SwitchButtonsShowUp();
 						}
 					
-						if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+						if (upKeyDown || GameManager.Instance.upButton)
 						{
 							if (!GameManager.Instance.defending)
 							{
@@ -311,7 +327,7 @@ public class ExitControl : MonoBehaviour
 						GameManager.Instance.SwitchButtonsShowUp();
 					}
 					
-					if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+					if (upKeyDown || GameManager.Instance.upButton)
 					{
 						if (!GameManager.Instance.defending)
 						{
@@ -336,7 +352,7 @@ public class ExitControl : MonoBehaviour
 							GameManager.Instance.SwitchButtonsShowUp();
 						}
 									
-						if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+						if (upKeyDown || GameManager.Instance.upButton)
 						{
 							if (!GameManager.Instance.defending)
 							{
@@ -361,7 +377,7 @@ public class ExitControl : MonoBehaviour
 						GameManager.Instance.SwitchButtonsShowUp();
 					}
 						
-					if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+					if (upKeyDown || GameManager.Instance.upButton)
 					{
 						if (!GameManager.Instance.defending)
 						{
@@ -393,7 +409,7 @@ public class ExitControl : MonoBehaviour
 						GameManager.Instance.SwitchButtonsShowUp();
 					}
 					
-					if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+					if (upKeyDown || GameManager.Instance.upButton)
 					{
 						if (!GameManager.Instance.defending)
 						{
@@ -420,7 +436,7 @@ public class ExitControl : MonoBehaviour
 							GameManager.Instance.SwitchButtonsShowUp();
 						}
 						
-						if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+						if (upKeyDown || GameManager.Instance.upButton)
 						{
 							if (!GameManager.Instance.defending)
 							{
@@ -448,7 +464,7 @@ public class ExitControl : MonoBehaviour
 					GameManager.Instance.SwitchButtonsShowUp();
 				}
 					
-				if (Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton)
+				if (upKeyDown || GameManager.Instance.upButton)
 				{
 					if (!GameManager.Instance.defending)
 					{

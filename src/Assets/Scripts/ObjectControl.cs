@@ -18,6 +18,10 @@ public partial class ObjectControl : MonoBehaviour {
 	//z the scene gave the object, where it shows
 	private float startPosZ;
 
+	//Up key pressed in a frame, kept for the next physics step's OnTriggerStay
+	private bool upKeyDown;
+	private bool upKeyWaited;
+
 	//Awake is called when the script instance is being loaded
 	void Awake(){
 		startPosZ = transform.position.z;
@@ -76,6 +80,8 @@ public partial class ObjectControl : MonoBehaviour {
 
 	//Update
 	void Update(){
+		upKeyDown = upKeyDown || Input.GetKeyDown(KeyCode.UpArrow);
+
 		//Reference to GameManager to know if game is paused
 		if (GameManager.Instance.gameMode == GameManager.GameMode.Paused)
 			return;
@@ -91,6 +97,10 @@ public partial class ObjectControl : MonoBehaviour {
 
 	//FixedUpdate is called every fixed framerate frame
 	void FixedUpdate(){
+		if (upKeyWaited)
+			upKeyDown = false;
+		upKeyWaited = upKeyDown;
+
 		//Reference to GameManager to know if game is paused
 		if (GameManager.Instance.gameMode == GameManager.GameMode.Paused)
 			return;
@@ -167,7 +177,7 @@ public partial class ObjectControl : MonoBehaviour {
 				GameManager.Instance.SwitchButtonsShowUp();
 				GameManager.Instance.atObject = true;
 			}
-			if(Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton){
+			if(upKeyDown || GameManager.Instance.upButton){
 				GameManager.Instance.upButton = false;
 
 				//UI has to be deactivated
@@ -278,7 +288,7 @@ public partial class ObjectControl : MonoBehaviour {
 				GameManager.Instance.SwitchButtonsShowUp();
 				GameManager.Instance.atObject = true;
 			}
-			if(Input.GetKeyDown(KeyCode.UpArrow) || GameManager.Instance.upButton){
+			if(upKeyDown || GameManager.Instance.upButton){
 				GameManager.Instance.upButton = false;
 
 				if(gameObject.name == "SewerKey"){
