@@ -132,11 +132,12 @@ public class MenuTests : GameTest
 		foreach (bool has in new[] { false, true })
 		{
 			NewPlayer();
-			GameManager game = Menu(("CurrentHealthMax", 3), ("CurrentHealth", 1), ("CurrentScore", 4000), (item, has ? value : 0));
+			// the Map fills the health up, but not in the Fist's second chance (SameLife)
+			GameManager game = Menu(("CurrentHealthMax", 3), ("CurrentHealth", 1), ("CurrentScore", 4000), (item, has ? value : 0), ("SameLife", has ? 1 : 0));
 			game.SendMessage("Map");
 			Host.Run(2.5f);
 			Assert.Equal("Map", Application.loadedLevelName);
-			Assert.Equal((3, 3, 4000), (PlayerPrefs.GetInt("CurrentHealthMax"), PlayerPrefs.GetInt("CurrentHealth"), PlayerPrefs.GetInt("CurrentScore")));
+			Assert.Equal((3, has ? 1 : 3, 4000), (PlayerPrefs.GetInt("CurrentHealthMax"), PlayerPrefs.GetInt("CurrentHealth"), PlayerPrefs.GetInt("CurrentScore")));
 
 			TextMesh mapText = Find("MapText").GetComponent<MapManager>().displayText;
 			game.SendMessage(level);

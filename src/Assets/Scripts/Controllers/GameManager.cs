@@ -46,6 +46,7 @@ public partial class GameManager : MonoBehaviour
 
         PlayerPrefs.SetInt("SameLife", (sameLife ? 1 : 0));
 
+        if(!sameLife)
             totalHealth = totalHealthMax;
 
         PlayerPrefs.SetInt("CurrentHealth", totalHealth);
