@@ -23,6 +23,13 @@ public class MenuTests : GameTest
 		Assert.False(MusicManager.Instance.channelOne.isPlaying);
 		game.SendMessage("SetMusicOn");
 		Assert.True(MusicManager.Instance.channelOne.isPlaying);
+		// off and on again before the fade-out ends: the music plays on, at full volume
+		game.SendMessage("SetMusicOff");
+		Host.Run(0.2f);
+		game.SendMessage("SetMusicOn");
+		Host.Run(1.5f);
+		Assert.True(MusicManager.Instance.channelOne.isPlaying);
+		Assert.Equal(MusicManager.Instance.BgMusicVolume, MusicManager.Instance.channelOne.volume);
 		game.SendMessage("BackToMenu");
 		Host.Run(0.5f);
 		Assert.Equal("Menu", Application.loadedLevelName);

@@ -68,7 +68,8 @@ namespace UnityEngine
 			Each("Update");
 			foreach (MonoBehaviour m in Live().OfType<MonoBehaviour>())
 			{
-				foreach (Coroutine co in m.coroutines.ToList()) if (Alive(m)) co.Step();
+				// one started in this frame has run to its first yield and resumes in the next
+				foreach (Coroutine co in m.coroutines.ToList()) if (Alive(m) && co.born < Now) co.Step();
 				m.coroutines.RemoveAll(co => co.done);
 				foreach (Invocation i in m.invocations.ToList())
 					if (Alive(m) && Now + 1e-6 >= i.next) { i.next += i.rate; Call(m, i.method, null); }

@@ -191,7 +191,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			var co = new Coroutine(this, routine);
+			var co = new Coroutine(this, routine) { born = Host.Now };
 			coroutines.Add(co);
 			co.Step();
 			return co;
@@ -221,6 +221,7 @@ namespace UnityEngine
 		double waitUntil;
 		Coroutine waitingFor;
 		internal bool done;
+		internal double born;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 

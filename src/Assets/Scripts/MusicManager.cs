@@ -56,6 +56,10 @@ public class MusicManager : MonoBehaviour
 
 	public float fadeTime = 0.5f;
 
+	private int fadesStarted;
+
+	private int secondSoundsStarted;
+
 	void Awake()
 	{
 		if (instance == null) 
@@ -370,8 +374,12 @@ public class MusicManager : MonoBehaviour
 
     IEnumerator StopFXSecond(float lengthSound)
     {
+        int sound = ++secondSoundsStarted;
         yield return new WaitForSeconds(lengthSound);
-        this.Stop(this.channelTwo);
+        if (sound == secondSoundsStarted)
+        {
+            this.Stop(this.channelTwo);
+        }
     }
 	
     void PlayMusicChannelOne(AudioClip clip)
@@ -405,15 +413,21 @@ public class MusicManager : MonoBehaviour
         src.Stop();
     }
 
+    // A newer fade takes channel one over: the older one stops and its pending callback is dropped
     IEnumerator FadeAudio(float timer, Flags.Fade fadeType, AudioSource src)
     {
+    int fade = ++fadesStarted;
+    MusicManager.callbackDelegate = null;
     float start = fadeType == Flags.Fade.In ? 0.0f : this.BgMusicVolume;
     float end = fadeType == Flags.Fade.In ? this.BgMusicVolume : 0.0f;
     float i = 0.0f;
     while (i <= 1.0f) {
-        i += Time.deltaTime;
+        i += Time.deltaTime / timer;
         src.volume = Mathf.Lerp(start, end, i);
         yield return null;
+        if (fade != fadesStarted) {
+            yield break;
+        }
     }
     if (MusicManager.callbackDelegate != null) {
         MusicManager.callbackDelegate();
