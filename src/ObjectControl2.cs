@@ -1562,6 +1562,7 @@ public class ObjectControl2 : MonoBehaviour {
 						}
 					}
 					else {
+						GameManager.Instance.upButton = false;
 						MusicManager.Instance.StartFX(lockedSound);
 					}
 				}

@@ -86,6 +86,16 @@ public class EnemyTests : GameTest
 		Assert.Equal(roudies[0].leftFlip, roudy.eulerAngles);
 		Assert.True(roudy.position.x < x);
 
+		// A pause holds it where it is; it walks on after.
+		game.SendMessage("PauseActivated");
+		Host.Frame();
+		Assert.Equal(GameManager.GameMode.Paused, game.gameMode);
+		x = roudy.position.x;
+		Host.Run(0.5f);
+		Assert.Equal(x, roudy.position.x);
+		game.hudManager.pauseMenu.SendMessage("No");
+		RunUntil(() => roudy.position.x != x, 4f);
+
 		// The tank fires a bullet at the player in its range.
 		Host.Trigger("Enter", Trigger(tank, "Range"), player);
 		Host.Run(0.6f);

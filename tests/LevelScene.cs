@@ -37,10 +37,11 @@ static class LevelScene
 		return On(go.AddComponent<ExitControl>());
 	}
 
+	// A platform: PlatformControl with its patrol points, the platform's sprite on a child (theActualPlatform).
 	public static PlatformControl Platform(string name, Vector3 at)
 	{
 		GameObject platform = Make(name, "Platform", at, 13);
-		platform.AddComponent<tk2dSprite>();
+		On(Make("Sprite", "Platform", at, 13, platform.transform).AddComponent<tk2dSprite>());
 		PlatformControl control = platform.AddComponent<PlatformControl>();
 		control.patrolPointStart = Point(platform, "PatrolPointStart");
 		control.patrolPointEnd = Point(platform, "PatrolPointEnd");

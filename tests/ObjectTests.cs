@@ -109,20 +109,23 @@ public class ObjectTests : GameTest
 	public void J18_SwitchMovesItsPlatformAndTheHackDeviceOpensTheLaserDoor()
 	{
 		ObjectControl2 sw = null, sw2 = null, workstation = null, door = null;
-		GameObject platform = null, platform2 = null;
+		PlatformControl platform = null, platform2 = null, horizontal = null;
 		content["Castle"] = () =>
 		{
 			sw = Object2("Switch", "Switch", new Vector3(40.8f, 17.6f, 0.01f));
-			platform = Platform("Platform", new Vector3(43.2f, 18f, 0f)).gameObject;
+			platform = Platform("Platform", new Vector3(43.2f, 18f, 0f));
 			sw2 = Object2("Switch", "Switch", new Vector3(0.4f, 24.4f, 0.01f));
-			platform2 = Platform("Platform", new Vector3(5.2f, 25.2f, 0f)).gameObject;
+			platform2 = Platform("Platform", new Vector3(5.2f, 25.2f, 0f));
+			horizontal = Platform("Platform", new Vector3(32.8f, 18.4f, 0f));
+			horizontal.patrolPointEnd.position = new Vector3(36f, 18.4f, 0f);
+			Object2("FireHole", "FireHole", new Vector3(6f, 20f, 0f), o => o.groundFlame = ShotPrefab<FireballControl>("GroundFlame", "GroundFire", "GroundFire", 11));
 		};
 		content["SkyShip"] = () =>
 		{
 			workstation = Object2("Workstation", "Workstation", new Vector3(35.6f, 28.8f, 0f));
 			door = Object2("LaserDoor", "LaserDoor", new Vector3(44f, 20f, 0f));
 		};
-		Play(("EGenerator", 1), ("SkyShipActivated", 1), ("HackDevice", 1), ("CurrentScore", 1000));
+		Play(("EGenerator", 1), ("SkyShipActivated", 1), ("CurrentScore", 1000));
 		Enter("Castle");
 
 		Assert.Equal("Switch1", sw.name);
@@ -131,19 +134,43 @@ public class ObjectTests : GameTest
 		Assert.True(Shown(sw));
 		Assert.Equal("objectSound", LastSound());
 		Host.Run(2.1f);
-		Assert.Equal(17.61f, platform.transform.position.y, 3);
+		Assert.Equal(17.61f, platform.theActualPlatform.position.y, 3);
 		// A platform whose offset height is compared as 25.21 is named and moved by its switch too.
 		Assert.Equal("PlatformSwitch2", platform2.name);
 		Host.Trigger("Exit", Touching(sw), player);
 		PressAt("UpActivated", sw2);
 		Host.Run(2.1f);
-		Assert.Equal(24.81f, platform2.transform.position.y, 3);
+		Assert.Equal(24.81f, platform2.theActualPlatform.position.y, 3);
+
+		// a pause holds the horizontal platform still, and it goes on after; the fire hole's ground fire burns out where it stands
+		Assert.Equal("PlatformHorizontal", horizontal.name);
+		Transform moving = horizontal.theActualPlatform;
+		RunUntil(() => Find("GroundFire")?.GetComponent<tk2dSpriteAnimator>().CurrentClip?.name == "startAnim");
+		Transform fire = Find("GroundFire").transform;
+		float fireX = fire.position.x;
+		game.SendMessage("PauseActivated");
+		Host.Frame();
+		Assert.Equal(GameManager.GameMode.Paused, game.gameMode);
+		float x = moving.position.x;
+		Host.Run(1f);
+		Assert.Equal(x, moving.position.x);
+		game.hudManager.pauseMenu.SendMessage("No");
+		Host.Run(1f);
+		Assert.True(moving.position.x > x);
+		Assert.True(fire);
+		Assert.Equal(fireX, fire.position.x);
+		RunUntil(() => !fire, 3f);
 
 		game.SendMessage("Map");
 		Host.Run(3f);
 		Enter("SkyShip");
 		Assert.Equal("LaserDoor1", door.name);
 		Assert.False(Shown(door));
+		// without the hack device the workstation is locked, once a tap
+		PressAt("UpActivated", workstation);
+		Assert.Equal("lockedSound", LastSound());
+		Assert.False(game.upButton);
+		game.hackDevice = true;  // the hack device picked up
 		PressAt("UpActivated", workstation);
 		Assert.True(Shown(workstation));
 		Assert.True(Shown(door));

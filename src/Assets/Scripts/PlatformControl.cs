@@ -332,7 +332,7 @@ public class PlatformControl : MonoBehaviour {
 	
 	void Pause() {
 		if(gameObject.name == "PlatformHorizontal"){
-			iTween.Stop(gameObject);
+			iTween.Stop(theActualPlatform.gameObject);
 		}
 	}
 	void UnPause() {

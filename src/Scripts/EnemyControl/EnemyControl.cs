@@ -173,7 +173,7 @@ public partial class EnemyControl : MonoBehaviour {
 	}
 		
 	private void Pause() {
-		iTween.Stop(gameObject);
+		iTween.Stop(theActualEnemy.gameObject);
 		if (!attacking && !attackingRange && !unitFrozen || (GameManager.Instance.defending == true && attacking && attackFinished)) {
 			enemySprite.Play(idleAnim);
 			enemySprite.AnimationCompleted = null;

@@ -463,13 +463,17 @@ public class StoreyControl : MonoBehaviour
     // Pause by freezing tweening animation
     void Pause()
     {
-        iTween.Stop(gameObject);
+        iTween.Stop(theActualStorey.gameObject);
     }
     
-    // Unpause by restarting tweening animation from where it got paused
+    // Unpause by restarting tweening animation from where it got paused; the scientist's laser beam goes back to its place
     void UnPause()
     {
-        if (headingToStart)
+        if (gameObject.tag == "LaserBeam2")
+        {
+            StartCoroutine(LaserAtDestination());
+        }
+        else if (headingToStart)
         {
             if (!headingDown)
             {

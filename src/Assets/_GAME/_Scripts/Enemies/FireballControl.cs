@@ -453,9 +453,9 @@ public class FireballControl : MonoBehaviour
 
 	private void Pause()
 	{
-		if(!splashFlame && !flameToIce)
+		if(!splashFlame && !flameToIce && gameObject.tag != "GroundFire")
 		{
-			iTween.Stop(gameObject);
+			iTween.Stop(theActualStorey.gameObject);
 			if(gameObject.tag == "EarthFlame")
 				storeySprite.Play(idleEarthAnim);
 			else if(gameObject.tag == "IceFlame")
@@ -472,7 +472,7 @@ public class FireballControl : MonoBehaviour
 	{
 		if(flameToIce)
 			MoveToGround();
-		else
+		else if(!splashFlame && gameObject.tag != "GroundFire")
 		{
 			if(gameObject.tag == "EarthFlame")
 				storeySprite.Play(walkEarthAnim);
