@@ -21,8 +21,8 @@ public class HUDManager : MonoBehaviour
     {
 		if(gameTxt != null) {
 			gameTxt.gameObject.SetActiveRecursively(true);
+			SetGameText(gameTxt.text);
 		}
-		SetGameText(gameTxt.text);
 		PauseMenu.RegisterOnPauseEvent(OnPaused);
 		UIShowing = true;
 	}
@@ -43,6 +43,7 @@ public class HUDManager : MonoBehaviour
 	{
 		UI.SetActiveRecursively(false);
 		PauseMenu.UnregisterOnPauseEvent(OnPaused);
+		UIShowing = false;
 		PauseMenu.canPause = false;
 	}	
 	
