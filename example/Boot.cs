@@ -78,12 +78,12 @@ public static class Boot
 				});
 				break;
 			case "Intro":
-				TextMesh story = Make("StoryText").AddComponent<TextMesh>();
+				TextMesh story = On(Make("StoryText").AddComponent<TextMesh>());
 				Make<IntroManager>("DisplayText", m => m.displayText = story, "DisplayText");
 				foreach (string part in new[] { "CancelButton", "IntroPart1", "IntroPart1Water" }) Make<IntroManager>(part);
 				break;
 			case "Credits":
-				TextMesh credits = Make("CreditsText").AddComponent<TextMesh>();
+				TextMesh credits = On(Make("CreditsText").AddComponent<TextMesh>());
 				Make<CreditsManager>("DisplayText", m => m.displayText = credits, "DisplayText");
 				Make<CreditsManager>("Credits");
 				Make<CreditsManager>("ScientistFemaleCredits", m => m.transform.position = new Vector3(2f, 0f, 0f));

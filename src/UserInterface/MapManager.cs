@@ -13,6 +13,8 @@ public class MapManager : MonoBehaviour
 	string mapCastle = "You can enter the castle through the portal on the sky ship.";
 	string mapWater = "You need the artificial gills gadget to be able to survive below water.";
 	
+	int textsShown;
+	
 	void Awake ()
 	{
 		displayText.text = string.Empty;
@@ -70,7 +72,9 @@ public class MapManager : MonoBehaviour
 	
 	IEnumerator DeleteText()
 	{
+		int text = ++textsShown;
 		yield return new WaitForSeconds(2.5f);
-		displayText.text = string.Empty;
+		if (text == textsShown)
+			displayText.text = string.Empty;
 	}
 }

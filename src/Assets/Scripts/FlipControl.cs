@@ -110,7 +110,7 @@ public class FlipControl : MonoBehaviour
                 Destroy(gameObject);
             }
         }
-        else if ((gameObject.name == "Button_Lab") || (gameObject.name == "Icon_Lab"))
+        else if ((gameObject.name == "Button_Lab") || ((gameObject.name == "Icon_Lab") && (!GameManager.Instance.handMap)))
         {
             if (!GameManager.Instance.handMap)
             {
