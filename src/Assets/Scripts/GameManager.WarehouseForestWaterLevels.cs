@@ -1,6 +1,3 @@
-using UnityEngine.SceneManagement;
-using UnityEngine.Tilemaps;
-using UnityEngine.UI;
 using UnityEngine;
 
 public partial class GameManager : MonoBehaviour
