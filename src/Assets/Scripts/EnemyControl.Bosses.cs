@@ -82,9 +82,9 @@ public partial class EnemyControl : MonoBehaviour
 		{
 				if (GameManager.Instance.currentLevel == "Warehouse2Boss") {
 						GameManager.Instance.scientistLeft = true;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (theActualEnemy.position.x, theActualEnemy.position.y + 0.5f, theActualEnemy.position.z), "speed", velocity * 2, "easetype", "linear", "oncomplete", "MoveScientistRight", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (theActualEnemy.position.x, theActualEnemy.position.y + 0.5f, theActualEnemy.position.z), "speed", velocity * 2, "easetype", "linear", "oncomplete", "MoveScientistRight", "oncompletetarget", gameObject));
 				} else if (GameManager.Instance.currentLevel == "WaterBoss") {
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (theActualEnemy.position.x, theActualEnemy.position.y + 3.5f, theActualEnemy.position.z), "speed", velocity * 2, "easetype", "linear", "oncomplete", "DestroyScientistAfterLeaving", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (theActualEnemy.position.x, theActualEnemy.position.y + 3.5f, theActualEnemy.position.z), "speed", velocity * 2, "easetype", "linear", "oncomplete", "DestroyScientistAfterLeaving", "oncompletetarget", gameObject));
 				} else {
 						health = 10;
 						GameManager.Instance.currentBossHealth = health;
@@ -97,7 +97,7 @@ public partial class EnemyControl : MonoBehaviour
 		void MoveScientistRight ()
 		{
 				theActualEnemy.eulerAngles = rightFlip;
-				iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (theActualEnemy.position.x + 1.5f, theActualEnemy.position.y, theActualEnemy.position.z), "speed", velocity * 2, "easetype", "linear", "oncomplete", "DestroyScientistAfterLeaving", "oncompletetarget", gameObject));
+				iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (theActualEnemy.position.x + 1.5f, theActualEnemy.position.y, theActualEnemy.position.z), "speed", velocity * 2, "easetype", "linear", "oncomplete", "DestroyScientistAfterLeaving", "oncompletetarget", gameObject));
 		}
 
 		void DestroyScientistAfterLeaving ()
@@ -110,10 +110,10 @@ public partial class EnemyControl : MonoBehaviour
 				randomShotChanceFlybot = Random.Range (1, 3);
 				if (randomShotChanceFlybot == 1) {
 						theActualEnemy.eulerAngles = leftFlip;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (23f, theActualEnemy.position.y, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP1", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (23f, theActualEnemy.position.y, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP1", "oncompletetarget", gameObject));
 				} else {
 						theActualEnemy.eulerAngles = rightFlip;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (25.4f, theActualEnemy.position.y, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP1", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (25.4f, theActualEnemy.position.y, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP1", "oncompletetarget", gameObject));
 				}
 		}
 
@@ -123,19 +123,19 @@ public partial class EnemyControl : MonoBehaviour
 				attackingRangeActivated = false;
 				if (randomShotChanceFlybot == 1) {
 						theActualEnemy.eulerAngles = rightFlip;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (22.6f, 20.4f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP2", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (22.6f, 20.4f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP2", "oncompletetarget", gameObject));
 				} else {
 						theActualEnemy.eulerAngles = leftFlip;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (25.8f, 20.4f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP2", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (25.8f, 20.4f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP2", "oncompletetarget", gameObject));
 				}
 		}
 
 		private void ScientistFliesP2 ()
 		{
 				if (randomShotChanceFlybot == 1) {
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (22.8f, 19.95f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP3", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (22.8f, 19.95f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP3", "oncompletetarget", gameObject));
 				} else {
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (25.6f, 19.95f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP3", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (25.6f, 19.95f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP3", "oncompletetarget", gameObject));
 				}
 		}
 
@@ -147,15 +147,15 @@ public partial class EnemyControl : MonoBehaviour
 						theActualEnemy.eulerAngles = rightFlip;
 				}
 				if (randomShotChanceFlybot == 1) {
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (23.8f, theActualEnemy.position.y, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP4", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (23.8f, theActualEnemy.position.y, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP4", "oncompletetarget", gameObject));
 				} else {
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (24.6f, theActualEnemy.position.y, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP4", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (24.6f, theActualEnemy.position.y, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP4", "oncompletetarget", gameObject));
 				}
 		}
 
 		private void ScientistFliesP4 ()
 		{
-				iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (24.2f, 20.2f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP5", "oncompletetarget", gameObject));
+				iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (24.2f, 20.2f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP5", "oncompletetarget", gameObject));
 		}
 
 		private void ScientistFliesP5 ()
@@ -167,10 +167,10 @@ public partial class EnemyControl : MonoBehaviour
 				}
 				if (randomShotChanceFlybot == 1) {
 						randomShotChanceFlybot = 2;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (25.4f, 20.8f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP1", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (25.4f, 20.8f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP1", "oncompletetarget", gameObject));
 				} else {
 						randomShotChanceFlybot = 1;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (23f, 20.8f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP1", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (23f, 20.8f, -0.001f), "speed", velocity * 4, "easetype", "linear", "oncomplete", "ScientistFliesP1", "oncompletetarget", gameObject));
 				}
 		}
 
@@ -182,7 +182,7 @@ public partial class EnemyControl : MonoBehaviour
 				} else {
 						theActualEnemy.eulerAngles = rightFlip;
 				}
-				iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (24.2f, 21.2f, -0.001f), "speed", velocity * 5, "easetype", "linear", "oncomplete", "AtDestination", "oncompletetarget", gameObject));
+				iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (24.2f, 21.2f, -0.001f), "speed", velocity * 5, "easetype", "linear", "oncomplete", "AtDestination", "oncompletetarget", gameObject));
 		}
 
 		public void ScientistFliesHitEarth ()
@@ -201,7 +201,7 @@ public partial class EnemyControl : MonoBehaviour
 				} else {
 						theActualEnemy.eulerAngles = rightFlip;
 				}
-				iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (24.2f, 21.2f, -0.001f), "speed", velocity * 5, "easetype", "linear", "oncomplete", "CheckWhenFinishedTyping", "oncompletetarget", gameObject));
+				iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (24.2f, 21.2f, -0.001f), "speed", velocity * 5, "easetype", "linear", "oncomplete", "CheckWhenFinishedTyping", "oncompletetarget", gameObject));
 		}
 
 		void StopRangeCompleteDelegate (tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
@@ -214,10 +214,10 @@ public partial class EnemyControl : MonoBehaviour
 		{
 				if (randomShotChanceFlybot == 1) {
 						theActualEnemy.eulerAngles = leftFlip;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (22.8f, 21.2f, -0.001f), "speed", velocity, "easetype", "linear", "oncomplete", "MoveScientistBehindColossus2", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (22.8f, 21.2f, -0.001f), "speed", velocity, "easetype", "linear", "oncomplete", "MoveScientistBehindColossus2", "oncompletetarget", gameObject));
 				} else {
 						theActualEnemy.eulerAngles = rightFlip;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (25.6f, 21.2f, -0.001f), "speed", velocity, "easetype", "linear", "oncomplete", "MoveScientistBehindColossus2", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (25.6f, 21.2f, -0.001f), "speed", velocity, "easetype", "linear", "oncomplete", "MoveScientistBehindColossus2", "oncompletetarget", gameObject));
 				}
 		}
 
@@ -226,11 +226,11 @@ public partial class EnemyControl : MonoBehaviour
 				if (randomShotChanceFlybot == 1) {
 						theActualEnemy.eulerAngles = rightFlip;
 						headingToLeft = false;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (22.8f, 19.85f, -0.001f), "speed", velocity, "easetype", "linear", "oncomplete", "MoveScientistBehindColossus4", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (22.8f, 19.85f, -0.001f), "speed", velocity, "easetype", "linear", "oncomplete", "MoveScientistBehindColossus4", "oncompletetarget", gameObject));
 				} else {
 						theActualEnemy.eulerAngles = leftFlip;
 						headingToLeft = true;
-						iTween.MoveTo (((Transform)theActualEnemy.parent).gameObject, iTween.Hash ("position", new Vector3 (25.6f, 19.85f, -0.001f), "speed", velocity, "easetype", "linear", "oncomplete", "MoveScientistBehindColossus4", "oncompletetarget", gameObject));
+						iTween.MoveTo (theActualEnemy.parent.gameObject, iTween.Hash ("position", new Vector3 (25.6f, 19.85f, -0.001f), "speed", velocity, "easetype", "linear", "oncomplete", "MoveScientistBehindColossus4", "oncompletetarget", gameObject));
 				}
 		}
 
@@ -272,10 +272,10 @@ public partial class EnemyControl : MonoBehaviour
 				}
 				enemySprite.Play (specialMiddleAnim);
 				enemySprite.AnimationCompleted = null;
-				StartCoroutine (ScienceTypesStopSoon ());
+				StartCoroutine (ScientistTypesStopSoon ());
 		}
 
-		IEnumerator ScienceTypesStopSoon ()
+		IEnumerator ScientistTypesStopSoon ()
 		{
 				yield return new WaitForSeconds (scientistTypesTime);
 				if (enemyGotHit) {
@@ -401,16 +401,16 @@ public partial class EnemyControl : MonoBehaviour
 				unitFrozen = false;
 				enemyDestroyed = false;
 				enemyGotHit = false;
-				if (((Transform)theActualEnemy.parent).gameObject.name == "Seahorse1") {
+				if (theActualEnemy.parent.gameObject.name == "Seahorse1") {
 						GameManager.Instance.thisBatToNinja = false;
 						theActualEnemy.position = new Vector3 (GameManager.Instance.bossPosX, GameManager.Instance.bossPosY + 0.2f, -0.01f);
-				} else if (((Transform)theActualEnemy.parent).gameObject.name == "Seahorse2") {
+				} else if (theActualEnemy.parent.gameObject.name == "Seahorse2") {
 						theActualEnemy.position = new Vector3 (GameManager.Instance.bossPosX - 0.15f, GameManager.Instance.bossPosY, -0.01f);
-				} else if (((Transform)theActualEnemy.parent).gameObject.name == "Seahorse3") {
+				} else if (theActualEnemy.parent.gameObject.name == "Seahorse3") {
 						theActualEnemy.position = new Vector3 (GameManager.Instance.bossPosX + 0.15f, GameManager.Instance.bossPosY, -0.01f);
-				} else if (((Transform)theActualEnemy.parent).gameObject.name == "Seahorse4") {
+				} else if (theActualEnemy.parent.gameObject.name == "Seahorse4") {
 						theActualEnemy.position = new Vector3 (GameManager.Instance.bossPosX - 0.07f, GameManager.Instance.bossPosY - 0.2f, -0.01f);
-				} else if (((Transform)theActualEnemy.parent).gameObject.name == "Seahorse5") {
+				} else if (theActualEnemy.parent.gameObject.name == "Seahorse5") {
 						theActualEnemy.position = new Vector3 (GameManager.Instance.bossPosX + 0.07f, GameManager.Instance.bossPosY - 0.2f, -0.01f);
 				}
 				theActualEnemy.eulerAngles = leftFlip;
@@ -549,10 +549,10 @@ public partial class EnemyControl : MonoBehaviour
 						theActualEnemy.position = new Vector3 (22.9f, theActualEnemy.position.y, -0.020f);
 				}
 				enemySprite.Play (spawnAnim);
-				enemySprite.AnimationCompleted = ColossuCompleteDelegate;
+				enemySprite.AnimationCompleted = ColossusCompleteDelegate;
 		}
 	
-		void ColossuCompleteDelegate (tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
+		void ColossusCompleteDelegate (tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
 		{
 				GameManager.Instance.ActionBetweenConversation ();
 		}
@@ -629,8 +629,8 @@ public partial class EnemyControl : MonoBehaviour
 
 		private void SpawnFlybotDefenderStart ()
 		{
-				raptorDefenderPosX = GameManager.Instance.playerOnIceSkyWallPosX + 0.2f * Mathf.Sin (raptorDefenderAng * 0.01745329251f);
-				raptorDefenderPosY = GameManager.Instance.playerOnIceSkyWallPosY + 0.2f * Mathf.Cos (raptorDefenderAng * 0.01745329251f);
+				raptorDefenderPosX = GameManager.Instance.playerOnIceSkyWallPosX + 0.2f * Mathf.Sin (raptorDefenderAng * Mathf.Deg2Rad);
+				raptorDefenderPosY = GameManager.Instance.playerOnIceSkyWallPosY + 0.2f * Mathf.Cos (raptorDefenderAng * Mathf.Deg2Rad);
 				theActualEnemy.position = new Vector3 (raptorDefenderPosX, raptorDefenderPosY, theActualEnemy.position.z);
 				if (GameManager.Instance.playerCurrentPosition.x < theActualEnemy.position.x) {
 						theActualEnemy.eulerAngles = leftFlip;

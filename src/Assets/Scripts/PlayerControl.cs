@@ -1879,10 +1879,10 @@ public class PlayerControl : MonoBehaviour {
 			//to switch only one direction
 			if (!moveToSide) {
 				playerSprite.Play(climbSideAnim);
-				playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(SideClimbCompleteDelegate);
+				playerSprite.AnimationCompleted = SideClimbCompleteDelegate;
 			} else {
 				playerSprite.Play(climbSide2Anim);
-				playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(SideClimbCompleteDelegate);
+				playerSprite.AnimationCompleted = SideClimbCompleteDelegate;
 			}
 		}
 	}
@@ -1937,10 +1937,10 @@ public class PlayerControl : MonoBehaviour {
 	void AnimateAttack () {
 		if (GameManager.Instance.grounded) {
 			playerSprite.Play(rangeAnim);
-			playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(AttackCompleteDelegate);
+			playerSprite.AnimationCompleted = AttackCompleteDelegate;
 		} else {
 			playerSprite.Play(rangeAirAnim);
-			playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(AttackCompleteDelegate);
+			playerSprite.AnimationCompleted = AttackCompleteDelegate;
 		}
 	}
 	
@@ -1956,7 +1956,7 @@ public class PlayerControl : MonoBehaviour {
 		} else {
 			playerSprite.Play(rangeAir2Anim);
 		}
-		playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(Attack2CompleteDelegate);
+		playerSprite.AnimationCompleted = Attack2CompleteDelegate;
 	}
 	
 	void Attack2CompleteDelegate (tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip) {
@@ -1968,7 +1968,7 @@ public class PlayerControl : MonoBehaviour {
 	
 	void AnimateDefenseUp () {
 		playerSprite.Play(defenseUpAnim);
-		playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(DefenseUpCompleteDelegate);
+		playerSprite.AnimationCompleted = DefenseUpCompleteDelegate;
 	}
 	
 	void DefenseUpCompleteDelegate (tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip) {
@@ -1992,7 +1992,7 @@ public class PlayerControl : MonoBehaviour {
 			GameManager.Instance.DestroyElecDefense();
 		}
 		playerSprite.Play(defenseDownAnim);
-		playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(DefenseDownCompleteDelegate);
+		playerSprite.AnimationCompleted = DefenseDownCompleteDelegate;
 	}
 	
 	void DefenseDownCompleteDelegate (tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip) {
@@ -2035,10 +2035,10 @@ public class PlayerControl : MonoBehaviour {
 		
 		if (GameManager.Instance.grounded) {
 			playerSprite.Play(deathAnim);
-			playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(DeathCompleteDelegate);
+			playerSprite.AnimationCompleted = DeathCompleteDelegate;
 		} else {
 			playerSprite.Play(deathAirAnim);
-			playerSprite.AnimationCompleted = new System.Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip>(DeathCompleteDelegate);
+			playerSprite.AnimationCompleted = DeathCompleteDelegate;
 		}
 	}
 	
