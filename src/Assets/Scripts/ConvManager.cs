@@ -93,10 +93,10 @@ public class ConvManager : MonoBehaviour
 		}
 	}
 
-	void Play(string name, int number)
+	void Play(string talkName, int partIndex)
 	{
-		talk = name;
-		part = number;
+		talk = talkName;
+		part = partIndex;
 		GameManager.Instance.ShowHideHead();
 		GameManager.Instance.BossConversationBG();
 		GameManager.Instance.ShowCancel();

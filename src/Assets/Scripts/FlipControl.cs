@@ -259,10 +259,10 @@ public class FlipControl : MonoBehaviour
         }
         else if (gameObject.tag == "Box")
         {
-            bool box2 = false;
+            bool frontBox = false;
             if (transform.position.z < -0.005f)
             {
-                box2 = true;
+                frontBox = true;
                 transform.position = new Vector3(transform.position.x + 0.4f, transform.position.y, transform.position.z);
             }
             transform.position = new Vector3(transform.position.x, transform.position.y - 0.05f, transform.position.z);
@@ -295,7 +295,7 @@ public class FlipControl : MonoBehaviour
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, 0.004f);
             }
-            if (box2)
+            if (frontBox)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
             }

@@ -310,107 +310,107 @@ public partial class GameManager : MonoBehaviour
     public void HideInfoText()
     {
         GameObject objectivePanel = GameObject.Find("ObjectiveTxt"); 
-        HUDControl objective = (HUDControl)objectivePanel.GetComponent<HUDControl>();
+        HUDControl objective = objectivePanel.GetComponent<HUDControl>();
         objective.SetObj(string.Empty);
         GameObject objectivePanelCur = GameObject.Find("CurrentObjTxt");
-        HUDControl objectiveCur = (HUDControl)objectivePanelCur.GetComponent<HUDControl>();
+        HUDControl objectiveCur = objectivePanelCur.GetComponent<HUDControl>();
         objectiveCur.SetCurObj(string.Empty);
 
         GameObject sideObjectivePanel = GameObject.Find("SideObjectiveTxt");
-        HUDControl sideObjective = (HUDControl)sideObjectivePanel.GetComponent<HUDControl>();
+        HUDControl sideObjective = sideObjectivePanel.GetComponent<HUDControl>();
         sideObjective.SetSideObj(string.Empty);
         GameObject sideObjectivePanelCur = GameObject.Find("CurrentSideObjTxt");
-        HUDControl sideObjectiveCur = (HUDControl)sideObjectivePanelCur.GetComponent<HUDControl>();
+        HUDControl sideObjectiveCur = sideObjectivePanelCur.GetComponent<HUDControl>();
         sideObjectiveCur.SetCurSideObj(string.Empty);
         GameObject itemsPanel = GameObject.Find("ItemsTxt");
-        HUDControl items = (HUDControl)itemsPanel.GetComponent<HUDControl>();
+        HUDControl items = itemsPanel.GetComponent<HUDControl>();
         items.SetItem(string.Empty);
         GameObject currentFireFlamePanel = GameObject.Find("FireFlamesTxt");
-        HUDControl currentFireFlame = (HUDControl)currentFireFlamePanel.GetComponent<HUDControl>();
+        HUDControl currentFireFlame = currentFireFlamePanel.GetComponent<HUDControl>();
         currentFireFlame.SetFireFlame(string.Empty);
 
 		GameObject currentViewPad = GameObject.Find("PadBG");
-		InfoMenu currentStripeText = (InfoMenu)currentViewPad.GetComponent<InfoMenu>();
-		currentStripeText.HidePadBG();
+		InfoMenu currentItemPad = currentViewPad.GetComponent<InfoMenu>();
+		currentItemPad.HidePadBG();
 
 		GameObject currentViewButtonX = GameObject.Find("ButtonX");
-		InfoMenu currentItemText = (InfoMenu)currentViewButtonX.GetComponent<InfoMenu>();
-        currentItemText.HidePadButton();
+		InfoMenu currentItemButtonX = currentViewButtonX.GetComponent<InfoMenu>();
+        currentItemButtonX.HidePadButton();
 
         GameObject currentViewBoots = GameObject.Find("IconBoots");
-        InfoMenu currentItemBoots = (InfoMenu)currentViewBoots.GetComponent<InfoMenu>();
+        InfoMenu currentItemBoots = currentViewBoots.GetComponent<InfoMenu>();
         currentItemBoots.HideCurrentItems();
 
         GameObject currentViewGills = GameObject.Find("IconGills");
-        InfoMenu currentItemGills = (InfoMenu)currentViewGills.GetComponent<InfoMenu>();
+        InfoMenu currentItemGills = currentViewGills.GetComponent<InfoMenu>();
         currentItemGills.HideCurrentItems();
 
         GameObject currentViewGenerator = GameObject.Find("IconGenerator");
-        InfoMenu currentItemGenerator = (InfoMenu)currentViewGenerator.GetComponent<InfoMenu>();
+        InfoMenu currentItemGenerator = currentViewGenerator.GetComponent<InfoMenu>();
         currentItemGenerator.HideCurrentItems();
 
         GameObject currentViewEDefense = GameObject.Find("IconEDefense");
-        InfoMenu currentItemEDefense = (InfoMenu)currentViewEDefense.GetComponent<InfoMenu>();
+        InfoMenu currentItemEDefense = currentViewEDefense.GetComponent<InfoMenu>();
         currentItemEDefense.HideCurrentItems();
 
         GameObject currentViewFire = GameObject.Find("IconFire");
-        InfoMenu currentItemFire = (InfoMenu)currentViewFire.GetComponent<InfoMenu>();
+        InfoMenu currentItemFire = currentViewFire.GetComponent<InfoMenu>();
         currentItemFire.HideCurrentItems();
 
         GameObject currentViewInf = GameObject.Find("IconInf");
-        InfoMenu currentItemInf = (InfoMenu)currentViewInf.GetComponent<InfoMenu>();
+        InfoMenu currentItemInf = currentViewInf.GetComponent<InfoMenu>();
         currentItemInf.HideCurrentItems();
 
         GameObject currentViewChip = GameObject.Find("IconChip");
-        InfoMenu currentItemChip = (InfoMenu)currentViewChip.GetComponent<InfoMenu>();
+        InfoMenu currentItemChip = currentViewChip.GetComponent<InfoMenu>();
         currentItemChip.HideCurrentItems();
 
         GameObject currentViewGlove = GameObject.Find("IconGlove");
-        InfoMenu currentItemGlove = (InfoMenu)currentViewGlove.GetComponent<InfoMenu>();
+        InfoMenu currentItemGlove = currentViewGlove.GetComponent<InfoMenu>();
         currentItemGlove.HideCurrentItems();
 
         GameObject currentViewHack = GameObject.Find("IconHack");
-        InfoMenu currentItemHack = (InfoMenu)currentViewHack.GetComponent<InfoMenu>();
+        InfoMenu currentItemHack = currentViewHack.GetComponent<InfoMenu>();
         currentItemHack.HideCurrentItems();
 
         GameObject currentViewIce = GameObject.Find("IconIce");
-        InfoMenu currentItemIce = (InfoMenu)currentViewIce.GetComponent<InfoMenu>();
+        InfoMenu currentItemIce = currentViewIce.GetComponent<InfoMenu>();
         currentItemIce.HideCurrentItems();
 
         GameObject currentViewMap = GameObject.Find("IconMap");
-        InfoMenu currentItemMap = (InfoMenu)currentViewMap.GetComponent<InfoMenu>();
+        InfoMenu currentItemMap = currentViewMap.GetComponent<InfoMenu>();
         currentItemMap.HideCurrentItems();
 
         GameObject currentViewFist = GameObject.Find("IconFist");
-        InfoMenu currentItemFist = (InfoMenu)currentViewFist.GetComponent<InfoMenu>();
+        InfoMenu currentItemFist = currentViewFist.GetComponent<InfoMenu>();
         currentItemFist.HideCurrentItems();
 
         GameObject currentViewKeyS = GameObject.Find("IconKeyS");
-        InfoMenu currentItemKeyS = (InfoMenu)currentViewKeyS.GetComponent<InfoMenu>();
+        InfoMenu currentItemKeyS = currentViewKeyS.GetComponent<InfoMenu>();
         currentItemKeyS.HideCurrentItems();
 
         GameObject currentViewSpeed = GameObject.Find("IconSpeed");
-        InfoMenu currentItemSpeed = (InfoMenu)currentViewSpeed.GetComponent<InfoMenu>();
+        InfoMenu currentItemSpeed = currentViewSpeed.GetComponent<InfoMenu>();
         currentItemSpeed.HideCurrentItems();
 
         GameObject currentViewBody = GameObject.Find("IconBody");
-        InfoMenu currentItemBody = (InfoMenu)currentViewBody.GetComponent<InfoMenu>();
+        InfoMenu currentItemBody = currentViewBody.GetComponent<InfoMenu>();
         currentItemBody.HideCurrentItems();
 
         GameObject currentViewKeyW = GameObject.Find("IconKeyW");
-        InfoMenu currentItemKeyW = (InfoMenu)currentViewKeyW.GetComponent<InfoMenu>();
+        InfoMenu currentItemKeyW = currentViewKeyW.GetComponent<InfoMenu>();
         currentItemKeyW.HideCurrentItems();
 
         GameObject currentViewEarth = GameObject.Find("IconEarth");
-        InfoMenu currentItemEarth = (InfoMenu)currentViewEarth.GetComponent<InfoMenu>();
+        InfoMenu currentItemEarth = currentViewEarth.GetComponent<InfoMenu>();
         currentItemEarth.HideCurrentItems();
 
         GameObject currentViewBDefense = GameObject.Find("IconBDefense");
-        InfoMenu currentItemBDefense = (InfoMenu)currentViewBDefense.GetComponent<InfoMenu>();
+        InfoMenu currentItemBDefense = currentViewBDefense.GetComponent<InfoMenu>();
         currentItemBDefense.HideCurrentItems();
 
         GameObject buttons = GameObject.Find("UI-Buttons");
-		ButtonInGameControl tempButtons = (ButtonInGameControl)buttons.GetComponent<ButtonInGameControl>();
+		ButtonInGameControl tempButtons = buttons.GetComponent<ButtonInGameControl>();
 		tempButtons.MoveInsideScreen();
 
 		ReActivateControls();

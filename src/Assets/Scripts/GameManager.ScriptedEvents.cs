@@ -54,26 +54,26 @@ public partial class GameManager : MonoBehaviour
 			sideObjectiveText = string.Empty;
 		
 
-		GameObject text = GameObject.Find ("ObjectiveTxt");
-		text.GetComponent<HUDControl>().SetObj("Objective:");
-		GameObject text1 = GameObject.Find ("CurrentObjTxt");
-		text1.GetComponent<HUDControl>().SetCurObj(objectiveText);
-		GameObject text2 = GameObject.Find ("SideObjectiveTxt");
-		text2.GetComponent<HUDControl>().SetSideObj("Side-Objective:");
-		GameObject text3 = GameObject.Find ("CurrentSideObjTxt");
-		text3.GetComponent<HUDControl>().SetCurSideObj(sideObjectiveText);
-		GameObject text4 = GameObject.Find ("ItemsTxt");
-		text4.GetComponent<HUDControl>().SetItem("Items:");
-		GameObject text5 = GameObject.Find ("FireFlamesTxt");
+		GameObject objectiveLabel = GameObject.Find ("ObjectiveTxt");
+		objectiveLabel.GetComponent<HUDControl>().SetObj("Objective:");
+		GameObject currentObjLabel = GameObject.Find ("CurrentObjTxt");
+		currentObjLabel.GetComponent<HUDControl>().SetCurObj(objectiveText);
+		GameObject sideObjectiveLabel = GameObject.Find ("SideObjectiveTxt");
+		sideObjectiveLabel.GetComponent<HUDControl>().SetSideObj("Side-Objective:");
+		GameObject currentSideObjLabel = GameObject.Find ("CurrentSideObjTxt");
+		currentSideObjLabel.GetComponent<HUDControl>().SetCurSideObj(sideObjectiveText);
+		GameObject itemsLabel = GameObject.Find ("ItemsTxt");
+		itemsLabel.GetComponent<HUDControl>().SetItem("Items:");
+		GameObject fireFlamesLabel = GameObject.Find ("FireFlamesTxt");
 		
 		
 		if(Instance.fireFlameUp2)
-			text5.GetComponent<HUDControl>().SetFireFlame("x3");
+			fireFlamesLabel.GetComponent<HUDControl>().SetFireFlame("x3");
 		else
 		if(Instance.fireFlameUp)
-			text5.GetComponent<HUDControl>().SetFireFlame("x2");
+			fireFlamesLabel.GetComponent<HUDControl>().SetFireFlame("x2");
 		else
-			text5.GetComponent<HUDControl>().SetFireFlame(string.Empty);
+			fireFlamesLabel.GetComponent<HUDControl>().SetFireFlame(string.Empty);
 			
 		
 		GameObject buttonPadPic = GameObject.Find ("PadBG");
@@ -128,7 +128,7 @@ public partial class GameManager : MonoBehaviour
 			UpdateScore(50000);
 		}
 		
-		SendMessage("SetGameText", (object)string.Empty);
+		SendMessage("SetGameText", string.Empty);
 	}
 	
 	

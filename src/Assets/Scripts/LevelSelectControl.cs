@@ -46,14 +46,14 @@ public class LevelSelectControl : MonoBehaviour {
 	
 	private bool HitTestCollider(Vector2 pos)
 	{
-		bool b = false;
+		bool isHit = false;
        	RaycastHit hit;
         Ray ray = Camera.main.ScreenPointToRay(new Vector3(pos.x, pos.y, 0));
         if (GetComponent<Collider>().Raycast(ray, out hit, 100.0F))
 		{
-			if (hit.transform.tag == "Select") b = true;
+			if (hit.transform.tag == "Select") isHit = true;
 		}
-		return b;
+		return isHit;
 	}
 	
 	private void OnTouched()

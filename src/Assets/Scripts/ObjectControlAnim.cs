@@ -89,9 +89,9 @@ public class ObjectControlAnim : MonoBehaviour
 
             if (gameObject.tag == "WindowBoy")
             {
-                int windowBoyID = UnityEngine.Random.Range(1, 11);
+                int windowBoyRoll = UnityEngine.Random.Range(1, 11);
 
-                if (windowBoyID <= 3)
+                if (windowBoyRoll <= 3)
                 {
                     Destroy(gameObject);
                 }
