@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 public partial class GameManager : MonoBehaviour
 {
-		// ******** THE MODEL **********
 		public void Castle 
 		()
 		{	

@@ -340,7 +340,7 @@ public partial class GameManager : MonoBehaviour
         {
             playerAppearsOnLeft = false;
 
-            // main bounty boxes consequent loading:
+            // Walls
             sewerWall1 = (PlayerPrefs.GetInt("SewerWall1", 0) == 1);
             sewerWall2 = (PlayerPrefs.GetInt("SewerWall2", 0) == 1);
             sewerWall3 = (PlayerPrefs.GetInt("SewerWall3", 0) == 1);
@@ -348,18 +348,18 @@ public partial class GameManager : MonoBehaviour
             sewerWall5 = (PlayerPrefs.GetInt("SewerWall5", 0) == 1);
             sewerWall6 = (PlayerPrefs.GetInt("SewerWall6", 0) == 1);
 
-            // sp I0 consequent loading:
+            // Health
             sewerHealth1 = (PlayerPrefs.GetInt("SewerHealth1", 0) == 1);
             sewerHealth2 = (PlayerPrefs.GetInt("SewerHealth2", 0) == 1);
 
-            //supply I1 consequent loading:
+            // Carbon
             sewerCarbon1 = (PlayerPrefs.GetInt("SewerCarbon1", 0) == 1);
 
-            // sp I2 consequent loading:
+            // Lives
             sewerLife1 = (PlayerPrefs.GetInt("SewerLife1", 0) == 1);
             sewerLife2 = (PlayerPrefs.GetInt("SewerLife2", 0) == 1);
 
-            // aux I5 consequent loading:
+            // Daruma
             sewerDaruma1 = (PlayerPrefs.GetInt("SewerDaruma1", 0) == 1);
             sewerDaruma2 = (PlayerPrefs.GetInt("SewerDaruma2", 0) == 1);
             sewerDaruma3 = (PlayerPrefs.GetInt("SewerDaruma3", 0) == 1);
@@ -367,7 +367,7 @@ public partial class GameManager : MonoBehaviour
             sewerDaruma5 = (PlayerPrefs.GetInt("SewerDaruma5", 0) == 1);
 
 
-            // aux I7 consequent loading:
+            // Platin
             sewerPlatin1 = (PlayerPrefs.GetInt("SewerPlatin1", 0) == 1);
             sewerPlatin2 = (PlayerPrefs.GetInt("SewerPlatin2", 0) == 1);
             sewerPlatin3 = (PlayerPrefs.GetInt("SewerPlatin3", 0) == 1);
@@ -380,7 +380,7 @@ public partial class GameManager : MonoBehaviour
             sewerPlatin10 = (PlayerPrefs.GetInt("SewerPlatin10", 0) == 1);
             sewerPlatin11 = (PlayerPrefs.GetInt("SewerPlatin11", 0) == 1);
 
-            // aux I8 consequent loading:
+            // Pieces
             sewerPiece1 = (PlayerPrefs.GetInt("SewerPiece1", 0) == 1);
             sewerPiece2 = (PlayerPrefs.GetInt("SewerPiece2", 0) == 1);
             sewerPiece3 = (PlayerPrefs.GetInt("SewerPiece3", 0) == 1);
@@ -419,7 +419,7 @@ public partial class GameManager : MonoBehaviour
             iceFlame = false;
             hackDevice = false;
 
-            // main bounty boxes consequent loading:
+            // Walls
             sewerWall1 = false;
             sewerWall2 = false;
             sewerWall3 = false;
@@ -427,21 +427,21 @@ public partial class GameManager : MonoBehaviour
             sewerWall5 = false;
             sewerWall6 = false;
 
-            // sp I0 consequent saving:
+            // Health
             // Sewer
             sewerHealth1 = false;
             sewerHealth2 = false;
 
-            // supply I1 consequent saving:
+            // Carbon
             // Sewer
             sewerCarbon1 = false;
 
-            // sp I2 consequent saving:
+            // Lives
             // Sewer
             sewerLife1 = false;
             sewerLife2 = false;
 
-            // aux I5 consequent saving:
+            // Daruma
             // Sewer
             sewerDaruma1 = false;
             sewerDaruma2 = false;
@@ -449,7 +449,7 @@ public partial class GameManager : MonoBehaviour
             sewerDaruma4 = false;
             sewerDaruma5 = false;
 
-            // aux I7 consequent saving:
+            // Platin
             // Sewer
             sewerPlatin1 = false;
             sewerPlatin2 = false;
@@ -463,7 +463,7 @@ public partial class GameManager : MonoBehaviour
             sewerPlatin10 = false;
             sewerPlatin11 = false;
 
-            // aux I8 consequent saving:
+            // Pieces
             // Sewer
             sewerPiece1 = false;
             sewerPiece2 = false;
@@ -494,34 +494,34 @@ public partial class GameManager : MonoBehaviour
     {
 		currentLevel = "JovialinaS";
 
-        // sp I0 consequent loading:
+        // Health
         city1SHealth1 = (PlayerPrefs.GetInt("City1SHealth1", 0) == 1);
 
-        // sp I3 consequent loading:
+        // Fly
         city1SFly1 = (PlayerPrefs.GetInt("City1SFly1", 0) == 1);
 
-        // aux I5 consequent loading:
+        // Daruma
         city1SDaruma1 = (PlayerPrefs.GetInt("City1SDaruma1", 0) == 1);
         city1SDaruma2 = (PlayerPrefs.GetInt("City1SDaruma2", 0) == 1);
 
-        // aux I6 consequent loading:
+        // Ashtamangala
         city1SAshtamangala1 = (PlayerPrefs.GetInt("City1SAshtamangala1", 0) == 1);
         city1SAshtamangala2 = (PlayerPrefs.GetInt("City1SAshtamangala2", 0) == 1);
         city1SAshtamangala3 = (PlayerPrefs.GetInt("City1SAshtamangala3", 0) == 1);
         city1SAshtamangala4 = (PlayerPrefs.GetInt("City1SAshtamangala4", 0) == 1);
         city1SAshtamangala5 = (PlayerPrefs.GetInt("City1SAshtamangala5", 0) == 1);
 
-        // aux I7 consequent loading:
+        // Platin
         city1SPlatin1 = (PlayerPrefs.GetInt("City1SPlatin1", 0) == 1);
         city1SPlatin2 = (PlayerPrefs.GetInt("City1SPlatin2", 0) == 1);
         city1SPlatin3 = (PlayerPrefs.GetInt("City1SPlatin3", 0) == 1);
 
-        // chest cfg consequent loading:
+        // Chests
         city1SChest1 = (PlayerPrefs.GetInt("City1SChest1", 0) == 1);
         city1SChest2 = (PlayerPrefs.GetInt("City1SChest2", 0) == 1);
         city1SChest3 = (PlayerPrefs.GetInt("City1SChest3", 0) == 1);
 
-        // aux I8 consequent loading:
+        // Pieces
         city1SPiece1 = (PlayerPrefs.GetInt("City1SPiece1", 0) == 1);
         city1SPiece2 = (PlayerPrefs.GetInt("City1SPiece2", 0) == 1);
         city1SPiece3 = (PlayerPrefs.GetInt("City1SPiece3", 0) == 1);
@@ -537,7 +537,7 @@ public partial class GameManager : MonoBehaviour
 
         city1UFireFlame = (PlayerPrefs.GetInt("City1UFireFlame", 0) == 1);
 
-        // main bounty boxes consequent loading:
+        // Walls
         city1UWall1 = (PlayerPrefs.GetInt("City1UWall1", 0) == 1);
         city1UWall2 = (PlayerPrefs.GetInt("City1UWall2", 0) == 1);
         city1UWall3 = (PlayerPrefs.GetInt("City1UWall3", 0) == 1);
@@ -554,35 +554,35 @@ public partial class GameManager : MonoBehaviour
         city1UWall14 = (PlayerPrefs.GetInt("City1UWall14", 0) == 1);
         city1UWall15 = (PlayerPrefs.GetInt("City1UWall15", 0) == 1);
 
-        // sp I0 consequent loading:
+        // Health
         city1UHealth1 = (PlayerPrefs.GetInt("City1UHealth1", 0) == 1);
         city1UHealth2 = (PlayerPrefs.GetInt("City1UHealth2", 0) == 1);
 
-        // sp I2 consequent loading:
+        // Lives
         city1ULife1 = (PlayerPrefs.GetInt("City1ULife1", 0) == 1);
 
-        // sp I3 consequent loading:
+        // Fly
         city1UFly1 = (PlayerPrefs.GetInt("City1UFly1", 0) == 1);
         city1UFly2 = (PlayerPrefs.GetInt("City1UFly2", 0) == 1);
 
-        // sp I4 consequent loading:
+        // Wings
         city1UWings1 = (PlayerPrefs.GetInt("City1UWings1", 0) == 1);
 
-        // aux I5 consequent loading:
+        // Daruma
         city1UDaruma1 = (PlayerPrefs.GetInt("City1UDaruma1", 0) == 1);
         city1UDaruma2 = (PlayerPrefs.GetInt("City1UDaruma2", 0) == 1);
         city1UDaruma3 = (PlayerPrefs.GetInt("City1UDaruma3", 0) == 1);
         city1UDaruma4 = (PlayerPrefs.GetInt("City1UDaruma4", 0) == 1);
         city1UDaruma5 = (PlayerPrefs.GetInt("City1UDaruma5", 0) == 1);
 
-        // E-Card consequent loading:
+        // E-Card
         city1UECardST1 = (PlayerPrefs.GetInt("City1UECardST1", 0) == 1);
 
-        // chest card consequent loading:
+        // Chests with an E-Card
         city1UChestECard1 = (PlayerPrefs.GetInt("City1UChestECard1", 0) == 1);
         city1UChestECard2 = (PlayerPrefs.GetInt("City1UChestECard2", 0) == 1);
 
-        // aux I7 consequent loading:
+        // Platin
         city1UPlatin1 = (PlayerPrefs.GetInt("City1UPlatin1", 0) == 1);
         city1UPlatin2 = (PlayerPrefs.GetInt("City1UPlatin2", 0) == 1);
         city1UPlatin3 = (PlayerPrefs.GetInt("City1UPlatin3", 0) == 1);
@@ -598,7 +598,7 @@ public partial class GameManager : MonoBehaviour
         city1UPlatin13 = (PlayerPrefs.GetInt("City1UPlatin13", 0) == 1);
         city1UPlatin14 = (PlayerPrefs.GetInt("City1UPlatin14", 0) == 1);
 
-        // aux I8 consequent loading:
+        // Pieces
         city1UPiece1 = (PlayerPrefs.GetInt("City1UPiece1", 0) == 1);
         city1UPiece2 = (PlayerPrefs.GetInt("City1UPiece2", 0) == 1);
         city1UPiece3 = (PlayerPrefs.GetInt("City1UPiece3", 0) == 1);
@@ -617,38 +617,38 @@ public partial class GameManager : MonoBehaviour
     {
 		currentLevel = "StreamantinS";
 
-        // sp I0 consequent loading:
+        // Health
         city2SHealth1 = (PlayerPrefs.GetInt("City2SHealth1", 0) == 1);
 
-        // sp I2 consequent loading:
+        // Lives
         city2SLife1 = (PlayerPrefs.GetInt("City2SLife1", 0) == 1);
 
-        // sp I3 consequent loading:
+        // Fly
         city2SFly1 = (PlayerPrefs.GetInt("City2SFly1", 0) == 1);
         city2SFly2 = (PlayerPrefs.GetInt("City2SFly2", 0) == 1);
 
-        // aux I5 consequent loading:
+        // Daruma
         city2SDaruma1 = (PlayerPrefs.GetInt("City2SDaruma1", 0) == 1);
         city2SDaruma2 = (PlayerPrefs.GetInt("City2SDaruma2", 0) == 1);
 
-        // aux I6 consequent loading:
+        // Ashtamangala
         city2SAshtamangala1 = (PlayerPrefs.GetInt("City2SAshtamangala1", 0) == 1);
         city2SAshtamangala2 = (PlayerPrefs.GetInt("City2SAshtamangala2", 0) == 1);
         city2SAshtamangala3 = (PlayerPrefs.GetInt("City2SAshtamangala3", 0) == 1);
         city2SAshtamangala4 = (PlayerPrefs.GetInt("City2SAshtamangala4", 0) == 1);
         city2SAshtamangala5 = (PlayerPrefs.GetInt("City2SAshtamangala5", 0) == 1);
 
-        // E-Card consequent loading:
+        // E-Card
         city2SECardST1 = (PlayerPrefs.GetInt("City2SECardST1", 0) == 1);
 
-        // aux I7 consequent loading:
+        // Platin
         city2SPlatin1 = (PlayerPrefs.GetInt("City2SPlatin1", 0) == 1);
 
-        // chest cfg consequent loading:
+        // Chests
         city2SChest1 = (PlayerPrefs.GetInt("City2SChest1", 0) == 1);
         city2SChest2 = (PlayerPrefs.GetInt("City2SChest2", 0) == 1);
 
-        // aux I8 consequent loading:
+        // Pieces
         city2SPiece1 = (PlayerPrefs.GetInt("City2SPiece1", 0) == 1);
         city2SPiece2 = (PlayerPrefs.GetInt("City2SPiece2", 0) == 1);
         city2SPiece3 = (PlayerPrefs.GetInt("City2SPiece3", 0) == 1);
@@ -658,5 +658,4 @@ public partial class GameManager : MonoBehaviour
         StartCoroutine(LoadNextLevel());
     }
 
-    // end of class
 }
